@@ -1,0 +1,9 @@
+namespace LANNOTRA
+{
+	public struct AI_AlarmStruc
+	{
+		public string alarmMode;
+    public float  alarmLimit;
+		public short  alarmDOCh;
+	}
+}

@@ -1,0 +1,7 @@
+namespace LANNOTRA
+{
+    public interface IPlugin
+    {
+        void Execute(CIO io, bool ifOffline);
+    }
+}
