@@ -1,10 +1,8 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using IOModule;
 using System.Reflection;
 using System.Windows.Forms;
-using Protocol;
 using System.Collections;
 
 
@@ -56,7 +54,7 @@ namespace LANNOTRA
 
             assemName = an.Name;
             assemVer = an.Version.ToString();
-            protoVer = Protocol.Protocol.GetVersion();
+            protoVer = Protocol.GetVersion();
 
             InitializeComponent();
 
@@ -103,7 +101,7 @@ namespace LANNOTRA
                 if (useProtocol == 0)
                 {
                     CmdDebug cmd = new CmdDebug("GetModuleConfig");
-                    err = Protocol.Protocol.GetModuleConfig(gIO, ref cmd, ref tt, ref byteBaudrate, ref ff);
+                    err = Protocol.GetModuleConfig(gIO, ref cmd, ref tt, ref byteBaudrate, ref ff);
                     if (err == 0)
                     {
                         byte useParity = 0x0;
@@ -111,7 +109,7 @@ namespace LANNOTRA
                         useBaudrate = (byte)(byteBaudrate & 0x3f);
                         useParity = (byte)((byteBaudrate & 0xc0) >> 6);
 
-                        Protocol.Protocol.toBinary((uint)ff, 8, ffBit);
+                        Protocol.toBinary((uint)ff, 8, ffBit);
 
                         useFF = ff;
 
@@ -129,7 +127,7 @@ namespace LANNOTRA
                     if (gIO.module.aiCh > 0)
                     {
                         CmdDebug cmd = new CmdDebug("GetFilterFastMode");
-                        err = Protocol.Protocol.GetModuleFF(gIO, ref cmd, ref fastmode, ref filter);
+                        err = Protocol.GetModuleFF(gIO, ref cmd, ref fastmode, ref filter);
                         if (err == 0)
                         {
                             ffBit[5] = filter;
@@ -141,7 +139,7 @@ namespace LANNOTRA
                     if (SupportModbusEngineer)
                     {
                         CmdDebug cmd = new CmdDebug("GetModbusDataFormat");
-                        err = Protocol.Protocol.GetModbusDataFormat(gIO, ref cmd, ref moduleFormat);
+                        err = Protocol.GetModbusDataFormat(gIO, ref cmd, ref moduleFormat);
                         if (err == 0)
                         {
                             if (moduleFormat == 0)   // 2scomplement
@@ -172,7 +170,7 @@ namespace LANNOTRA
                     if (SupportTypeCode)
                     {
                         CmdDebug cmd = new CmdDebug("GetModuleTypeCode");
-                        err = Protocol.Protocol.GetModuleTypeCode(gIO, ref cmd, ref tt);
+                        err = Protocol.GetModuleTypeCode(gIO, ref cmd, ref tt);
                         if (err == 0)
                             gIO.TT = tt;
                     }
@@ -426,7 +424,7 @@ namespace LANNOTRA
 
                     if (ConfigFlag)
                     {
-                        err = Protocol.Protocol.SetModuleConfig(gIO, ref cmd, device_address, tt, (byte)(byteBaudrate + (parity << 6)), ff);
+                        err = Protocol.SetModuleConfig(gIO, ref cmd, device_address, tt, (byte)(byteBaudrate + (parity << 6)), ff);
                         if (err != 0)
                             return 13;
 
@@ -443,7 +441,7 @@ namespace LANNOTRA
                                 }
 #region Check the resource in Module ID to update module ID. Some device, address change might not change the module ID                                            
                                 string recStr1 = string.Empty;
-                                err1 = Protocol.Protocol.GetModuleName(gIO, ref recStr1);
+                                err1 = Protocol.GetModuleName(gIO, ref recStr1);
                                 if (err1 == 0)
                                 {
                                     gIO.module.ID = recStr1;
@@ -479,7 +477,7 @@ namespace LANNOTRA
                     {
                         cmd = new CmdDebug("SetModuleProtocol");
                         cmd.cmdType = 1;
-                        err = Protocol.Protocol.SetModuleProtocol(gIO, ref cmd, protocol);
+                        err = Protocol.SetModuleProtocol(gIO, ref cmd, protocol);
                         if (err == 0)
                         {
                             Flag = true;
@@ -506,7 +504,7 @@ namespace LANNOTRA
                         if (tt != gIO.TT)
                         {
                             cmd = new CmdDebug("SetModuleType");
-                            err = Protocol.Protocol.SetModuleTypeCode(gIO, ref cmd, tt);
+                            err = Protocol.SetModuleTypeCode(gIO, ref cmd, tt);
                             if (err == 0)
                             {
 
@@ -522,7 +520,7 @@ namespace LANNOTRA
                     {
                         byte mode = (byte)((ffBit[7] << 7) + (ffBit[5] << 5));
                         cmd = new CmdDebug("SetFilterFastMode");
-                        err = Protocol.Protocol.SetModuleFF(gIO, ref cmd, mode);
+                        err = Protocol.SetModuleFF(gIO, ref cmd, mode);
                         if (err == 0)
                         {
 
@@ -534,8 +532,8 @@ namespace LANNOTRA
                     if (SupportModbusEngineer)
                     {
                         cmd = new CmdDebug("SetModbusDataFormat");
-                        if (ffBit[1] == 0) err = Protocol.Protocol.SetModbusDataFormat(gIO, ref cmd, 1);
-                        if (ffBit[1] == 1) err = Protocol.Protocol.SetModbusDataFormat(gIO, ref cmd, 0);
+                        if (ffBit[1] == 0) err = Protocol.SetModbusDataFormat(gIO, ref cmd, 1);
+                        if (ffBit[1] == 1) err = Protocol.SetModbusDataFormat(gIO, ref cmd, 0);
                         if (err == 0)
                         {
                             Flag = false;
@@ -546,7 +544,7 @@ namespace LANNOTRA
                     if (device_address != gIO.netAddress)
                     {
                         cmd = new CmdDebug("SetModbusAddress");
-                        err = Protocol.Protocol.SetModbusAddress(gIO, ref cmd, device_address);
+                        err = Protocol.SetModbusAddress(gIO, ref cmd, device_address);
                         if (err == 0)
                         {
                             gIO.netAddress = device_address;
@@ -562,7 +560,7 @@ namespace LANNOTRA
                     if (ConfigFlag)  // Need send command One-by-one here
                     {
                         cmd = new CmdDebug("SetCommunicationPara");
-                        err = Protocol.Protocol.SetCommunicationPara(gIO, ref cmd, byteBaudrate, parity, (byte)protocol);
+                        err = Protocol.SetCommunicationPara(gIO, ref cmd, byteBaudrate, parity, (byte)protocol);
                         if (err == 0)
                         {
                             Flag = true;
@@ -614,7 +612,7 @@ namespace LANNOTRA
 
             if (!OffLineFlag)
             {
-                err2 = Protocol.Protocol.SetResponseDelayTime(gIO, ref cmd, delayT);
+                err2 = Protocol.SetResponseDelayTime(gIO, ref cmd, delayT);
                 GetDelayTime();
             }
 
@@ -634,7 +632,7 @@ namespace LANNOTRA
 
             if (!OffLineFlag)
             {
-                err2 = Protocol.Protocol.GetResponseDelayTime(gIO, ref cmd, ref delayTime);
+                err2 = Protocol.GetResponseDelayTime(gIO, ref cmd, ref delayTime);
                 if (err2 == 0)
                     txtDelayTime.Text = delayTime.ToString();
             }

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using IOModule;
-using Protocol;
-using Utility;
 
 namespace LANNOTRA
 {
@@ -70,7 +67,7 @@ namespace LANNOTRA
             System.Reflection.AssemblyName mAssemblyName = executingAssembly.GetName();
             assemName = mAssemblyName.Name;
             assemVer = mAssemblyName.Version.ToString();
-            protoVer = Protocol.Protocol.GetVersion();
+            protoVer = Protocol.GetVersion();
             try
             {
                 useProtocol = (byte)io.useProtocol;
@@ -196,24 +193,24 @@ namespace LANNOTRA
         public short SetDelayTime(short delayT)
         {
             short retValue = (short)-1;
-            Protocol.CmdDebug mCommandDebug = new Protocol.CmdDebug("SetDelayTime");
-            retValue = Protocol.Protocol.SetResponseDelayTime(gIO, ref mCommandDebug, (short)delayT);
+            CmdDebug mCommandDebug = new CmdDebug("SetDelayTime");
+            retValue = Protocol.SetResponseDelayTime(gIO, ref mCommandDebug, (short)delayT);
             return retValue;
         }
         public short GetDelayTime(ref short delayT)
         {
             short retValue = (short)-1;
-            Protocol.CmdDebug mCommandDebug = new Protocol.CmdDebug("GetDelayTime");
-            retValue = Protocol.Protocol.GetResponseDelayTime(gIO, ref mCommandDebug, ref delayT);
+            CmdDebug mCommandDebug = new CmdDebug("GetDelayTime");
+            retValue = Protocol.GetResponseDelayTime(gIO, ref mCommandDebug, ref delayT);
             return retValue;
         }
         public short SetChannelStatus(uint channelStatus)
         {
             short retValue = 0;
-            Protocol.CmdDebug mCommandDebug = new Protocol.CmdDebug("SetChannelStatus");
+            CmdDebug mCommandDebug = new CmdDebug("SetChannelStatus");
             if (!OffLineFlag)
             {
-                retValue = Protocol.Protocol.SetChannelStatus(gIO, ref mCommandDebug, channelStatus);
+                retValue = Protocol.SetChannelStatus(gIO, ref mCommandDebug, channelStatus);
                 if (retValue == 0)
                     useChannelStatus = channelStatus;
             }
@@ -228,12 +225,12 @@ namespace LANNOTRA
         public short GetChannelStatus(ref uint channelStatus, byte[] bitArr)
         {
             short retValue = 0;
-            Protocol.CmdDebug mCommandDebug = new Protocol.CmdDebug("GetChannelStatus");
+            CmdDebug mCommandDebug = new CmdDebug("GetChannelStatus");
             try
             {
                 if (!OffLineFlag)
                 {
-                    retValue = Protocol.Protocol.GetChannelStatus(gIO, ref mCommandDebug, ref channelStatus);
+                    retValue = Protocol.GetChannelStatus(gIO, ref mCommandDebug, ref channelStatus);
                     if (retValue == 0)
                         useChannelStatus = channelStatus;
                 }
@@ -244,7 +241,7 @@ namespace LANNOTRA
                     writeList[1] = string.Format("245{0:X2}21F", useChannelStatus);
 
 
-                Protocol.Protocol.toBinary(channelStatus, gIO.module.aiCh, bitArr);
+                Protocol.toBinary(channelStatus, gIO.module.aiCh, bitArr);
                 bitArr.CopyTo(chEnableBit, 0);
             }
             catch (System.Exception ex)
@@ -256,7 +253,7 @@ namespace LANNOTRA
         public short SetChTempOffset(short chIndex, float tempOffset)
         {
             short retValue = 0;
-            Protocol.CmdDebug mCommandDebug = new Protocol.CmdDebug("SetChTempOffset");
+            CmdDebug mCommandDebug = new CmdDebug("SetChTempOffset");
 
             string moduleID = gIO.module.ID;
 
@@ -265,7 +262,7 @@ namespace LANNOTRA
             if (!OffLineFlag)
             {
                 tmpVal = tempOffset * 10;
-                retValue = Protocol.AIProtocol.SetTemperatureOffset(gIO, ref mCommandDebug, chIndex, (short)tmpVal);
+                retValue = AIProtocol.SetTemperatureOffset(gIO, ref mCommandDebug, chIndex, (short)tmpVal);
                 if (retValue == 0)
                     useChTempOffset[chIndex] = tempOffset;
             }
@@ -281,12 +278,12 @@ namespace LANNOTRA
         {
             short retValue = 0;
             string moduleID = gIO.module.ID;
-            Protocol.CmdDebug mCommandDebug = new Protocol.CmdDebug("GetChTempOffset");
+            CmdDebug mCommandDebug = new CmdDebug("GetChTempOffset");
             try
             {
                 if (!OffLineFlag)
                 {
-                    retValue = Protocol.AIProtocol.GetTemperatureOffset(gIO, ref mCommandDebug, chIndex, ref tempOffset);
+                    retValue = AIProtocol.GetTemperatureOffset(gIO, ref mCommandDebug, chIndex, ref tempOffset);
                     if (retValue == 0)
                         useChTempOffset[chIndex] = tempOffset;
                 }
@@ -309,10 +306,10 @@ namespace LANNOTRA
             string moduleID = gIO.module.ID;
             if ((moduleID.IndexOf("15") >= 0) || (moduleID.IndexOf("15P") >= 0))
             {
-                var mCommandDebug = new Protocol.CmdDebug("SetChTypeCode_" + chIndex.ToString());
+                var mCommandDebug = new CmdDebug("SetChTypeCode_" + chIndex.ToString());
                 if (!OffLineFlag)
                 {
-                    retValue = Protocol.Protocol.SetChTypeCode(gIO, ref mCommandDebug, chIndex, typeCode);
+                    retValue = Protocol.SetChTypeCode(gIO, ref mCommandDebug, chIndex, typeCode);
                     if (retValue == 0)
                         useChTypeCode[chIndex] = typeCode;
                 }
@@ -332,10 +329,10 @@ namespace LANNOTRA
             {
                 if ((moduleID.IndexOf("15") >= 0) || (moduleID.IndexOf("15P") >= 0))
                 {
-                    var mCommandDebug = new Protocol.CmdDebug("GetChTypeCode_" + chIndex.ToString());
+                    var mCommandDebug = new CmdDebug("GetChTypeCode_" + chIndex.ToString());
                     if (!OffLineFlag)
                     {
-                        retValue = Protocol.Protocol.GetChTypeCode(gIO, ref mCommandDebug, chIndex, ref typeCode);
+                        retValue = Protocol.GetChTypeCode(gIO, ref mCommandDebug, chIndex, ref typeCode);
                         if (retValue == 0)
                             useChTypeCode[chIndex] = typeCode;
                     }
@@ -355,11 +352,11 @@ namespace LANNOTRA
         public short ReadAI(short chIndex, ref float aiFVal, ref short aiHVal)
         {
             short retValue = 0;
-            var mCommandDebug = new Protocol.CmdDebug("ReadAI_" + chIndex.ToString());
+            var mCommandDebug = new CmdDebug("ReadAI_" + chIndex.ToString());
             if (!OffLineFlag)
             {
                 if (chEnableBit[chIndex] == 0x01)
-                    retValue = Protocol.AIProtocol.ReadAI(gIO, ref mCommandDebug, chIndex, useDataFormat, useChTypeCode[chIndex], ref aiFVal, ref aiHVal);
+                    retValue = AIProtocol.ReadAI(gIO, ref mCommandDebug, chIndex, useDataFormat, useChTypeCode[chIndex], ref aiFVal, ref aiHVal);
                 else
                 {
                     retValue = 0;
@@ -377,50 +374,50 @@ namespace LANNOTRA
         public short SetLEDMode(short mode, short ledFormat)
         {
             short retValue = 0;
-            var mCommandDebug = new Protocol.CmdDebug("SetLEDMode");
+            var mCommandDebug = new CmdDebug("SetLEDMode");
             if (!OffLineFlag)
             {
-                retValue = Protocol.AIProtocol.SetLEDMode(gIO, ref mCommandDebug, mode, ledFormat);
+                retValue = AIProtocol.SetLEDMode(gIO, ref mCommandDebug, mode, ledFormat);
             }
             return retValue;
         }
         public short GetLEDMode(ref short mode, ref short ledFormat)
         {
             short retValue = 0;
-            var mCommandDebug = new Protocol.CmdDebug("GetLEDMode");
+            var mCommandDebug = new CmdDebug("GetLEDMode");
             if (!OffLineFlag)
             {
-                retValue = Protocol.AIProtocol.GetLEDMode(gIO, ref mCommandDebug, ref mode, ref ledFormat);
+                retValue = AIProtocol.GetLEDMode(gIO, ref mCommandDebug, ref mode, ref ledFormat);
             }
             return retValue;
         }
         public short SetLEDData(string data)
         {
             short retValue = 0;
-            var mCommandDebug = new Protocol.CmdDebug("SetLEDData");
+            var mCommandDebug = new CmdDebug("SetLEDData");
             if (!OffLineFlag)
             {
-                retValue = Protocol.AIProtocol.SetLEDData(gIO, ref mCommandDebug, data);
+                retValue = AIProtocol.SetLEDData(gIO, ref mCommandDebug, data);
             }
             return retValue;
         }
         public short GetSampleConfig(ref short sampleIndex)
         {
             short retValue = 0;
-            var mCommandDebug = new Protocol.CmdDebug("GetSampleConfig");
+            var mCommandDebug = new CmdDebug("GetSampleConfig");
             if (!OffLineFlag)
             {
-                retValue = Protocol.AIProtocol.GetSampleConfig_AI(gIO, ref mCommandDebug, ref sampleIndex);
+                retValue = AIProtocol.GetSampleConfig_AI(gIO, ref mCommandDebug, ref sampleIndex);
             }
             return retValue;
         }
         public short SetSampleConfig(short sampleIndex)
         {
             short retValue = 0;
-            var mCommandDebug = new Protocol.CmdDebug("SetSampleConfig");
+            var mCommandDebug = new CmdDebug("SetSampleConfig");
             if (!OffLineFlag)
             {
-                retValue = Protocol.AIProtocol.SetSampleConfig_AI(gIO, ref mCommandDebug, sampleIndex);
+                retValue = AIProtocol.SetSampleConfig_AI(gIO, ref mCommandDebug, sampleIndex);
             }
             return retValue;
         }
@@ -459,14 +456,14 @@ namespace LANNOTRA
             string moduleFW = String.Empty;
             try
             {
-                Protocol.CmdDebug mCommandDebug;
+                CmdDebug mCommandDebug;
 
                 if (!OffLineFlag)
                 {
                     if (useProtocol == 0)  // ASCII mode
                     {
-                        mCommandDebug = new Protocol.CmdDebug("GetModuleConfig");
-                        retValue = Protocol.Protocol.GetModuleConfig(gIO, ref mCommandDebug, ref patCmd, ref cfgData, ref chData);
+                        mCommandDebug = new CmdDebug("GetModuleConfig");
+                        retValue = Protocol.GetModuleConfig(gIO, ref mCommandDebug, ref patCmd, ref cfgData, ref chData);
                         if (retValue == 0)
                         {
                             byte comPara = 0x00;
@@ -502,8 +499,8 @@ namespace LANNOTRA
                         if (Firmware >= 45570)
                         {
                             byte dataFormat = 0;
-                            mCommandDebug = new Protocol.CmdDebug("GetModbusDataFormat");
-                            Protocol.Protocol.GetModbusDataFormat(gIO, ref mCommandDebug, ref dataFormat);
+                            mCommandDebug = new CmdDebug("GetModbusDataFormat");
+                            Protocol.GetModbusDataFormat(gIO, ref mCommandDebug, ref dataFormat);
                             if (dataFormat == 0)
                             {
                                 useDataFormat = 2;
@@ -518,8 +515,8 @@ namespace LANNOTRA
                         if (Firmware >= 45312)
                         {
                             byte tmpdata = 0x00;
-                            mCommandDebug = new Protocol.CmdDebug("GetModuleFF");
-                            Protocol.Protocol.GetModuleFF(gIO, ref mCommandDebug, ref useInputFilter, ref tmpdata);
+                            mCommandDebug = new CmdDebug("GetModuleFF");
+                            Protocol.GetModuleFF(gIO, ref mCommandDebug, ref useInputFilter, ref tmpdata);
                             tmpInputFilter = useInputFilter;
                         }
                     }
@@ -539,7 +536,7 @@ namespace LANNOTRA
         public short UpdateModuleConfig()//basic
         {
             bool flag = false;
-            Protocol.CmdDebug mCommandDebug;
+            CmdDebug mCommandDebug;
             byte wParity = 0x00;
             short retValue = 0x00;
             short retWriteflash = 0x00;
@@ -551,7 +548,7 @@ namespace LANNOTRA
                 {
                     if (useProtocol == 0)
                     {
-                        mCommandDebug = new Protocol.CmdDebug("SetModuleConfig");
+                        mCommandDebug = new CmdDebug("SetModuleConfig");
                         usecfgData = (byte)(((byte)(useDataFormat)) + (((byte)(useChecksum)) << 6) + (((byte)(useInputFilter)) << 7));
                         tmpcfgData = (byte)(((byte)(tmpDataFormat)) + (((byte)(tmpChecksum)) << 6) + (((byte)(tmpInputFilter)) << 7));
                         // byte 8->2, 7->1, 6->0, 13->3
@@ -585,13 +582,13 @@ namespace LANNOTRA
 
                         if (flag == true)
                         {
-                            retValue = Protocol.Protocol.SetModuleConfig(gIO, ref mCommandDebug, tmpNetAddress, tmpTypeCode, (byte)(tmpBaudrate + (wParity << 6)), tmpcfgData);
+                            retValue = Protocol.SetModuleConfig(gIO, ref mCommandDebug, tmpNetAddress, tmpTypeCode, (byte)(tmpBaudrate + (wParity << 6)), tmpcfgData);
                             if (retValue != 0)
                                 return 13;
                             if (useNetAddress == 0)
                             {
                                 string moduleName = string.Empty;
-                                retWriteflash = Protocol.Protocol.GetModuleName(gIO, ref moduleName);
+                                retWriteflash = Protocol.GetModuleName(gIO, ref moduleName);
                                 if (retWriteflash == 0)
                                 {
                                 }
@@ -616,9 +613,9 @@ namespace LANNOTRA
                         }
                         if (tmpProtocol != useProtocol)
                         {
-                            mCommandDebug = new Protocol.CmdDebug("SetModuleProtocol");
+                            mCommandDebug = new CmdDebug("SetModuleProtocol");
                             mCommandDebug.cmdType = 0x01;
-                            retWriteflash = Protocol.Protocol.SetModuleProtocol(gIO, ref mCommandDebug, tmpProtocol);
+                            retWriteflash = Protocol.SetModuleProtocol(gIO, ref mCommandDebug, tmpProtocol);
                             if (retWriteflash == 0)
                                 useProtocol = tmpProtocol;
                         }
@@ -629,27 +626,27 @@ namespace LANNOTRA
                             flag = true;
                         if (flag == true)
                         {
-                            mCommandDebug = new Protocol.CmdDebug("SetCommunicationPara");
-                            Protocol.Protocol.SetCommunicationPara(gIO, ref mCommandDebug, tmpBaudrate, tmpParity, tmpProtocol);
+                            mCommandDebug = new CmdDebug("SetCommunicationPara");
+                            Protocol.SetCommunicationPara(gIO, ref mCommandDebug, tmpBaudrate, tmpParity, tmpProtocol);
 
                         }
                         if (tmpNetAddress != useNetAddress)
                         {
-                            mCommandDebug = new Protocol.CmdDebug("SetModbusAddress");
-                            retValue = Protocol.Protocol.SetModbusAddress(gIO, ref mCommandDebug, tmpNetAddress);
+                            mCommandDebug = new CmdDebug("SetModbusAddress");
+                            retValue = Protocol.SetModbusAddress(gIO, ref mCommandDebug, tmpNetAddress);
                             if (retValue == 0)
                                 useNetAddress = tmpNetAddress;
                         }
                         if (tmpInputFilter != useInputFilter)
                         {
-                            mCommandDebug = new Protocol.CmdDebug("SetModuleFF");
+                            mCommandDebug = new CmdDebug("SetModuleFF");
                             tmpcfgData = (byte)(tmpInputFilter << 7);
-                            Protocol.Protocol.SetModuleFF(gIO, ref mCommandDebug, tmpcfgData);
+                            Protocol.SetModuleFF(gIO, ref mCommandDebug, tmpcfgData);
                         }
                         if (tmpDataFormat != useDataFormat)
                         {
-                            mCommandDebug = new Protocol.CmdDebug("SetModbusDataFormat");
-                            Protocol.Protocol.SetModbusDataFormat(gIO, ref mCommandDebug, tmpDataFormat);
+                            mCommandDebug = new CmdDebug("SetModbusDataFormat");
+                            Protocol.SetModbusDataFormat(gIO, ref mCommandDebug, tmpDataFormat);
                         }
                     }
                 }
@@ -674,7 +671,7 @@ namespace LANNOTRA
         {
             get
             {
-                return Utility.Utility.ToFirmware(gIO.module.Firmware);
+                return Utility.ToFirmware(gIO.module.Firmware);
             }
         }
         public string ID

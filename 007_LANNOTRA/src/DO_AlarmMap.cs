@@ -1,6 +1,4 @@
 using LANNOTRA;
-using Utility;
-using Protocol;
 
 namespace LANNOTRA
 {
@@ -8,11 +6,16 @@ namespace LANNOTRA
     {
         public short alarmMode;
         public float hiAlarmLimit;
-        public float lowAarmLimit;
+        public float loAlarmLimit;
         public bool isAlarmDO;
         public byte[] doBit;
         public short aiTypeCode;
         public short diStatus;
         public uint diCnt;
+        public byte[] hiAlarmAICh;
+        public byte[] loAlarmAICh;
+        public byte[] hiONAICh;
+        public byte[] loONAICh;
+        public short status; //  0: Normal,  1: Alarm.
     }
 }

@@ -1,9 +1,7 @@
-using Automation;
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using IOSpace;
 
 namespace LANNOTRA
 {

@@ -105,7 +105,7 @@ namespace LANNOTRA
 
         public static String GetAppPath()
         {
-            string path = System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase.Substring(0);
+            string path = new Uri(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase).LocalPath;
             return System.IO.Path.GetDirectoryName(path);
         }
        

@@ -2,9 +2,6 @@ using System;
 using System.Windows.Forms;
 
 
-using Utility;
-using Protocol;
-using IOModule;
 namespace LANNOTRA
 {
     public partial class MultiAIAlarmCtrl : UserControl

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PlatForm;
 using System.IO;
 using System.Text;
 

@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.Collections.Generic;
 using System.Text;
 using System.Collections;
-using PlatForm;
 
 namespace LANNOTRA
 {

@@ -10,7 +10,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using IOModule;
 
 using System.Reflection;
 

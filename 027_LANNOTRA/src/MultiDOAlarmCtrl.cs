@@ -5,15 +5,6 @@ using System.Reflection;
 
 namespace LANNOTRA
 {
-    public struct DO_AlarmMap
-    {
-        public bool isAlarmDO;
-        public byte[] hiAlarmAICh;
-        public byte[] loAlarmAICh;
-        public byte[] hiONAICh;
-        public byte[] loONAICh;
-        public short status; //  0: Normal,  1: Alarm.
-    }
 
 
 

@@ -4,7 +4,6 @@ using System.Text;
 using System.Windows.Forms;
 
 // 硬體模組存取模組
-using Modbus;
 using LANNOTRA;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Reflection;
-using ST_Gauge;
 using LANNOTRA;
 
 

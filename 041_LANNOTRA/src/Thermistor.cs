@@ -3,10 +3,7 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 
 // Use the LANNOTRA.IOModule library.
-using LANNOTRA.IOModule;
 
-using LANNOTRA.Utility;
-using LANNOTRA.Protocol;
 
 
 

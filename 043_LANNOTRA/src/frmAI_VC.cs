@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Utility;
 
 namespace LANNOTRA
 {
@@ -363,7 +362,7 @@ namespace LANNOTRA
 					tabAI.TabPages[2].Controls.Add(wdt);	// add back WDT to WDT page
 					for(i = 8; i <= 13; i++)
 					{
-						cboTypeCode.Items.Add("[" + Utility.Utility.Hex(i, 2) + "] " + Var.gsRangeCode[i]);
+						cboTypeCode.Items.Add("[" + Utility.Hex(i, 2) + "] " + Var.gsRangeCode[i]);
 					}
 				}
 				else
@@ -378,15 +377,15 @@ namespace LANNOTRA
 							supportChannelTypeCode[0] = 7;
 							supportChannelTypeCode[1] = 13;
 							supportChannelTypeCode[2] = 26;
-							cboTypeCode.Items.Add("[" + Utility.Utility.Hex(7, 2) + "] " + Var.gsRangeCode[7]);
-							cboTypeCode.Items.Add("[" + Utility.Utility.Hex(13, 2) + "] " + Var.gsRangeCode[13]);
-							cboTypeCode.Items.Add("[" + Utility.Utility.Hex(26, 2) + "] " + Var.gsRangeCode[26]);
+							cboTypeCode.Items.Add("[" + Utility.Hex(7, 2) + "] " + Var.gsRangeCode[7]);
+							cboTypeCode.Items.Add("[" + Utility.Hex(13, 2) + "] " + Var.gsRangeCode[13]);
+							cboTypeCode.Items.Add("[" + Utility.Hex(26, 2) + "] " + Var.gsRangeCode[26]);
 						}
 						else
 						{
 							supportChannelTypeCode = new byte[1];	// 87019CLV1
 							supportChannelTypeCode[0] = 13;
-							cboTypeCode.Items.Add("[" + Utility.Utility.Hex(13, 2) + "] " + Var.gsRangeCode[13]);
+							cboTypeCode.Items.Add("[" + Utility.Hex(13, 2) + "] " + Var.gsRangeCode[13]);
 						}
 					}
 					else
@@ -398,8 +397,8 @@ namespace LANNOTRA
 								supportChannelTypeCode = new byte[2];	// 87019RMLCR2 and 87019RMLVR2
 								supportChannelTypeCode[0] = 8;
 								supportChannelTypeCode[1] = 27;
-								cboTypeCode.Items.Add("[" + Utility.Utility.Hex(8, 2) + "] " + Var.gsRangeCode[8]);	// -20~20mA
-								cboTypeCode.Items.Add("[" + Utility.Utility.Hex(27, 2) + "] " + Var.gsRangeCode[27]);	// RTD 3 wire RTD(pt 100)
+								cboTypeCode.Items.Add("[" + Utility.Hex(8, 2) + "] " + Var.gsRangeCode[8]);	// -20~20mA
+								cboTypeCode.Items.Add("[" + Utility.Hex(27, 2) + "] " + Var.gsRangeCode[27]);	// RTD 3 wire RTD(pt 100)
 							}
 							else
 							{
@@ -408,7 +407,7 @@ namespace LANNOTRA
 								supportChannelTypeCode[1] = 28;
 								for (c = 27; c <= 28; c++)
 								{
-									cboTypeCode.Items.Add("[" + Utility.Utility.Hex(c, 2) + "] " + Var.gsRangeCode[c]);
+									cboTypeCode.Items.Add("[" + Utility.Hex(c, 2) + "] " + Var.gsRangeCode[c]);
 								}
 							}
 						}
@@ -421,7 +420,7 @@ namespace LANNOTRA
 								supportChannelTypeCode[1] = 28;
 								for(c = 27; c <= 28; c++)
 								{
-									cboTypeCode.Items.Add("[" + Utility.Utility.Hex(c, 2) + "] " + Var.gsRangeCode[c]);
+									cboTypeCode.Items.Add("[" + Utility.Hex(c, 2) + "] " + Var.gsRangeCode[c]);
 								}
 							}
 							else
@@ -433,9 +432,9 @@ namespace LANNOTRA
 									supportChannelTypeCode[7] = 0x1a;
 									for(c = 7; c <= 13; c++)
 									{
-										cboTypeCode.Items.Add("[" + Utility.Utility.Hex(c, 2) + "] " + Var.gsRangeCode[c]);
+										cboTypeCode.Items.Add("[" + Utility.Hex(c, 2) + "] " + Var.gsRangeCode[c]);
 									}
-									cboTypeCode.Items.Add("[" + Utility.Utility.Hex(0x1a, 2) + "] " + Var.gsRangeCode[0x1a]);
+									cboTypeCode.Items.Add("[" + Utility.Hex(0x1a, 2) + "] " + Var.gsRangeCode[0x1a]);
 								}
 								else
 								{
@@ -443,7 +442,7 @@ namespace LANNOTRA
 									for(c = 8; c <= 13; c++) supportChannelTypeCode[c-8] = c;
 									for(c = 8; c <= 13; c++)
 									{
-										cboTypeCode.Items.Add("[" + Utility.Utility.Hex(c, 2) + "] " + Var.gsRangeCode[c]);
+										cboTypeCode.Items.Add("[" + Utility.Hex(c, 2) + "] " + Var.gsRangeCode[c]);
 									}
 								}
 							}
@@ -484,7 +483,7 @@ namespace LANNOTRA
 		{
 			get
 			{
-				return (Utility.Utility.ToFirmware(gIO.module.Firmware));
+				return (Utility.ToFirmware(gIO.module.Firmware));
 			}
 		}
 
