@@ -1,0 +1,38 @@
+using System.IO;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    public class SearchOptionTests
+    {
+        [Fact]
+        public void SavedSearchOptionsAreLoadedAgain()
+        {
+            string file = Document.SearchOptionFile;
+            string saved = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                Utility.sOption = new SearchComportOption();
+                Utility.sOption.portNumber = 3;
+                Utility.sOption.endAddress = 12;
+                Utility.sOption.useRTU = true;
+                Utility.sOption.baudrate.Clear();
+                Utility.sOption.baudrate.Add(8);
+                Document.SaveSearchOption();
+
+                Utility.sOption = null;
+                Document.LoadSearchOption();
+
+                Assert.Equal(3, Utility.sOption.portNumber);
+                Assert.Equal(12, Utility.sOption.endAddress);
+                Assert.True(Utility.sOption.useRTU);
+                Assert.Equal(new object[] { 8 }, Utility.sOption.baudrate.ToArray());
+            }
+            finally
+            {
+                if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
+            }
+        }
+    }
+}
