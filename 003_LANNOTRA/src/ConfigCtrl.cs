@@ -127,7 +127,7 @@ namespace LANNOTRA
                     if (gIO.module.aiCh > 0)
                     {
                         CmdDebug cmd = new CmdDebug("GetFilterFastMode");
-                        err = Protocol.GetModuleFF(gIO, ref cmd, ref fastmode, ref filter);
+                        err = Protocol.GetModuleFF(gIO, ref cmd, ref filter, ref fastmode);
                         if (err == 0)
                         {
                             ffBit[5] = filter;

@@ -217,7 +217,7 @@ namespace LANNOTRA
 
         /// <summary>
         /// Modbus function 0x46, sub-function 0x05: the module's address, baud rate code, type and
-        /// the protocols it supports.
+        /// the protocols it supports (reply 46 05 address baud type protocols parity).
         /// </summary>
         public static short GetCommunicationPara(CIO io, ref CmdDebug cmd, ref byte commadr, ref byte baudrate, ref byte moduleType, ref byte supportedProtocol)
         {
@@ -230,6 +230,284 @@ namespace LANNOTRA
             moduleType = reply[3];
             supportedProtocol = reply[4];
             return 0;
+        }
+        #endregion
+
+        #region Configuration: address, type code, baud rate, data format
+        /*
+         * DCON: $AA2 reads the configuration, reply !AATTCCFF (TT type code, CC baud rate code in
+         * bits 5..0 with the data format in bits 7..6, FF the data format byte: bit 6 checksum,
+         * bit 5 filter, bit 7 fast mode); %AANNTTCCFF writes a new address NN with TT, CC, FF.
+         * Modbus: function 0x46 with a sub-function: 04 set address, 05 read communication
+         * settings, 06 set them, 07/08 read/set type code, 21/22 read/set channel enable,
+         * 23/24 read/set a channel's type code, 25/26 read/set filter and fast mode, 29/2A
+         * read/set response delay, 2C read the D-Sub connector, 5B/5C read/set data format.
+         */
+
+        /// <summary>$AA2: type code, baud rate code (parity in bits 7..6) and data format.</summary>
+        public static short GetModuleConfig(CIO io, ref CmdDebug cmd, ref byte typeCode, ref byte baudrate, ref byte ff)
+        {
+            string body = string.Empty;
+            short err = DconBody(io, ref cmd, "$" + AA(io) + "2", ref body);
+            if (err != 0) return err;
+            if (body.Length < 6) return (short)ErrorCode.DataError;
+            if (HexByte(body, 0, ref typeCode) != 0 || HexByte(body, 2, ref baudrate) != 0 || HexByte(body, 4, ref ff) != 0)
+                return (short)ErrorCode.DataError;
+            return 0;
+        }
+
+        /// <summary>%AANNTTCCFF: new address, type code, baud rate code and data format.</summary>
+        public static short SetModuleConfig(CIO io, ref CmdDebug cmd, byte newAddress, byte typeCode, byte baudrate, byte ff)
+        {
+            string reply = string.Empty;
+            return Dcon(io, ref cmd, "%" + AA(io) + newAddress.ToString("X2") + typeCode.ToString("X2") + baudrate.ToString("X2") + ff.ToString("X2"), ref reply);
+        }
+
+        /// <summary>Modbus sub-function 0x5B: the Modbus data format (0 two's complement, 1 engineering).</summary>
+        public static short GetModbusDataFormat(CIO io, ref CmdDebug cmd, ref byte format)
+        {
+            byte[] reply = null;
+            short err = ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x5B }, ref reply);
+            if (err != 0) return err;
+            if (reply.Length < 2) return (short)ErrorCode.DataError;
+            format = reply[1];
+            return 0;
+        }
+
+        public static short SetModbusDataFormat(CIO io, ref CmdDebug cmd, byte format)
+        {
+            byte[] reply = null;
+            return ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x5C, format }, ref reply);
+        }
+
+        /// <summary>The module's type code: DCON from $AA2, Modbus sub-function 0x07.</summary>
+        public static short GetModuleTypeCode(CIO io, ref CmdDebug cmd, ref byte typeCode)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                short err = ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x07 }, ref reply);
+                if (err != 0) return err;
+                if (reply.Length < 2) return (short)ErrorCode.DataError;
+                typeCode = reply[1];
+                return 0;
+            }
+            byte cc = 0, ff = 0;
+            return GetModuleConfig(io, ref cmd, ref typeCode, ref cc, ref ff);
+        }
+
+        /// <summary>Sets the type code: DCON by %AAAATTCCFF keeping the rest, Modbus sub-function 0x08.</summary>
+        public static short SetModuleTypeCode(CIO io, ref CmdDebug cmd, byte typeCode)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                return ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x08, typeCode }, ref reply);
+            }
+            byte tt = 0, cc = 0, ff = 0;
+            short err = GetModuleConfig(io, ref cmd, ref tt, ref cc, ref ff);
+            if (err != 0) return err;
+            return SetModuleConfig(io, ref cmd, (byte)io.netAddress, typeCode, cc, ff);
+        }
+
+        /// <summary>Filter (FF bit 5) and fast mode (FF bit 7): DCON from $AA2, Modbus sub-function 0x25.</summary>
+        public static short GetModuleFF(CIO io, ref CmdDebug cmd, ref byte filter, ref byte fastMode)
+        {
+            byte ff = 0;
+            short err;
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                err = ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x25 }, ref reply);
+                if (err != 0) return err;
+                if (reply.Length < 2) return (short)ErrorCode.DataError;
+                ff = reply[1];
+            }
+            else
+            {
+                byte tt = 0, cc = 0;
+                err = GetModuleConfig(io, ref cmd, ref tt, ref cc, ref ff);
+                if (err != 0) return err;
+            }
+            filter = (byte)((ff >> 5) & 1);
+            fastMode = (byte)((ff >> 7) & 1);
+            return 0;
+        }
+
+        /// <summary>Sets filter and fast mode (mode: bit 5 filter, bit 7 fast mode).</summary>
+        public static short SetModuleFF(CIO io, ref CmdDebug cmd, byte mode)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                return ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x26, mode }, ref reply);
+            }
+            byte tt = 0, cc = 0, ff = 0;
+            short err = GetModuleConfig(io, ref cmd, ref tt, ref cc, ref ff);
+            if (err != 0) return err;
+            return SetModuleConfig(io, ref cmd, (byte)io.netAddress, tt, cc, (byte)((ff & 0x5F) | (mode & 0xA0)));
+        }
+
+        /// <summary>Modbus sub-function 0x04: a new Modbus address.</summary>
+        public static short SetModbusAddress(CIO io, ref CmdDebug cmd, byte newAddress)
+        {
+            byte[] reply = null;
+            return ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x04, newAddress }, ref reply);
+        }
+
+        /// <summary>
+        /// Modbus sub-function 0x06: baud rate code, parity (0 N81, 1 N82, 2 E81, 3 O81) and
+        /// protocol (0 DCON, 1 Modbus RTU, 3 Modbus ASCII); the module takes them after a reset.
+        /// </summary>
+        public static short SetCommunicationPara(CIO io, ref CmdDebug cmd, byte baudrate, byte parity, byte protocol)
+        {
+            byte[] reply = null;
+            return ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x06, baudrate, parity, protocol }, ref reply);
+        }
+
+        /// <summary>
+        /// DCON $AAPN: the protocol the module uses after its next reset (0 DCON, 1 Modbus RTU).
+        /// Modbus: sub-function 0x06 with the module's baud rate and parity kept.
+        /// </summary>
+        public static short SetModuleProtocol(CIO io, ref CmdDebug cmd, byte protocol)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                short err = ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x05 }, ref reply);
+                if (err != 0) return err;
+                if (reply.Length < 6) return (short)ErrorCode.DataError;
+                return SetCommunicationPara(io, ref cmd, reply[2], reply[5], protocol);
+            }
+            string rep = string.Empty;
+            return Dcon(io, ref cmd, "$" + AA(io) + "P" + protocol.ToString(), ref rep);
+        }
+
+        /// <summary>DCON ~AARD: the response delay in ms (reply !AAtt); Modbus sub-function 0x29.</summary>
+        public static short GetResponseDelayTime(CIO io, ref CmdDebug cmd, ref short delayTime)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                short err = ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x29 }, ref reply);
+                if (err != 0) return err;
+                if (reply.Length < 2) return (short)ErrorCode.DataError;
+                delayTime = reply[1];
+                return 0;
+            }
+            string body = string.Empty;
+            byte t = 0;
+            short e = DconBody(io, ref cmd, "~" + AA(io) + "RD", ref body);
+            if (e != 0) return e;
+            if (HexByte(body, 0, ref t) != 0) return (short)ErrorCode.DataError;
+            delayTime = t;
+            return 0;
+        }
+
+        /// <summary>DCON ~AARDtt; Modbus sub-function 0x2A.</summary>
+        public static short SetResponseDelayTime(CIO io, ref CmdDebug cmd, short delayTime)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                return ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x2A, (byte)delayTime }, ref reply);
+            }
+            string rep = string.Empty;
+            return Dcon(io, ref cmd, "~" + AA(io) + "RD" + ((byte)delayTime).ToString("X2"), ref rep);
+        }
+        #endregion
+
+        #region Channels
+        /// <summary>DCON $AA8Ci: a channel's type code (reply !AACiRrr); Modbus sub-function 0x23.</summary>
+        public static short GetChTypeCode(CIO io, ref CmdDebug cmd, short chIndex, ref byte typeCode)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                short err = ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x23, (byte)chIndex }, ref reply);
+                if (err != 0) return err;
+                if (reply.Length < 3) return (short)ErrorCode.DataError;
+                typeCode = reply[2];
+                return 0;
+            }
+            string body = string.Empty;
+            short e = DconBody(io, ref cmd, "$" + AA(io) + "8C" + chIndex.ToString("X"), ref body);
+            if (e != 0) return e;
+            int r = body.IndexOf('R');
+            if (r < 0 || HexByte(body, r + 1, ref typeCode) != 0) return (short)ErrorCode.DataError;
+            return 0;
+        }
+
+        /// <summary>DCON $AA7CiRrr: sets a channel's type code; Modbus sub-function 0x24.</summary>
+        public static short SetChTypeCode(CIO io, ref CmdDebug cmd, short chIndex, byte typeCode)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                return ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x24, (byte)chIndex, typeCode }, ref reply);
+            }
+            string rep = string.Empty;
+            return Dcon(io, ref cmd, "$" + AA(io) + "7C" + chIndex.ToString("X") + "R" + typeCode.ToString("X2"), ref rep);
+        }
+
+        /// <summary>DCON $AA6: the enabled channels, one bit each (reply !AAVV, or !AAVVVV above 8 channels); Modbus sub-function 0x21.</summary>
+        public static short GetChannelStatus(CIO io, ref CmdDebug cmd, ref uint channelStatus)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                short err = ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x21 }, ref reply);
+                if (err != 0) return err;
+                if (reply.Length < 3) return (short)ErrorCode.DataError;
+                channelStatus = (uint)(reply[1] | (reply[2] << 8));
+                return 0;
+            }
+            string body = string.Empty;
+            short e = DconBody(io, ref cmd, "$" + AA(io) + "6", ref body);
+            if (e != 0) return e;
+            try { channelStatus = Convert.ToUInt32(body, 16); }
+            catch (Exception) { return (short)ErrorCode.DataError; }
+            return 0;
+        }
+
+        /// <summary>DCON $AA5VV (VVVV above 8 channels): enables the channels whose bits are set; Modbus sub-function 0x22.</summary>
+        public static short SetChannelStatus(CIO io, ref CmdDebug cmd, uint channelStatus)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                return ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x22, (byte)channelStatus, (byte)(channelStatus >> 8) }, ref reply);
+            }
+            string rep = string.Empty;
+            string vv = io.module.aiCh > 8 ? channelStatus.ToString("X4") : channelStatus.ToString("X2");
+            return Dcon(io, ref cmd, "$" + AA(io) + "5" + vv, ref rep);
+        }
+
+        /// <summary>DCON $AAS: the D-Sub connector (daughter board) status, reply !AAS (1 = disconnected); Modbus sub-function 0x2C.</summary>
+        public static short GetDSubConnector(CIO io, ref CmdDebug cmd, ref byte status)
+        {
+            if (IsModbus(io))
+            {
+                byte[] reply = null;
+                short err = ModbusCmd(io, ref cmd, 0x46, new byte[] { 0x2C }, ref reply);
+                if (err != 0) return err;
+                if (reply.Length < 2) return (short)ErrorCode.DataError;
+                status = reply[1];
+                return 0;
+            }
+            string body = string.Empty;
+            short e = DconBody(io, ref cmd, "$" + AA(io) + "S", ref body);
+            if (e != 0) return e;
+            if (body.Length < 1 || body[0] < '0' || body[0] > '9') return (short)ErrorCode.DataError;
+            status = (byte)(body[0] - '0');
+            return 0;
+        }
+
+        /// <summary>Splits value into its low bits, one 0/1 byte each, bit 0 first.</summary>
+        public static void toBinary(uint value, int bits, byte[] bitArr)
+        {
+            for (int i = 0; i < bits && i < bitArr.Length; i++)
+                bitArr[i] = (byte)((value >> i) & 1);
         }
         #endregion
     }
