@@ -4,3 +4,4 @@
 set -e
 cd "$(dirname "$0")/.." && mkdir -p out/system/ioLib
 gcc -shared -fPIC -O2 -Wall -o out/libCE6_PlatFormBase.so stubs/platform/platform.c
+gcc -shared -fPIC -O2 -Wall -o out/system/ioLib/libPACSDK.so stubs/pacsdk/pacsdk.c
