@@ -202,7 +202,7 @@ namespace LANNOTRA
             if (rdo_DO.Checked)
             {
                 short ch = 0;
-                cmd1.ModuleName = gIO.module.moduleName;
+                cmd1.ModuleName = gIO.module.ID;
                 cmd1.DIOType = IODeviceType.DO.ToString();
                 cmd1.DIOCh = -1;
                 cmd1.IsShowMsg = gIO.ShowMessage;

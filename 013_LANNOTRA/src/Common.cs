@@ -21,6 +21,14 @@ namespace LANNOTRA
     COMPORT = 0,
     TCP = 1
 	}
+  public enum PROTO_ID
+  {
+    P_7000 = 0
+  }
+  public enum IODeviceType
+  {
+    DO
+  }
   public enum ErrorGrade
   {
     NoError = 0,

@@ -26,6 +26,11 @@ namespace LANNOTRA
     public string rec;
     public short cmdType;
     public short responseTime;
+    public string ModuleName;
+    public string DIOType;
+    public short DIOCh;
+    public bool IsShowMsg;
+    public string CommunicationType;
 
     public CmdDebug(string name)
     {

@@ -127,6 +127,7 @@ namespace LANNOTRA
     public short delayTime;
     public short retry;
     public short ifDebug;    // 該IO功能是否以DEBUG MODE執行
+    public bool ShowMessage;
     public IOStruct module = new IOStruct();  // 該IO的模組資訊
     public short cmdIndex;
 

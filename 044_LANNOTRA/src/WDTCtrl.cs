@@ -195,7 +195,7 @@ namespace LANNOTRA
                     GetWDTConfig();
                     wdtEnable = 0;
                 }
-                EventCenter.ConfigEvent((int)EVT_LEVEL.WARNING, "Warning", "Host WDT Timeout");
+                EventCenter.ConfigEvent((int)ErrorGrade.Warnning, "Warning", "Host WDT Timeout");
 
             }
             
