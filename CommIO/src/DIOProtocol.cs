@@ -16,8 +16,8 @@
  *   ~AA4P/~AA4S-> !AA(hex)           DO power-on/safe value   coils 256.. / 288.. (fn 1, 15)
  *   ~AA5P/~AA5S(hex) -> !AA          set them
  *   ~**        (no reply)            host OK
- *   ~AA0       -> !AASS              module status; SS bit 2: host watchdog timed out   coil 270
- *   ~AA1       -> !AA                reset that status                              coil 270 := 0
+ *   ~AA0       -> !AASS              module status; SS bit 2: host watchdog timed out   coil 320
+ *   ~AA1       -> !AA                reset that status                              coil 320 := 0
  *   ~AA2       -> !AAEVV             watchdog enable E, timeout VV (0.1 s)   registers 488 (VV), 489 (E)
  *   ~AA3EVV    -> !AA                set them                                (fn 3, 16)
  * The width of a DI or DO hex field is two digits per 8 channels of the module.
@@ -256,7 +256,7 @@ namespace LANNOTRA
             if (Protocol.IsModbus(io))
             {
                 byte[] bits = null;
-                short e = Protocol.ReadBits(io, ref cmd, 1, 270, 1, ref bits);
+                short e = Protocol.ReadBits(io, ref cmd, 1, 320, 1, ref bits);
                 if (e == 0) timedOut = bits[0] != 0;
                 return e;
             }
@@ -274,7 +274,7 @@ namespace LANNOTRA
         public static short ResetWDT(CIO io, ref CmdDebug cmd)
         {
             if (Protocol.IsModbus(io))
-                return WriteCoil(io, ref cmd, 270, false);
+                return WriteCoil(io, ref cmd, 320, false);
             string reply = string.Empty;
             return Protocol.Dcon(io, ref cmd, "~" + Protocol.AA(io) + "1", ref reply);
         }
