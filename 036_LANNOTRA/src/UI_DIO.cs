@@ -402,6 +402,12 @@ namespace LANNOTRA
 			}
 		}
 
+		// Reads the module's language file back and applies its texts to the controls by name.
+		private void LoadUILanguage()
+		{
+			ioConfig.LoadUILanguage(this.Controls);
+		}
+
 		private void frmDIO_Load(object sender, System.EventArgs e)
 		{
 			try
