@@ -54,4 +54,10 @@ namespace LANNOTRA
 		InvalidateChannelNo = 24
 	}
 
+	/// <summary>AO range type codes: per-channel codes (one hex digit) and module codes 0x30.. (the _0 set).</summary>
+	public static class Common
+	{
+		public const short AO_0to20 = 0, AO_4to20 = 1, AO_0to10 = 2, AO_D_A = 3, AO_0to5 = 4;
+		public const short AO_0to20_0 = 0x30, AO_4to20_0 = 0x31, AO_0to10_0 = 0x32, AO_10to10_0 = 0x33, AO_0to5_0 = 0x34, AO_5to5_0 = 0x35;
+	}
 }

@@ -11,6 +11,7 @@ namespace LANNOTRA {
 		}
 	}
 	public static class Var {
+		public const short ERR_NoError = 0;
 		public static readonly string[] BooleanStr = new string[2];
 		public static readonly string[] ErrorCodeStr = new string[256];
 		public static readonly int[] BaudRateSelection = new int[15]; // 0 or 300 or 600 or 1200 or 2400 or 4800 or 9600 or 19200 or 38400 or 57600 or 115200
