@@ -26,7 +26,7 @@ namespace LANNOTRA
 
         public static void Init()
         {
-            autoConfigPath = FileUtil.GetAppPath() + @"AutoConfig\";
+            autoConfigPath = FileUtil.GetAppPath() + @"Auto_Config\";
             if (!FileUtil.DirectoryExists(autoConfigPath)) FileUtil.MKDir(autoConfigPath);
             LoadSearchOption();
         }
