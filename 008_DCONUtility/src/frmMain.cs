@@ -255,14 +255,14 @@ namespace DCON_Utility
 
             subItem = new ListViewItem.ListViewSubItem();
             // IDs that begin with 80 or 81 are tagged [8KIO]; all others are tagged with the
-            // protocol label for useProtocol.
+            // protocol label for useProtocol (Modbus ASCII, useProtocol 3, is protocolStr[2]).
             if (io.module.ID.Substring(0, 2) == "80" || io.module.ID.Substring(0, 2) == "81")
             {
                 subItem.Text = "[8KIO]" + io.module.ioDescr;
             }
             else
             {
-                subItem.Text = "[" + Var.protocolStr[io.useProtocol] + "]" + io.module.ioDescr;
+                subItem.Text = "[" + Var.protocolStr[io.useProtocol == 3 ? 2 : io.useProtocol] + "]" + io.module.ioDescr;
             }
  
             

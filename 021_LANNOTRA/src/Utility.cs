@@ -316,6 +316,7 @@ namespace LANNOTRA
                                     io.useStopBit = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -339,6 +340,7 @@ namespace LANNOTRA
                                     io.useStopBit = 2;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -362,6 +364,7 @@ namespace LANNOTRA
                                     io.useStopBit = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -385,6 +388,7 @@ namespace LANNOTRA
                                     io.useStopBit = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -411,6 +415,7 @@ namespace LANNOTRA
                                     io.useChecksum = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -434,6 +439,7 @@ namespace LANNOTRA
                                     io.useChecksum = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -457,6 +463,7 @@ namespace LANNOTRA
                                     io.useChecksum = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -480,6 +487,7 @@ namespace LANNOTRA
                                     io.useChecksum = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -507,6 +515,7 @@ namespace LANNOTRA
                                 io.useChecksum = 0;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -530,6 +539,7 @@ namespace LANNOTRA
                                 io.useStopBit = 2;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -553,6 +563,7 @@ namespace LANNOTRA
                                 io.useStopBit = 1;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -576,6 +587,7 @@ namespace LANNOTRA
                                 io.useStopBit = 1;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -602,6 +614,7 @@ namespace LANNOTRA
                                 io.useChecksum = 0;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -625,6 +638,7 @@ namespace LANNOTRA
                                 io.useStopBit = 2;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -648,6 +662,7 @@ namespace LANNOTRA
                                 io.useStopBit = 1;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -671,6 +686,7 @@ namespace LANNOTRA
                                 io.useStopBit = 1;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
