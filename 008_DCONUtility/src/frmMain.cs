@@ -138,10 +138,11 @@ namespace DCON_Utility
             string statusStr = "COM:" + Utility.sOption.portNumber.ToString() + "[" + Var.parityS[index] + "]";
 
             // A slotLocate of 0 or more marks a backplane module. Progress is then counted against
-            // 8 slots with value slot+1, so slot 3 fills 4 of 8.
+            // the slots up to the last one (slot count + 1, as the search runs to slot count on a
+            // platform that numbers slots from 1) with value slot+1, so slot 3 of 8 fills 4 of 9.
             if (io.slotLocate >= 0)
             {
-                this.pBar.Maximum = 8;
+                this.pBar.Maximum = Platform.GetSlotCount() + 1;
                 statusStr += " || Slot:" + io.slotLocate.ToString() + string.Format("[{0:X2}h]",io.slotLocate);
                 this.pBar.Value = io.slotLocate+1;
             }

@@ -203,6 +203,8 @@ namespace LANNOTRA
                     CIO io = new CIO();
                     io.module.ID = "";
                     io.usePort = port;
+                    io.slotLocate = slot;
+                    EventCenter.SearchProgress(io);
                     if (id != String.Empty)
                     {
                         io.module.ID = id.ToString();
@@ -707,7 +709,7 @@ namespace LANNOTRA
 
             ret = Document.LoadModuleINI(io.module.ID, ref io);
 
-            if (io.module.ID.Substring(0, 2) == "80")
+            if (io.module.ID.Substring(0, 2) == "80" || io.module.ID.Substring(0, 2) == "81")
                 io.module.moduleType = 0;
 
             else
