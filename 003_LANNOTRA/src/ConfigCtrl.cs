@@ -738,6 +738,42 @@ namespace LANNOTRA
             }
         }
 
+        /// <summary>
+        /// Applies the module's language file to the controls SaveUILanguage saves: each control,
+        /// tab page and tab page child whose name the file holds gets the file's text.
+        /// </summary>
+        public void LoadUILanguage(Control.ControlCollection parentControls)
+        {
+            try
+            {
+                Hashtable texts = Document.LoadUILanguage(gIO.module.ID, "English");
+                foreach (Control myControl in parentControls)
+                {
+                    if (myControl is ComboBox || myControl is TextBox || myControl is ListBox)
+                        continue;
+                    if (myControl is TabControl)
+                    {
+                        foreach (TabPage page in ((TabControl)myControl).TabPages)
+                        {
+                            if (texts.ContainsKey(page.Name)) page.Text = (string)texts[page.Name];
+                            foreach (Control child in page.Controls)
+                            {
+                                if (child is ComboBox || child is TextBox || child is NumericUpDown || child is ListBox)
+                                    continue;
+                                if (texts.ContainsKey(child.Name)) child.Text = (string)texts[child.Name];
+                            }
+                        }
+                    }
+                    else if (texts.ContainsKey(myControl.Name))
+                        myControl.Text = (string)texts[myControl.Name];
+                }
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Exception at LoadUILanguage");
+            }
+        }
+
 
 
 
