@@ -1014,6 +1014,39 @@ namespace LANNOTRA
             get { return gIO.module.diCh; }
         }
 
+        /// <summary>Applies the module's language file to this form's controls and tab pages by name.</summary>
+        private void LoadUILanguage()
+        {
+            try
+            {
+                Hashtable texts = Document.LoadUILanguage(this.ID, "English");
+                foreach (Control control in this.Controls)
+                {
+                    if (control is TextBox || control is ListBox)
+                        continue;
+                    if (control is TabControl)
+                    {
+                        foreach (TabPage page in ((TabControl)control).TabPages)
+                        {
+                            if (texts.ContainsKey(page.Name)) page.Text = (string)texts[page.Name];
+                            foreach (Control child in page.Controls)
+                            {
+                                if (child is ComboBox || child is TextBox || child is NumericUpDown || child is ListBox)
+                                    continue;
+                                if (texts.ContainsKey(child.Name)) child.Text = (string)texts[child.Name];
+                            }
+                        }
+                    }
+                    else if (!(control is ComboBox) && texts.ContainsKey(control.Name))
+                        control.Text = (string)texts[control.Name];
+                }
+            }
+            catch (Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Exception at LoadUILanguage");
+            }
+        }
+
         private void SaveUILanguage()
         {
             string keys = string.Empty;
