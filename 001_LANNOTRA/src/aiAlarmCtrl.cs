@@ -6,7 +6,7 @@ namespace LANNOTRA
 	using System.Reflection;
 
 	public class aiAlarmCtrl : System.Windows.Forms.UserControl {
-		private IOModule.CIO gIO;
+		private CIO gIO;
 		System.Windows.Forms.TextBox[] txtHLimit;
 		System.Windows.Forms.TextBox[] txtLLimit;
 		System.Windows.Forms.ComboBox[]	cboAlarmMode;
@@ -27,7 +27,7 @@ namespace LANNOTRA
 
 		byte[] channelTypeCode;
 
-		public aiAlarmCtrl(IOModule.CIO io, bool ifOffline, byte[] chTypeCode) {
+		public aiAlarmCtrl(CIO io, bool ifOffline, byte[] chTypeCode) {
 			//取得所屬class名稱&組件版本
 			Assembly myAssembly = Assembly.GetExecutingAssembly();
 			AssemblyName myAssemblyName = myAssembly.GetName();
