@@ -2,15 +2,17 @@
 
 Answers only for a module whose profile dict has "ao". Profile keys (all optional but "ao"):
   "ao":          [float, ...]  present output of each channel, in engineering units (V or mA)
-  "ao_type":     [int, ...]    range type code of each channel: 0/0x30 0..20 mA, 1/0x31 4..20 mA,
-                               2/0x32 0..10 V, 3/0x33 -10..10 V, 4/0x34 0..5 V, 5/0x35 -5..5 V (default 0x30)
+  "ao_type":     [int, ...]    range type code of each channel (default: h_base's module "type"):
+                               0/0x30 0..20 mA, 1/0x31 4..20 mA, 2/0x32 0..10 V, 3/0x33 -10..10 V,
+                               4/0x34 0..5 V, 5/0x35 -5..5 V
   "ao_slew":     [int, ...]    slew-rate code of each channel (default 0)
   "ao_poweron":  [float, ...]  power-on value of each channel (default 0)
   "ao_safe":     [float, ...]  safe value of each channel (default 0)
   "ao_openwire": int           open-wire bit mask of the current outputs (default 0)
-  "data_format": int           DCON data format: 0 engineering, 1 percent of span, 2 hex (default 0)
-  "modbus_format": int         Modbus register format: 0 raw hex, 1 engineering x1000 (default 0)
   "ao_hexspan":  int           full-scale raw count of the hex format (default 16383)
+Shared with h_base: "type" (module type code, default 0x30 here), "ff" (bits 0..1: DCON data
+format 0 engineering, 1 percent of span, 2 hex), "data_format" (Modbus: 0 raw two's complement,
+1 engineering x1000).
 A module with one output ("ao" of length 1) takes its commands without a channel digit.
 
 DCON:  #AA[N](data) -> ">"      $AA8[N], $AA6[N] -> !AA(data)   $AA4[N] -> !AA   $AA7[N] -> !AA(data)
@@ -34,8 +36,25 @@ def _list(m, key, default):
     return v
 
 
+def _types(m):
+    return _list(m, "ao_type", m.get("type", 0x30)) if "ao_type" in m or _n(m) > 1 else None
+
+
+def _get_type(m, ch):
+    t = _types(m)
+    return t[ch] if t else m.get("type", 0x30)
+
+
+def _set_type(m, ch, value):
+    t = _types(m)
+    if t:
+        t[ch] = value
+    else:
+        m["type"] = value
+
+
 def _range(m, ch):
-    return RANGES.get(_list(m, "ao_type", 0x30)[ch] & 0x0F, (0.0, 20.0))
+    return RANGES.get(_get_type(m, ch) & 0x0F, (0.0, 20.0))
 
 
 def _span(m):
@@ -61,7 +80,7 @@ def _from_raw(m, ch, raw):
 
 
 def _fmt(m, ch, v):
-    f = m.get("data_format", 0)
+    f = (m.get("ff", 0) & 3)
     lo, hi = _range(m, ch)
     if f == 1:
         pct = v / hi * 100 if lo < 0 else (v - lo) / (hi - lo) * 100
@@ -72,7 +91,7 @@ def _fmt(m, ch, v):
 
 
 def _parse(m, ch, data):
-    f = m.get("data_format", 0)
+    f = (m.get("ff", 0) & 3)
     lo, hi = _range(m, ch)
     if f == 2:
         return _from_raw(m, ch, int(data, 16))
@@ -87,6 +106,8 @@ def _channel(m, rest):
     if _n(m) == 1:
         return 0, rest
     if not rest:
+        return None, rest
+    if rest[0] not in "0123456789ABCDEF":
         return None, rest
     ch = int(rest[0], 16)
     return (ch if ch < _n(m) else None), rest[1:]
@@ -126,18 +147,18 @@ def dcon(m, cmd):
                             return "?" + aa
                     if (t & 0x0F) not in RANGES:
                         return "?" + aa
-                    _list(m, "ao_type", 0x30)[ch] = t
+                    _set_type(m, ch, t)
                     _list(m, "ao_slew", 0)[ch] = s
                     return ok
                 ch, rest = _channel(m, rest)
                 if ch is None or rest:
-                    return "?" + aa
-                t = _list(m, "ao_type", 0x30)[ch]
+                    return None
+                t = _get_type(m, ch)
                 s = _list(m, "ao_slew", 0)[ch]
                 return ok + ("%02X" % t if _n(m) == 1 else "%X" % (t & 0x0F)) + "%X" % s
             ch, rest = _channel(m, rest)
             if ch is None or rest:
-                return "?" + aa
+                return None
             if op in "86":
                 return ok + _fmt(m, ch, m["ao"][ch])
             if op == "4":
@@ -167,7 +188,7 @@ def dcon(m, cmd):
 
 def _reg_get(m, addr, fc):
     n = _n(m)
-    eng = m.get("modbus_format", 0) == 1
+    eng = m.get("data_format", 0) == 1
 
     def val(ch, v):
         return int(round(v * 1000)) & 0xFFFF if eng else _to_raw(m, ch, v)
@@ -181,7 +202,7 @@ def _reg_get(m, addr, fc):
     if 96 <= addr < 96 + n:
         return val(addr - 96, _list(m, "ao_safe", 0.0)[addr - 96])
     if 256 <= addr < 256 + n:
-        return _list(m, "ao_type", 0x30)[addr - 256]
+        return _get_type(m, addr - 256)
     if 288 <= addr < 288 + n:
         return _list(m, "ao_slew", 0)[addr - 288]
     return None
@@ -189,7 +210,7 @@ def _reg_get(m, addr, fc):
 
 def _reg_set(m, addr, value):
     n = _n(m)
-    eng = m.get("modbus_format", 0) == 1
+    eng = m.get("data_format", 0) == 1
 
     def v(ch):
         if eng:
@@ -203,7 +224,7 @@ def _reg_set(m, addr, value):
     elif 96 <= addr < 96 + n:
         _list(m, "ao_safe", 0.0)[addr - 96] = v(addr - 96)
     elif 256 <= addr < 256 + n:
-        _list(m, "ao_type", 0x30)[addr - 256] = value
+        _set_type(m, addr - 256, value)
     elif 288 <= addr < 288 + n:
         _list(m, "ao_slew", 0)[addr - 288] = value
     else:
