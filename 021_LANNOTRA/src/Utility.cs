@@ -54,6 +54,15 @@ namespace LANNOTRA
         public static SearchComportOption sOption;
         public static String UseLanguage = String.Empty;
         public static short OSPlatform = 0;
+
+        // The values OSPlatform takes from Platform.GetPlatForm() (OSType): on WinCE40 the
+        // backplane is COM0 with slots from 0, on the WinCE50 ones COM1 with slots from 1.
+        public static class Platform
+        {
+            public const short WinCE40 = (short)OSType.CE5;
+            public const short WinCE50_Arm = (short)OSType.CE6;
+            public const short WinCE50_X86 = (short)OSType.XPE;
+        }
         public static bool SearchRun = false;
         public static bool PortOpen = false;
         public static short ServicePort = 1;
@@ -70,7 +79,7 @@ namespace LANNOTRA
         {
             try
             {
-                OSPlatform = (short)Platform.GetPlatForm();
+                OSPlatform = (short)LANNOTRA.Platform.GetPlatForm();
             }
             catch (Exception)
             {
@@ -127,7 +136,7 @@ namespace LANNOTRA
 
         public static UInt32 FloatToHex(float fVal)
         {
-            return Platform.FloatToHex(fVal);
+            return LANNOTRA.Platform.FloatToHex(fVal);
         }
         #endregion
 
@@ -150,7 +159,7 @@ namespace LANNOTRA
         public static String SearchBackPlane(short slot, ref CIO io)
         {
             short ret = 0;
-            Platform.ChangeToSlot((byte)slot);
+            LANNOTRA.Platform.ChangeToSlot((byte)slot);
             ret = Protocol.GetModuleName((int)slot, ref io);
             if (ret == 0)
             {
@@ -186,20 +195,20 @@ namespace LANNOTRA
             {
                 start = 0;
                 port = 0; // COM1
-                end = (byte)Platform.GetSlotCount();
+                end = (byte)LANNOTRA.Platform.GetSlotCount();
             }
             else if (OSPlatform == 2 || OSPlatform == 3)
             {
                 port = 1; // COM2
                 start = 1;
-                end = (byte)(Platform.GetSlotCount() + 1);
+                end = (byte)(LANNOTRA.Platform.GetSlotCount() + 1);
             }
             if (IOAPI.uart_Open(port) == 0)
             {
                 ClearIO(0, port);
                 for (byte slot = start; slot < end; slot++)
                 {
-                    String id = Platform.ChangeToSlot(slot);
+                    String id = LANNOTRA.Platform.ChangeToSlot(slot);
                     CIO io = new CIO();
                     io.module.ID = "";
                     io.usePort = port;

@@ -40,7 +40,7 @@ namespace LANNOTRA
         }
 
         /// <summary>Opens a port (or sets the format of one already open); 0 when it is open.</summary>
-        public static int uart_Open(int port, int baudrate, byte dataBit, byte parity, byte stopBit)
+        public static short uart_Open(int port, int baudrate, byte dataBit, byte parity, byte stopBit)
         {
             lock (portLock)
             {
@@ -55,12 +55,12 @@ namespace LANNOTRA
                     if (baudrate > 0) sp.BaudRate = baudrate;
                     SetFormat(sp, dataBit, parity, stopBit);
                     if (!sp.IsOpen) sp.Open();
-                    return (int)ErrorCode.NoError;
+                    return (short)ErrorCode.NoError;
                 }
                 catch (Exception)
                 {
                     ports.Remove(port);
-                    return (int)ErrorCode.PortError;
+                    return (short)ErrorCode.PortError;
                 }
             }
         }
