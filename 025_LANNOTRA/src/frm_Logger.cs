@@ -218,9 +218,9 @@ namespace LANNOTRA
                 LoadClientIOList(preSelectClient);
             }
 
-            // cboComport lists every serial port the OS reports, independent of the client
-            // interfaces above.
-            foreach (string s in SerialPort.GetPortNames())
+            // cboComport lists every serial port there is (as IOAPI maps COM names to devices),
+            // independent of the client interfaces above.
+            foreach (string s in IOAPI.GetPortNames())
             {
                 cboComport.Items.Add(s);
             }

@@ -124,13 +124,22 @@ namespace LANNOTRA
             ClientInterface ci = GetClient(io.useInterface, io.usePort);
             if (ci == null)
             {
-                ci = new ClientInterface(io.useInterface, io.usePort, null, null);
+                ci = new ClientInterface(io.useInterface, io.usePort, null, new SerialPort("COM" + io.usePort));
                 ci.useProtocol = io.useProtocol;
                 ci.useTimeout = io.useTimeout;
                 ci.useChecksum = io.useChecksum;
                 InterfaceContainer.Add(ci);
             }
             return ci;
+        }
+
+        /// <summary>The COM ports there are, by the names the program uses ("COM3"), as PortPath maps them.</summary>
+        public static string[] GetPortNames()
+        {
+            List<string> names = new List<string>();
+            for (int n = 0; n < 256; n++)
+                if (System.IO.File.Exists(PortPath(n))) names.Add("COM" + n);
+            return names.ToArray();
         }
         #endregion
 
