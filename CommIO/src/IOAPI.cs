@@ -40,7 +40,7 @@ namespace LANNOTRA
         }
 
         /// <summary>Opens a port (or sets the format of one already open); 0 when it is open.</summary>
-        public static int uart_Open(int port, int baudrate, byte dataBit, byte parity, byte stopBit)
+        public static short uart_Open(int port, int baudrate, byte dataBit, byte parity, byte stopBit)
         {
             lock (portLock)
             {
@@ -55,12 +55,12 @@ namespace LANNOTRA
                     if (baudrate > 0) sp.BaudRate = baudrate;
                     SetFormat(sp, dataBit, parity, stopBit);
                     if (!sp.IsOpen) sp.Open();
-                    return (int)ErrorCode.NoError;
+                    return (short)ErrorCode.NoError;
                 }
                 catch (Exception)
                 {
                     ports.Remove(port);
-                    return (int)ErrorCode.PortError;
+                    return (short)ErrorCode.PortError;
                 }
             }
         }
@@ -124,13 +124,22 @@ namespace LANNOTRA
             ClientInterface ci = GetClient(io.useInterface, io.usePort);
             if (ci == null)
             {
-                ci = new ClientInterface(io.useInterface, io.usePort, null, null);
+                ci = new ClientInterface(io.useInterface, io.usePort, null, new SerialPort("COM" + io.usePort));
                 ci.useProtocol = io.useProtocol;
                 ci.useTimeout = io.useTimeout;
                 ci.useChecksum = io.useChecksum;
                 InterfaceContainer.Add(ci);
             }
             return ci;
+        }
+
+        /// <summary>The COM ports there are, by the names the program uses ("COM3"), as PortPath maps them.</summary>
+        public static string[] GetPortNames()
+        {
+            List<string> names = new List<string>();
+            for (int n = 0; n < 256; n++)
+                if (System.IO.File.Exists(PortPath(n))) names.Add("COM" + n);
+            return names.ToArray();
         }
         #endregion
 
