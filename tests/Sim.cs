@@ -25,15 +25,23 @@ namespace DCON.Tests
         public readonly string Dir;
         private readonly Process proc;
 
-        /// <summary>The repository root: the folder above out/, where the test assembly is.</summary>
+        /// <summary>
+        /// The repository root: the folder above out/, where the test assembly is built (the
+        /// runner may run a shadow copy, so its code base and base folder are tried too).
+        /// </summary>
         public static string RepoRoot
         {
             get
             {
-                string dir = Path.GetDirectoryName(typeof(Sim).Assembly.Location);
-                while (dir != null && !File.Exists(Path.Combine(dir, "stubs", "modsim", "modsim.py")))
-                    dir = Path.GetDirectoryName(dir);
-                return dir;
+                foreach (string start in new[] { new Uri(typeof(Sim).Assembly.CodeBase).LocalPath,
+                    typeof(Sim).Assembly.Location, AppDomain.CurrentDomain.BaseDirectory, Environment.CurrentDirectory })
+                {
+                    string dir = start;
+                    while (!string.IsNullOrEmpty(dir) && !File.Exists(Path.Combine(dir, "stubs", "modsim", "modsim.py")))
+                        dir = Path.GetDirectoryName(dir);
+                    if (!string.IsNullOrEmpty(dir)) return dir;
+                }
+                throw new DirectoryNotFoundException("no stubs/modsim/modsim.py above the test assembly");
             }
         }
 

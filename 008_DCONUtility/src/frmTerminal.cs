@@ -453,7 +453,7 @@ namespace DCON_Utility
 
 			sPort = "COM" + sop.portNumber;
 
-			foreach (string s in SerialPort.GetPortNames())
+			foreach (string s in IOAPI.GetPortNames())
 			{
 				cboComport.Items.Add(s);
 				if (s == sPort)

@@ -34,6 +34,16 @@ namespace LANNOTRA
         }
 
         #region Ports
+        /// <summary>The COM port names (COM1 ... COM16) whose device path is there.</summary>
+        public static string[] GetPortNames()
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) return SerialPort.GetPortNames();
+            List<string> names = new List<string>();
+            for (int n = 1; n <= 16; n++)
+                if (System.IO.File.Exists(PortPath(n))) names.Add("COM" + n);
+            return names.ToArray();
+        }
+
         public static int uart_Open(int port)
         {
             return uart_Open(port, 9600, 8, 0, 1);
@@ -156,6 +166,24 @@ namespace LANNOTRA
         /// </summary>
         public static short doDCONCmd(CIO io, CmdDebug p, ref short readCnt, string cmd, ref string rec, ref short wT)
         {
+            short err = DconCmd(io, p, ref readCnt, cmd, ref rec, ref wT);
+            Log(p, cmd, rec, err);
+            return err;
+        }
+
+        /// <summary>
+        /// Reports each command with its reply and result to the open screens' command logs
+        /// (EventCenter.ConfigEvent: grade 0 done, grade 4 failed), when any screen listens.
+        /// </summary>
+        private static void Log(CmdDebug p, string cmd, string rec, short err)
+        {
+            string title = DateTime.Now.ToString() + " :: " + (p != null ? p.cmdName : "") + "[ " + cmd + " ]; [ " + rec + " ];";
+            try { EventCenter.ConfigEvent(err == 0 ? 0 : 4, title, " (" + Var.ErrorCodeStr[err] + ")"); }
+            catch (NullReferenceException) { }
+        }
+
+        private static short DconCmd(CIO io, CmdDebug p, ref short readCnt, string cmd, ref string rec, ref short wT)
+        {
             SerialPort sp = Find(io.usePort);
             rec = string.Empty;
             readCnt = 0;
@@ -216,6 +244,13 @@ namespace LANNOTRA
         /// exception reply).
         /// </summary>
         public static short doModbusCmd(CIO io, CmdDebug p, short len, byte[] cmd, ref short readCnt, byte[] rec, ref short wT)
+        {
+            short err = ModbusCmd(io, p, len, cmd, ref readCnt, rec, ref wT);
+            Log(p, Modbus.ModbusByteToStr(cmd, len), Modbus.ModbusByteToStr(rec, readCnt), err);
+            return err;
+        }
+
+        private static short ModbusCmd(CIO io, CmdDebug p, short len, byte[] cmd, ref short readCnt, byte[] rec, ref short wT)
         {
             SerialPort sp = Find(io.usePort);
             readCnt = 0;

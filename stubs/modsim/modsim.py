@@ -25,6 +25,7 @@ import glob, importlib.util, json, os, pty, select, sys, termios, time, tty
 
 HERE = os.path.dirname(os.path.abspath(__file__))
 SILENCE = 0.008
+CMSPAR = 0o10000000000
 
 BAUDS = {getattr(termios, 'B%d' % b): b for b in
          (300, 600, 1200, 2400, 4800, 9600, 19200, 38400, 57600, 115200, 230400) if hasattr(termios, 'B%d' % b)}
@@ -62,7 +63,8 @@ def line_settings(fd):
     """(baud, format) the program set on the slave side, e.g. (9600, "N81")."""
     iflag, oflag, cflag, lflag, ispeed, ospeed, cc = termios.tcgetattr(fd)
     bits = {termios.CS5: 5, termios.CS6: 6, termios.CS7: 7, termios.CS8: 8}[cflag & termios.CSIZE]
-    parity = ('O' if cflag & termios.PARODD else 'E') if cflag & termios.PARENB else 'N'
+    # A pty drops PARENB; the preload library (stubs/preload) keeps it as CMSPAR instead.
+    parity = ('O' if cflag & termios.PARODD else 'E') if cflag & (termios.PARENB | CMSPAR) else 'N'
     stop = 2 if cflag & termios.CSTOPB else 1
     return BAUDS.get(ospeed, 0), '%s%d%d' % (parity, bits, stop)
 

@@ -5,6 +5,9 @@
  * TIOCMSET, TIOCMBIS, TIOCMBIC) and the serial-driver ioctls (TIOCGSERIAL, TIOCSSERIAL) fail on it
  * and SerialPort.Open throws. Where the real call fails with ENOTTY or EINVAL, these succeed here
  * and keep the modem-line bits per descriptor. Every other call goes to the real ioctl.
+ * A pty also drops the parity-enable bit (PARENB) that the program sets, so even parity would read
+ * back as none: on a pty, tcsetattr keeps it as the CMSPAR bit instead (which a pty keeps, and the
+ * module stand-in reads as "parity on"), and tcgetattr gives it back as PARENB.
  *
  * Build: gcc -shared -fPIC -o out/libptymodem.so stubs/preload/ptymodem.c -ldl
  * Use:   LD_PRELOAD=$PWD/out/libptymodem.so mono out/DCON_Utility.exe
@@ -15,9 +18,47 @@
 #include <stdarg.h>
 #include <string.h>
 #include <sys/ioctl.h>
+#include <termios.h>
 #include <linux/serial.h>
 
 static int lines[1024];   /* modem-line bits by file descriptor */
+
+#define MARK 010000000000     /* CMSPAR: stands for PARENB on a pty */
+
+int tcsetattr(int fd, int action, const struct termios *t)
+{
+	static int (*real)(int, int, const struct termios *);
+	static int (*get)(int, struct termios *);
+	struct termios now, marked;
+	int r;
+
+	if (!real) {
+		real = (int (*)(int, int, const struct termios *))dlsym(RTLD_NEXT, "tcsetattr");
+		get = (int (*)(int, struct termios *))dlsym(RTLD_NEXT, "tcgetattr");
+	}
+	r = real(fd, action, t);
+	/* glibc reports EINVAL when the tty dropped PARENB */
+	if (!(t->c_cflag & PARENB) || (r != 0 && errno != EINVAL))
+		return r;
+	if (get(fd, &now) != 0 || (now.c_cflag & PARENB))
+		return r;
+	marked = *t;                  /* a pty: keep PARENB as MARK */
+	marked.c_cflag = (marked.c_cflag & ~PARENB) | MARK;
+	return real(fd, action, &marked);
+}
+
+int tcgetattr(int fd, struct termios *t)
+{
+	static int (*real)(int, struct termios *);
+	int r;
+
+	if (!real)
+		real = (int (*)(int, struct termios *))dlsym(RTLD_NEXT, "tcgetattr");
+	r = real(fd, t);
+	if (r == 0 && (t->c_cflag & MARK) && !(t->c_cflag & PARENB))
+		t->c_cflag = (t->c_cflag & ~MARK) | PARENB;
+	return r;
+}
 
 int ioctl(int fd, unsigned long request, ...)
 {
