@@ -4,7 +4,7 @@
  * stops it on Dispose.
  *
  * Mono's SerialPort opens a pty only with the preload library in the environment of `dotnet test`:
- *     sh stubs/build.sh      (gcc -shared -fPIC -o out/libptymodem.so stubs/preload/ptymodem.c -ldl)
+ *     bash stubs/build.sh    (gcc -shared -fPIC -o out/libptymodem.so stubs/preload/ptymodem.c -ldl)
  *     LD_PRELOAD=$PWD/out/libptymodem.so MONO_IOMAP=all dotnet test tests/DCON.Tests.csproj
  *
  * The program's ports are static (IOAPI), so the tests run one at a time.
