@@ -14,6 +14,9 @@ if [ -z "${DISPLAY:-}" ]; then
     export DISPLAY=:77
     Xvfb :77 -screen 0 1280x1024x24 -dpi 96 >/dev/null 2>&1 &
     PIDS="$PIDS $!"
+    sleep 1
+    matchbox-window-manager -use_titlebar no >/dev/null 2>&1 &
+    PIDS="$PIDS $!"
 fi
 trap 'kill $PIDS 2>/dev/null || true; rm -rf "$SIM"' EXIT
 sleep 1
