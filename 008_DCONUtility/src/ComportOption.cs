@@ -52,7 +52,7 @@ namespace DCON_Utility
             // A stored portNumber of 3 gives "COM3", which is compared with the raw system name
             // before any tag is added.
             string sPort = "COM" + LANNOTRA.Utility.sOption.portNumber.ToString();
-            foreach (string port in SerialPort.GetPortNames())
+            foreach (string port in LANNOTRA.IOAPI.GetPortNames())
             {
                 if (port!=string.Empty && port==sBackplanePort)
                 {
