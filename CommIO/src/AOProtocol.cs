@@ -1,6 +1,6 @@
 /*
  * Analog-output commands (Config_AO, 005; the strain gauge's excitation output, 040).
- * chIndex < 0 addresses a single-output module (its commands carry no channel digit).
+ * A single-output module (io.module.aoCh <= 1, or chIndex < 0) takes its commands without a channel digit.
  * dataFormat: 0 engineering (+05.000), 1 percent of span (+050.00), 2 two's complement hex.
  *
  * DCON:                                    Modbus (holding registers 4xxxx, offsets from 0):
@@ -22,9 +22,14 @@ namespace LANNOTRA
 {
     public static class AOProtocol
     {
-        static string Ch(short chIndex)
+        static bool Single(CIO io, short chIndex)
         {
-            return chIndex < 0 ? string.Empty : chIndex.ToString("X1");
+            return chIndex < 0 || io.module.aoCh <= 1;
+        }
+
+        static string Ch(CIO io, short chIndex)
+        {
+            return Single(io, chIndex) ? string.Empty : chIndex.ToString("X1");
         }
 
         static int Reg(short chIndex)
@@ -97,19 +102,19 @@ namespace LANNOTRA
             if (Protocol.IsModbus(io))
                 return Protocol.WriteRegisters(io, ref cmd, Reg(chIndex), new ushort[] { (ushort)hexVal });
             string reply = string.Empty;
-            return Protocol.Dcon(io, ref cmd, "#" + Protocol.AA(io) + Ch(chIndex) + ToData(dataFormat, fVal, hexVal), ref reply);
+            return Protocol.Dcon(io, ref cmd, "#" + Protocol.AA(io) + Ch(io, chIndex) + ToData(dataFormat, fVal, hexVal), ref reply);
         }
 
         /// <summary>$AA8(N): the output the module reads back.</summary>
         public static short Read_AO(CIO io, ref CmdDebug cmd, short chIndex, short dataFormat, ref float fVal, ref int hexVal)
         {
-            return ReadValue(io, ref cmd, "$" + Protocol.AA(io) + "8" + Ch(chIndex), 4, Reg(chIndex), dataFormat, ref fVal, ref hexVal);
+            return ReadValue(io, ref cmd, "$" + Protocol.AA(io) + "8" + Ch(io, chIndex), 4, Reg(chIndex), dataFormat, ref fVal, ref hexVal);
         }
 
         /// <summary>$AA6(N): the last value written to the output.</summary>
         public static short Read_LastAO(CIO io, ref CmdDebug cmd, short chIndex, short dataFormat, ref float fVal, ref int hexVal)
         {
-            return ReadValue(io, ref cmd, "$" + Protocol.AA(io) + "6" + Ch(chIndex), 3, Reg(chIndex), dataFormat, ref fVal, ref hexVal);
+            return ReadValue(io, ref cmd, "$" + Protocol.AA(io) + "6" + Ch(io, chIndex), 3, Reg(chIndex), dataFormat, ref fVal, ref hexVal);
         }
 
         /// <summary>$AA4(N): the present output becomes the power-on value.</summary>
@@ -117,7 +122,7 @@ namespace LANNOTRA
         {
             if (Protocol.IsModbus(io)) return CopyOutput(io, ref cmd, chIndex, 64);
             string reply = string.Empty;
-            return Protocol.Dcon(io, ref cmd, "$" + Protocol.AA(io) + "4" + Ch(chIndex), ref reply);
+            return Protocol.Dcon(io, ref cmd, "$" + Protocol.AA(io) + "4" + Ch(io, chIndex), ref reply);
         }
 
         /// <summary>Outputs value, then makes it the power-on value ($AA4).</summary>
@@ -131,7 +136,7 @@ namespace LANNOTRA
         /// <summary>$AA7(N): the power-on value.</summary>
         public static short GetPowerOn_AO(CIO io, ref CmdDebug cmd, short dataFormat, short chIndex, ref float fVal, ref int hexVal)
         {
-            return ReadValue(io, ref cmd, "$" + Protocol.AA(io) + "7" + Ch(chIndex), 3, 64 + Reg(chIndex), dataFormat, ref fVal, ref hexVal);
+            return ReadValue(io, ref cmd, "$" + Protocol.AA(io) + "7" + Ch(io, chIndex), 3, 64 + Reg(chIndex), dataFormat, ref fVal, ref hexVal);
         }
 
         /// <summary>~AA5S or ~AA5N: the present output becomes the safe value (output on a host watchdog timeout).</summary>
@@ -139,18 +144,18 @@ namespace LANNOTRA
         {
             if (Protocol.IsModbus(io)) return CopyOutput(io, ref cmd, chIndex, 96);
             string reply = string.Empty;
-            return Protocol.Dcon(io, ref cmd, "~" + Protocol.AA(io) + "5" + (chIndex < 0 ? "S" : Ch(chIndex)), ref reply);
+            return Protocol.Dcon(io, ref cmd, "~" + Protocol.AA(io) + "5" + (Single(io, chIndex) ? "S" : Ch(io, chIndex)), ref reply);
         }
 
         /// <summary>~AA4S or ~AA4N: the safe value.</summary>
         public static short GetSafeValue_AO(CIO io, ref CmdDebug cmd, short dataFormat, short chIndex, ref float fVal, ref int hexVal)
         {
-            return ReadValue(io, ref cmd, "~" + Protocol.AA(io) + "4" + (chIndex < 0 ? "S" : Ch(chIndex)), 3, 96 + Reg(chIndex), dataFormat, ref fVal, ref hexVal);
+            return ReadValue(io, ref cmd, "~" + Protocol.AA(io) + "4" + (Single(io, chIndex) ? "S" : Ch(io, chIndex)), 3, 96 + Reg(chIndex), dataFormat, ref fVal, ref hexVal);
         }
 
         /// <summary>
-        /// $AA9NTS: a channel's type code and slew rate (one hex digit each). chIndex &lt; 0 sets the
-        /// module's type code (two hex digits, $AA9TTS; Modbus: every output channel).
+        /// $AA9NTS: a channel's type code and slew rate (one hex digit each). A single-output module
+        /// takes its type code as two hex digits ($AA9TTS); Modbus with chIndex &lt; 0 sets every output channel.
         /// </summary>
         public static short SetAOTypeSlew(CIO io, ref CmdDebug cmd, short chIndex, byte typeCode, byte slewRate)
         {
@@ -164,7 +169,7 @@ namespace LANNOTRA
                 return Protocol.WriteRegisters(io, ref cmd, 288 + Reg(chIndex), slews);
             }
             string reply = string.Empty;
-            string tt = chIndex < 0 ? typeCode.ToString("X2") : Ch(chIndex) + (typeCode & 0x0F).ToString("X1");
+            string tt = Single(io, chIndex) ? typeCode.ToString("X2") : Ch(io, chIndex) + (typeCode & 0x0F).ToString("X1");
             return Protocol.Dcon(io, ref cmd, "$" + Protocol.AA(io) + "9" + tt + (slewRate & 0x0F).ToString("X1"), ref reply);
         }
 
@@ -182,7 +187,7 @@ namespace LANNOTRA
                 return 0;
             }
             string body = string.Empty;
-            short st = Protocol.DconBody(io, ref cmd, "$" + Protocol.AA(io) + "9" + Ch(chIndex), ref body);
+            short st = Protocol.DconBody(io, ref cmd, "$" + Protocol.AA(io) + "9" + Ch(io, chIndex), ref body);
             if (st != 0) return st;
             try
             {
