@@ -217,6 +217,12 @@ namespace LANNOTRA
 				err = cfg.SetChTypeCode(ch, t);
 			else
 			{
+				cfg.Address = cfg.Address;
+				cfg.BaudRate = cfg.BaudRate;
+				cfg.Checksum = cfg.Checksum;
+				cfg.DataFormat = cfg.DataFormat;
+				cfg.InputFilter = cfg.InputFilter;
+				cfg.FastMode = cfg.FastMode;
 				cfg.TypeCode = t;
 				err = cfg.UpdateModuleConfig();
 				cfg.GetConfig();
