@@ -24,7 +24,7 @@
  * LoadAutoConfigCmd reads the file into configArr (one entry per slot) and applies it: for each
  * slot of the backplane it selects the slot, reads the module's name ($00M) and, when it is the ID
  * the file names, sends the slot's commands to it at address 00. Each slot's result is raised by
- * EventCenter.OnAutoConfig and, with each command, by EventCenter.ConfigEvent.
+ * EventCenter.OnAutoConfig and EventCenter.ConfigEvent (grade 0, the event list's line).
  */
 using System;
 using System.Collections.Generic;
@@ -194,7 +194,6 @@ namespace LANNOTRA
                 cfg.DebugRec.Add(reply);
                 cfg.CmdExecuteStatus.Add(status);
                 if (status != AutoConfig.CMDOK && slotStatus == AutoConfig.SLOTOK) slotStatus = AutoConfig.SLOTCMDFAIL;
-                EventCenter.ConfigEvent(4, "Slot " + io.slotLocate.ToString() + " " + command, reply + " (" + status.ToString() + ")");
             }
             return slotStatus;
         }

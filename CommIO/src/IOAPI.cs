@@ -34,6 +34,16 @@ namespace LANNOTRA
         }
 
         #region Ports
+        /// <summary>The COM port names (COM1 ... COM16) whose device path is there.</summary>
+        public static string[] GetPortNames()
+        {
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) return SerialPort.GetPortNames();
+            List<string> names = new List<string>();
+            for (int n = 1; n <= 16; n++)
+                if (System.IO.File.Exists(PortPath(n))) names.Add("COM" + n);
+            return names.ToArray();
+        }
+
         public static int uart_Open(int port)
         {
             return uart_Open(port, 9600, 8, 0, 1);
@@ -131,15 +141,6 @@ namespace LANNOTRA
                 InterfaceContainer.Add(ci);
             }
             return ci;
-        }
-
-        /// <summary>The COM ports there are, by the names the program uses ("COM3"), as PortPath maps them.</summary>
-        public static string[] GetPortNames()
-        {
-            List<string> names = new List<string>();
-            for (int n = 0; n < 256; n++)
-                if (System.IO.File.Exists(PortPath(n))) names.Add("COM" + n);
-            return names.ToArray();
         }
         #endregion
 

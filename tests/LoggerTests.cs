@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using LANNOTRA;
+using Xunit;
+
+namespace DCON.Tests
+{
+    /// <summary>The Logger window (025 frm_Logger) driven through its own handlers against the stand-in.</summary>
+    public class LoggerTests
+    {
+        const string Profile = @"{""ports"": {""1"": [{""address"": 1, ""id"": ""87017"", ""firmware"": ""A1.0"",
+            ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false}]}}";
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static void Click(object o, string handler)
+        {
+            o.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
+        }
+
+        [Fact]
+        public void PatternsArePolledAndLoggedWithTimeout()
+        {
+            using (new Sim(Profile))
+            {
+                Utility.sOption = new SearchComportOption();
+                CIO found = new CIO();
+                found.usePort = 1; found.netAddress = 1; found.module.ID = "87017";
+                IOAPI.GetClient(found).Add(found);      // as the search adds a module it found
+                string dir = FileUtil.GetAppPath() + "log_report/";
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+                frm_Logger frm = new frm_Logger();
+                try
+                {
+                    frm.Show();
+                    Assert.Equal(new object[] { "COM1" }, Field<ComboBox>(frm, "cboClientPort").Items.Cast<object>().ToArray());
+                    Assert.Contains("Logger.dll Version :1.0.0.0", Field<ListBox>(frm, "lstAbout").Items.Cast<string>());
+
+                    Field<ComboBox>(frm, "cboComport").SelectedItem = "COM1";
+                    Field<ComboBox>(frm, "cboBaudrate").SelectedIndex = 4;     // 9600
+                    Field<TextBox>(frm, "txtSendCmd").Text = "$01M";
+                    Click(frm, "btnAdd_Click");
+                    Field<TextBox>(frm, "txtSendCmd").Text = "$09M";           // no module at 09
+                    Click(frm, "btnAdd_Click");
+                    Field<CheckBox>(frm, "ckLogToFile").Checked = true;
+
+                    Timer stop = new Timer();
+                    stop.Interval = 1500;
+                    stop.Tick += (s, e) => { stop.Stop(); Click(frm, "btnStop_Click"); };
+                    stop.Start();
+                    Click(frm, "btnStart_Click");                               // returns when Stop ends the loop
+
+                    string log = File.ReadAllText(Directory.GetFiles(dir, "Logger_*.csv").Single());
+                    Assert.Contains(",COM1,$01M,!0187017,", log);
+                    Assert.Contains(",COM1,$09M,Timeout Error,", log);
+                }
+                finally
+                {
+                    frm.Close();
+                    IOAPI.InterfaceContainer.Clear();
+                }
+            }
+        }
+    }
+}
