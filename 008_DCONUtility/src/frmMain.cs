@@ -138,10 +138,11 @@ namespace DCON_Utility
             string statusStr = "COM:" + Utility.sOption.portNumber.ToString() + "[" + Var.parityS[index] + "]";
 
             // A slotLocate of 0 or more marks a backplane module. Progress is then counted against
-            // 8 slots with value slot+1, so slot 3 fills 4 of 8.
+            // the slots up to the last one (slot count + 1, as the search runs to slot count on a
+            // platform that numbers slots from 1) with value slot+1, so slot 3 of 8 fills 4 of 9.
             if (io.slotLocate >= 0)
             {
-                this.pBar.Maximum = 8;
+                this.pBar.Maximum = Platform.GetSlotCount() + 1;
                 statusStr += " || Slot:" + io.slotLocate.ToString() + string.Format("[{0:X2}h]",io.slotLocate);
                 this.pBar.Value = io.slotLocate+1;
             }
@@ -255,14 +256,14 @@ namespace DCON_Utility
 
             subItem = new ListViewItem.ListViewSubItem();
             // IDs that begin with 80 or 81 are tagged [8KIO]; all others are tagged with the
-            // protocol label for useProtocol.
+            // protocol label for useProtocol (Modbus ASCII, useProtocol 3, is protocolStr[2]).
             if (io.module.ID.Substring(0, 2) == "80" || io.module.ID.Substring(0, 2) == "81")
             {
                 subItem.Text = "[8KIO]" + io.module.ioDescr;
             }
             else
             {
-                subItem.Text = "[" + Var.protocolStr[io.useProtocol] + "]" + io.module.ioDescr;
+                subItem.Text = "[" + Var.protocolStr[io.useProtocol == 3 ? 2 : io.useProtocol] + "]" + io.module.ioDescr;
             }
  
             

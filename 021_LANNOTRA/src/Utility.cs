@@ -212,6 +212,8 @@ namespace LANNOTRA
                     CIO io = new CIO();
                     io.module.ID = "";
                     io.usePort = port;
+                    io.slotLocate = slot;
+                    EventCenter.SearchProgress(io);
                     if (id != String.Empty)
                     {
                         io.module.ID = id.ToString();
@@ -325,6 +327,7 @@ namespace LANNOTRA
                                     io.useStopBit = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -348,6 +351,7 @@ namespace LANNOTRA
                                     io.useStopBit = 2;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -371,6 +375,7 @@ namespace LANNOTRA
                                     io.useStopBit = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -394,6 +399,7 @@ namespace LANNOTRA
                                     io.useStopBit = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -420,6 +426,7 @@ namespace LANNOTRA
                                     io.useChecksum = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -443,6 +450,7 @@ namespace LANNOTRA
                                     io.useChecksum = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -466,6 +474,7 @@ namespace LANNOTRA
                                     io.useChecksum = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -489,6 +498,7 @@ namespace LANNOTRA
                                     io.useChecksum = 1;
                                     IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                    EventCenter.SearchProgress(io);
                                     ret = Protocol.GetModuleName(io, ref id);
                                     if (ret == 0 && id.Length > 3)
                                     {
@@ -516,6 +526,7 @@ namespace LANNOTRA
                                 io.useChecksum = 0;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -539,6 +550,7 @@ namespace LANNOTRA
                                 io.useStopBit = 2;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -562,6 +574,7 @@ namespace LANNOTRA
                                 io.useStopBit = 1;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -585,6 +598,7 @@ namespace LANNOTRA
                                 io.useStopBit = 1;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -611,6 +625,7 @@ namespace LANNOTRA
                                 io.useChecksum = 0;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -634,6 +649,7 @@ namespace LANNOTRA
                                 io.useStopBit = 2;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -657,6 +673,7 @@ namespace LANNOTRA
                                 io.useStopBit = 1;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -680,6 +697,7 @@ namespace LANNOTRA
                                 io.useStopBit = 1;
                                 IOAPI.uart_ChangeFormat(port, (byte)io.useDataBit, (byte)io.useParity, (byte)io.useStopBit);
 
+                                EventCenter.SearchProgress(io);
                                 ret = Protocol.GetModuleName(io, ref id);
                                 if (ret == 0 && id.Length > 3)
                                 {
@@ -716,7 +734,7 @@ namespace LANNOTRA
 
             ret = Document.LoadModuleINI(io.module.ID, ref io);
 
-            if (io.module.ID.Substring(0, 2) == "80")
+            if (io.module.ID.Substring(0, 2) == "80" || io.module.ID.Substring(0, 2) == "81")
                 io.module.moduleType = 0;
 
             else
