@@ -64,6 +64,7 @@ namespace DCON.Tests
                 {
                     frm.Close();
                     IOAPI.InterfaceContainer.Clear();
+                    if (Directory.Exists(dir)) Directory.Delete(dir, true);
                 }
             }
         }

@@ -815,10 +815,10 @@ namespace LANNOTRA
                         {
                             useLogPtn.preTicks = (int)(timer.Value - startTicks);
                         }
-                        // Sends a pattern only when more than timespan ticks have passed since
-                        // preTicks. Otherwise the pattern is skipped for this pass and the partial
-                        // report is dropped.
-                        if ((int)(timer.Value - useLogPtn.preTicks) > useLogPtn.timespan)
+                        // Sends a pattern only when more than timespan ms (ticks turned into ms
+                        // by the timer's frequency) have passed since preTicks. Otherwise the
+                        // pattern is skipped for this pass and the partial report is dropped.
+                        if ((timer.Value - useLogPtn.preTicks) * 1000 / timer.Frequency > useLogPtn.timespan)
                         {
                             useLogPtn.preTicks = timer.Value;
                             // Sets baud rate and frame format again before every send, because
