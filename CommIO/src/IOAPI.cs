@@ -142,8 +142,6 @@ namespace LANNOTRA
             }
             return ci;
         }
-
-        /// <summary>The COM ports there are, by the names the program uses ("COM3"), as PortPath maps them.</summary>
         #endregion
 
         #region Commands
