@@ -27,13 +27,20 @@ namespace DCON_Utility
             Thread2.Start();
         }
 
+        // Mono's GDI+ is not safe for two threads making fonts at once, so the main form is made
+        // only once the splash form stands.
+        private static readonly System.Threading.ManualResetEvent splashMade = new System.Threading.ManualResetEvent(false);
+
         public static void App1()
         {
-            Application.Run(new frmBMP());
+            frmBMP splash = new frmBMP();
+            splashMade.Set();
+            Application.Run(splash);
         }
 
         public static void StartUpMain()
         {
+            splashMade.WaitOne();
             Application.Run(new frmMain());
         }
     }
