@@ -4,10 +4,10 @@
  * DCON (reply bodies after !AA):
  *   $AAHB            read the bridge setting     -> VV  (hex; bit n set: channel n is a half bridge)
  *   $AAHBVV          set the bridge setting      -> (empty)
- *   $AAA             read linear mapping status  -> V   (0 disabled, 1 enabled)
- *   $AAAV            enable (1) / disable (0)    -> (empty)
- *   $AAAMck          read one mapping value      -> (data)
- *   $AAAMck(data)    set one mapping value       -> (empty)
+ *   $AAMS            read linear mapping status  -> V   (0 disabled, 1 enabled)
+ *   $AAMSV           enable (1) / disable (0)    -> (empty)
+ *   $AAMVck          read one mapping value      -> (data)
+ *   $AAMVck(data)    set one mapping value       -> (empty)
  *       c: channel digit; k: 0 source low (a), 1 source high (b), 2 target low (c), 3 target high (d);
  *       data: a signed engineering value in the format of the channel's type code:
  *       type 0, 1, 6 (+-15 mV, +-50 mV, +-20 mA) "+dd.ddd"; 2, 3 (+-100 mV, +-500 mV) "+ddd.dd";
@@ -63,7 +63,7 @@ namespace LANNOTRA
                 return err;
             }
             string body = string.Empty;
-            short ret = Protocol.DconBody(io, ref cmd, "$" + Protocol.AA(io) + "A", ref body);
+            short ret = Protocol.DconBody(io, ref cmd, "$" + Protocol.AA(io) + "MS", ref body);
             if (ret != 0) return ret;
             if (body.Length < 1 || (body[0] != '0' && body[0] != '1')) return (short)ErrorCode.DataError;
             status = (short)(body[0] - '0');
@@ -75,7 +75,7 @@ namespace LANNOTRA
             if (Protocol.IsModbus(io))
                 return Protocol.WriteRegisters(io, ref cmd, RegLinearStatus, new ushort[] { status });
             string reply = string.Empty;
-            return Protocol.Dcon(io, ref cmd, "$" + Protocol.AA(io) + "A" + (status != 0 ? "1" : "0"), ref reply);
+            return Protocol.Dcon(io, ref cmd, "$" + Protocol.AA(io) + "MS" + (status != 0 ? "1" : "0"), ref reply);
         }
 
         /// <summary>A channel's linear mapping: source range [a, b] mapped to target range [c, d].</summary>
@@ -95,7 +95,7 @@ namespace LANNOTRA
                 for (int k = 0; k < 4; k++)
                 {
                     string body = string.Empty;
-                    short err = Protocol.DconBody(io, ref cmd, "$" + Protocol.AA(io) + "AM" + channel.ToString() + k.ToString(), ref body);
+                    short err = Protocol.DconBody(io, ref cmd, "$" + Protocol.AA(io) + "MV" + channel.ToString() + k.ToString(), ref body);
                     if (err != 0) return err;
                     if (!float.TryParse(body, NumberStyles.Float, CultureInfo.InvariantCulture, out v[k]))
                         return (short)ErrorCode.DataError;
@@ -129,7 +129,7 @@ namespace LANNOTRA
             {
                 string data = (v[k] < 0 ? "-" : "+") + Math.Abs(v[k]).ToString(format, CultureInfo.InvariantCulture);
                 string reply = string.Empty;
-                short err = Protocol.Dcon(io, ref cmd, "$" + Protocol.AA(io) + "AM" + channel.ToString() + k.ToString() + data, ref reply);
+                short err = Protocol.Dcon(io, ref cmd, "$" + Protocol.AA(io) + "MV" + channel.ToString() + k.ToString() + data, ref reply);
                 if (err != 0) return err;
             }
             return 0;

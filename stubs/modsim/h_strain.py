@@ -8,8 +8,8 @@ A module answers here when its profile dict has a "strain" key:
                "map": [[a, b, c, d], ...]}   # per channel: source low/high, target low/high
 DCON (reply after !AA):
     $AAHB -> VV (hex)        $AAHBVV -> set
-    $AAA  -> V               $AAAV   -> set (V 0 or 1)
-    $AAAMck -> value as +ddd.ddd     $AAAMck(value) -> set   (c channel, k 0..3 = a, b, c, d)
+    $AAMS -> V               $AAMSV  -> set (V 0 or 1)
+    $AAMVck -> value as +ddd.ddd     $AAMVck(value) -> set   (c channel, k 0..3 = a, b, c, d)
 Modbus holding registers (0x03 read, 0x06 / 0x10 write): 480 bridge, 481 linear status,
     482 + 4*ch + k the mapping values as signed 16-bit integers.
 """
@@ -39,12 +39,12 @@ def dcon(m, cmd):
         except ValueError:
             return "?" + aa
         return ok
-    if body == "A":
+    if body == "MS":
         return ok + ("1" if s["linear"] else "0")
-    if body in ("A0", "A1"):
-        s["linear"] = int(body[1])
+    if body in ("MS0", "MS1"):
+        s["linear"] = int(body[2])
         return ok
-    if body.startswith("AM") and len(body) >= 4 and body[2].isdigit() and body[3] in "0123":
+    if body.startswith("MV") and len(body) >= 4 and body[2].isdigit() and body[3] in "0123":
         ch, k = int(body[2]), int(body[3])
         if ch >= len(s["map"]):
             return "?" + aa
