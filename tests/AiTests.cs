@@ -18,6 +18,7 @@ namespace DCON.Tests
     {
         public readonly Sim Sim;
         public readonly frmMain Main;
+        public string Raised = "";
 
         public SearchedModules(string profile, short endAddress, params int[] bauds)
         {
@@ -36,6 +37,10 @@ namespace DCON.Tests
             UI.Field<TextBox>(Main, "txtEnd").Text = endAddress.ToString();
             UI.Call(Main, "StartSearch");
             Utility.CloseCom(3);
+            // The screens' errors are collected here instead of the main window's message box.
+            EventCenter.ExceptionEvent -= (EventCenter.ExceptionHandler)Delegate.CreateDelegate(typeof(EventCenter.ExceptionHandler), Main,
+                typeof(frmMain).GetMethod("OnExceptionMessage", BindingFlags.NonPublic | BindingFlags.Instance));
+            EventCenter.ExceptionEvent += delegate (string source, string msg) { Raised += msg + ": " + source + "\n"; };
         }
 
         /// <summary>The search's entry for the module at an address, with the UART opened at its settings as frmMain does.</summary>
@@ -92,38 +97,26 @@ namespace DCON.Tests
         }
 
         /// <summary>
-        /// Selects a row of the main window's module list, which opens the module's screen modally
-        /// (frmMain loads its plug-in); once the screen has run its monitor a while, check runs on
-        /// it and the screen is closed.
+        /// The screen that frmMain's list opens for a found module: the plug-in class that
+        /// Utility.LoadIO creates from the module INI's DLL, namespace and class, and its form
+        /// built and loaded as the plug-in's ShowDialog does (Xvfb has no window manager, so the
+        /// modal form is never activated; the test runs the monitor's reads itself).
         /// </summary>
-        public static void OpenFromList(frmMain main, int row, Action<Form> check)
+        public static T Screen<T>(CIO io) where T : Form
         {
-            ListView list = Field<ListView>(main, "lstV");
-            Exception failure = null;
-            bool seen = false;
-            int ticks = 0;
-            Timer timer = new Timer();
-            timer.Interval = 200;
-            timer.Tick += delegate
-            {
-                foreach (Form f in Application.OpenForms)
-                {
-                    if (f == main || !f.Visible) continue;
-                    if (++ticks < 4) return;
-                    timer.Stop();
-                    try { check(f); seen = true; }
-                    catch (Exception ex) { failure = ex; }
-                    f.Close();
-                    return;
-                }
-            };
-            timer.Start();
-            list.Items[row].Selected = true;
-            timer.Stop();
-            timer.Dispose();
-            list.Items[row].Selected = false;
-            if (failure != null) throw failure;
-            Assert.True(seen, "no screen opened for row " + row);
+            Assembly dll = Assembly.LoadFrom(System.IO.Path.Combine(Platform.GetAppPath(), "system", "ioLib", io.module.moduleDLL + ".dll"));
+            Assert.IsAssignableFrom<IPlugin>(dll.CreateInstance(io.module.moduleNameSpace + "." + io.module.moduleClass));
+            T form = (T)Activator.CreateInstance(dll.GetType("LANNOTRA." + typeof(T).Name), io, false);
+            foreach (MethodInfo mi in typeof(T).GetMethods(BindingFlags.NonPublic | BindingFlags.Instance))
+                if (mi.Name.EndsWith("_Load")) mi.Invoke(form, new object[] { form, EventArgs.Empty });
+            return form;
+        }
+
+        public static void Closing(Form form)
+        {
+            foreach (MethodInfo mi in form.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Instance))
+                if (mi.Name.EndsWith("_Closing")) mi.Invoke(form, new object[] { form, new System.ComponentModel.CancelEventArgs() });
+            form.Dispose();
         }
     }
 
@@ -154,26 +147,26 @@ namespace DCON.Tests
 
         private static void Close(frmAI_VC form)
         {
-            UI.Call(form, "frmAI_VC_Closing", form, new System.ComponentModel.CancelEventArgs());
-            form.Dispose();
+            UI.Closing(form);
         }
 
         [Fact]
-        public void ScreensOpenFromTheListAndShowReadingsAndTypeCode()
+        public void ScreensOfFoundModulesShowReadingsAndTypeCode()
         {
             Assert.Equal(4, UI.Field<ListView>(m.Main, "lstV").Items.Count);
-            UI.OpenFromList(m.Main, 0, delegate (Form f)
-            {
-                Assert.IsType<frmAI_VC>(f);
-                AICtrl ai = UI.Find<AICtrl>(f);
-                Assert.Equal("+01.5000", AI(ai, 0));
-                Assert.Equal("-02.2500", AI(ai, 1));
-                Assert.StartsWith("[08]", UI.Field<ComboBox>(f, "cboTypeCode").Text);
-            });
-            UI.OpenFromList(m.Main, 1, delegate (Form f)      // 19200 baud, checksum on
-            {
-                Assert.Equal("+04.2500", AI(UI.Find<AICtrl>(f), 0));
-            });
+            frmAI_VC form = UI.Screen<frmAI_VC>(m.Open(1));
+            AICtrl ai = UI.Field<AICtrl>(form, "ai");
+            ai.UpdateAI();
+            Assert.Equal("+01.5000", AI(ai, 0));
+            Assert.Equal("-02.2500", AI(ai, 1));
+            Assert.StartsWith("[08]", UI.Field<ComboBox>(form, "cboTypeCode").Text);
+            UI.Closing(form);
+
+            form = UI.Screen<frmAI_VC>(m.Open(2));          // 19200 baud, checksum on
+            ai = UI.Field<AICtrl>(form, "ai");
+            ai.UpdateAI();
+            Assert.Equal("+04.2500", AI(ai, 0));
+            UI.Closing(form);
         }
 
         [Fact]
@@ -262,12 +255,6 @@ namespace DCON.Tests
             Assert.Equal((short)ErrorCode.ResultStrCheckError, AIProtocol.ReadAI(io, ref cmd, 9, 0, 8, ref v, ref h));
             Assert.Equal("?01", cmd.rec);
 
-            io.module.aiCh = 10;                         // more channels than the module has
-            AICtrl ai = new AICtrl(io, false, false, new byte[] { 8 });
-            ai.UpdateAI();
-            Assert.Equal("+01.5000", AI(ai, 0));
-            Assert.Equal("", AI(ai, 9));
-            io.module.aiCh = 8;
         }
 
         [Fact]

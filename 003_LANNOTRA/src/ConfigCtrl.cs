@@ -327,7 +327,7 @@ namespace LANNOTRA
             byte byteBaudrate = (byte)(0x0a - cboBaudrate.SelectedIndex);
             byte ff = 0;
             ff = 0;
-            SetFFBit(6, (byte)checksumIndex);
+            SetFFBit(6, (byte)cboChecksum.SelectedIndex);
 
             for (int i = 0; i < 8; i++)
                 ff += (byte)(ffBit[i] << i);              // old version use b4-b0, for 7565-29, use b5-b0

@@ -180,7 +180,6 @@ namespace LANNOTRA
 				}
 			}
 
-			if(ID == "7017HL")
 			{
 				cboInputFilter.Items.Add("60Hz");
 				cboInputFilter.Items.Add("50Hz");
