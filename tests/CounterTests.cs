@@ -16,7 +16,7 @@ namespace DCON.Tests
             {""address"": 1, ""id"": ""7080D"", ""firmware"": ""A2.10"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false, ""type"": 80},
             {""address"": 2, ""id"": ""7083"", ""firmware"": ""A1.00"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false},
             {""address"": 3, ""id"": ""87084W"", ""firmware"": ""B1.00"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false,
-             ""type"": 80, ""channels"": 8, ""ff"": 0, ""freq"": [1000, 1234.5]},
+             ""type"": 80, ""channels"": 8, ""ff"": 0, ""freq"": [1000, 1234.5], ""ch_types"": [80, 81], ""preset"": [20], ""max"": [50000]},
             {""address"": 4, ""id"": ""7080"", ""firmware"": ""A2.10"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""RTU"", ""checksum"": false, ""type"": 80}
         ]}}";
 
@@ -189,6 +189,36 @@ namespace DCON.Tests
                 Assert.Equal(0, CFProtocol.ClearCounter_CF(io, ref cmd, 0));
                 Assert.Equal(0, CFProtocol.Get_CF_Overflow(io, ref cmd, 0, 2, ref ovf));
                 Assert.Equal(0, ovf & 1);
+            }
+        }
+
+        [Fact]
+        public void IniEntriesNameThePluginsAnd84WScreenReadsTheModule()
+        {
+            using (new Sim(Profile))
+            {
+                foreach (string id in new[] { "7080D", "7083" })
+                {
+                    CIO m = new CIO();
+                    Assert.True(Document.LoadModuleINI(id, ref m), id);
+                    Assembly a = Assembly.LoadFrom(Platform.GetAppPath() + @"\system\ioLib\" + m.module.moduleDLL + ".dll");
+                    Assert.True(typeof(IPlugin).IsAssignableFrom(a.GetType(m.module.moduleNameSpace + "." + m.module.moduleClass, true)), id);
+                }
+                CIO io = Io(3, "87084W", 0);
+                io.module.Firmware = "B1.00";
+                Assert.True(Document.LoadModuleINI("87084W", ref io));
+                Assembly asm = Assembly.LoadFrom(Platform.GetAppPath() + @"\system\ioLib\" + io.module.moduleDLL + ".dll");
+                Assert.True(typeof(IPlugin).IsAssignableFrom(asm.GetType(io.module.moduleNameSpace + "." + io.module.moduleClass, true)));
+                Form f = (Form)Activator.CreateInstance(asm.GetType("LANNOTRA.ModuleForm"), io, false);
+                EventCenter.FormActivatedHandler shown = delegate { };   // the program's list listens to it
+                EventCenter.FormActivatedEvent += shown;
+                f.GetType().GetMethod("ModuleForm_Load", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { f, EventArgs.Empty });
+                Assert.Equal("20", Text(f, "txtPreset0"));
+                Assert.Equal("50000", Text(f, "txtMax0"));
+                Assert.Equal("none", Text(f, "txtMax1"));   // channel 1 is a frequency channel
+                Assert.StartsWith("[51]", Text(f, "cboChMode1"));
+                EventCenter.FormActivatedEvent -= shown;
+                f.Dispose();
             }
         }
 
