@@ -103,12 +103,12 @@ namespace LANNOTRA
             }
             OpenFileDialog dialog = new OpenFileDialog();
             dialog.Filter = "INI Files (*.ini)|*.INI";
-            dialog.InitialDirectory = FileUtil.GetAppPath() + @"auto_Config\";
-            string dir = FileUtil.GetAppPath() + @"auto_Config\";
+            dialog.InitialDirectory = FileUtil.GetAppPath() + @"Auto_Config\";
+            string dir = FileUtil.GetAppPath() + @"Auto_Config\";
             FileUtil.MKDir(dir);
             if (dialog.ShowDialog() == DialogResult.OK)
             {
-                string[] strArray = dialog.FileName.Split(new char[] { '\\' });
+                string[] strArray = dialog.FileName.Split(new char[] { '\\', '/' });
                 configFile = strArray[strArray.Length - 1];
                 this.ShowComment(true);
             }
