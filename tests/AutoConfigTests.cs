@@ -85,5 +85,13 @@ namespace DCON.Tests
             Assert.False(Document.LoadAutoConfigCmd("no-such-" + Guid.NewGuid().ToString("N") + ".ini"));
             Assert.Empty(Document.LoadConfigComments(""));
         }
+
+        [Fact]
+        public void AutoConfigWindowIsBuiltWithItsResources()
+        {
+            // toolbar button 4 builds this form; a missing form resource makes it fail silently
+            using (frm_AutoConfig frm = new frm_AutoConfig())
+                Assert.NotNull(frm.Icon);
+        }
     }
 }
