@@ -23,7 +23,7 @@ namespace DCON.Tests
         public SearchedModules(string profile, short endAddress, params int[] bauds)
         {
             Sim = new Sim(profile);
-            Main = new frmMain();
+            Main = UI.QuietMain();
             Utility.sOption.portNumber = 3;
             Utility.sOption.useTimeout = 100;
             Utility.sOption.noChecksum = true;
@@ -38,8 +38,6 @@ namespace DCON.Tests
             UI.Call(Main, "StartSearch");
             Utility.CloseCom(3);
             // The screens' errors are collected here instead of the main window's message box.
-            EventCenter.ExceptionEvent -= (EventCenter.ExceptionHandler)Delegate.CreateDelegate(typeof(EventCenter.ExceptionHandler), Main,
-                typeof(frmMain).GetMethod("OnExceptionMessage", BindingFlags.NonPublic | BindingFlags.Instance));
             EventCenter.ExceptionEvent += delegate (string source, string msg) { Raised += msg + ": " + source + "\n"; };
         }
 
@@ -65,6 +63,18 @@ namespace DCON.Tests
 
     static class UI
     {
+        public static string Raised = "";
+
+        /// <summary>The main window without its error message box, which would stop an unattended run.</summary>
+        public static frmMain QuietMain()
+        {
+            frmMain main = new frmMain();
+            EventCenter.ExceptionEvent -= (EventCenter.ExceptionHandler)Delegate.CreateDelegate(typeof(EventCenter.ExceptionHandler), main,
+                typeof(frmMain).GetMethod("OnExceptionMessage", BindingFlags.NonPublic | BindingFlags.Instance));
+            EventCenter.ExceptionEvent += delegate (string source, string msg) { Raised += msg + ": " + source + "\n"; };
+            return main;
+        }
+
         public static T Field<T>(object o, string name)
         {
             for (Type t = o.GetType(); t != null; t = t.BaseType)

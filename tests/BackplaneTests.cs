@@ -45,7 +45,7 @@ namespace DCON.Tests
         {
             Backplane("slots 8\nslot 1 8K 8017H 112\nslot 2 8K 8084 8084\nslot 4 87K 87017\nslot 8 8K 8172 8172\n");
             using (new Sim(Modules))
-            using (frmMain main = new frmMain())
+            using (frmMain main = UI.QuietMain())
             {
                 Utility.sOption.portNumber = 1;
                 Call(main, "ShowSearchOption");

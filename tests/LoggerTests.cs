@@ -30,6 +30,7 @@ namespace DCON.Tests
             using (new Sim(Profile))
             {
                 Utility.sOption = new SearchComportOption();
+                IOAPI.InterfaceContainer.Clear();       // only this test's search result
                 CIO found = new CIO();
                 found.usePort = 1; found.netAddress = 1; found.module.ID = "87017";
                 IOAPI.GetClient(found).Add(found);      // as the search adds a module it found
