@@ -157,9 +157,11 @@ def dcon(m, cmd):
             if len(rest) == 2 and rest[0] == "A":
                 m["sample"] = int(rest[1], 16)
                 return ok
-            if rest == "8":
+            # $AA8 is the LED mode, but the AO read-back on a module with an output (a strain
+            # gauge's excitation): that one is h_ao's.
+            if rest == "8" and "ao" not in m:
                 return ok + "%X" % m.get("led_mode", 1)
-            if len(rest) == 2 and rest[0] == "8":
+            if len(rest) == 2 and rest[0] == "8" and "ao" not in m:
                 m["led_mode"] = int(rest[1], 16)
                 return ok
             if rest == "3" and "cjc" in m:

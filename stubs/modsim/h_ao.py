@@ -156,6 +156,8 @@ def dcon(m, cmd):
                 t = _get_type(m, ch)
                 s = _list(m, "ao_slew", 0)[ch]
                 return ok + ("%02X" % t if _n(m) == 1 else "%X" % (t & 0x0F)) + "%X" % s
+            if op == "6" and "ai" in m:
+                return None             # an AI module's $AA6 is its channel enable (h_base)
             ch, rest = _channel(m, rest)
             if ch is None or rest:
                 return None
