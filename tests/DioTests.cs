@@ -9,24 +9,17 @@ namespace DCON.Tests
 {
     // The DIO screen (036) opened as frmMain opens it, its controls, and Config_DIO (022), against
     // a 7055 (8 DI, 8 DO) in the module stand-in.
-    [Collection("serial")]
     public class DioTests : IDisposable
     {
         const string Profile = "{\"ports\": {\"1\": [{\"address\": 1, \"id\": \"7055\", \"firmware\": \"A2.0\", \"baud\": 9600,"
             + " \"format\": \"N81\", \"protocol\": \"DCON\", \"checksum\": false, \"di\": 165, \"do\": 3, \"counters\": [7, 0, 0, 0, 0, 0, 0, 0]}]}}";
 
-        // Until tests/Sim.cs (the stand-in fixture) is on main, these run only with a stand-in started
-        // outside (DCON_COM_PATH set, the 7055 of Profile on COM1): StartSim/StopSim below then do nothing.
-        const string Pending = "needs the stand-in fixture tests/Sim.cs";
-        static void StartSim(string profile) { }
-        static void StopSim() { }
-
+        Sim sim = new Sim(Profile);
         CIO io = new CIO();
         string raised;
 
         public DioTests()
         {
-            StartSim(Profile);
             IOAPI.uart_Open(1, 9600, 8, 0, 1);
             io.usePort = 1;
             io.netAddress = 1;
@@ -47,7 +40,7 @@ namespace DCON.Tests
             EventCenter.ExceptionEvent -= OnRaise;
             EventCenter.FormActivatedEvent -= OnActivated;
             IOAPI.uart_Close(1);
-            StopSim();
+            sim.Dispose();
         }
 
         void OnRaise(string source, string msg) { raised = source + " " + msg; }
@@ -71,7 +64,7 @@ namespace DCON.Tests
             return v;
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void DioScreenFromTheListShowsLiveStateAndSetsADO()
         {
             Assert.True(Document.LoadModuleINI(io.module.ID, ref io));
@@ -110,7 +103,7 @@ namespace DCON.Tests
             Assert.Equal(0x23u, ReadDO());
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void ConfigDioReadsDIAndWritesDO()
         {
             Document.LoadModuleINI(io.module.ID, ref io);
@@ -125,7 +118,7 @@ namespace DCON.Tests
             Assert.Equal(12, cfg.WriteDO((short)9, (short)1));   // the module has no DO 9: it refuses
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void DICounterIsReadAndCleared()
         {
             Document.LoadModuleINI(io.module.ID, ref io);
@@ -137,7 +130,7 @@ namespace DCON.Tests
             Assert.Equal("0", Find(c, "DICnt_Value0").Text);
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void ModuleWithoutIniEntryLoadsNoScreen()
         {
             io.module.ID = "7099";
@@ -146,7 +139,7 @@ namespace DCON.Tests
             Assert.NotNull(raised);
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void NoModuleAtTheAddressTimesOut()
         {
             io.netAddress = 5;
