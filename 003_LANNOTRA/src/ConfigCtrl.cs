@@ -452,8 +452,8 @@ namespace LANNOTRA
 
 #region: Error case                           
 
-                                    // Err=4, CAN has no respone with this request (but this is not an error if module addres is changed)                    
-                                    EventCenter.UpdateAddress(0);
+                                    // Err=4, CAN has no respone with this request (but this is not an error if module addres is changed: the list row gets the new address)                    
+                                    EventCenter.UpdateAddress(device_address);
                                     EventCenter.ConfigEvent(5, DateTime.Now.ToString() + " :: " + cmd.cmdName + "Cmd=" + cmd.cmd + 
                                         "; Rec=" + cmd.rec, "Error Code=" + err.ToString() + " (" + Var.ErrorCodeStr[err] + ")");
                                     Flag = true;

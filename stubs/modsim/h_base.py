@@ -4,7 +4,8 @@ Module keys used here (besides address, id, firmware, baud, format, protocol, ch
   type        module type code TT (int, default 0)
   ff          data format byte FF of $AA2 without the checksum bit (int, default 0);
               bit 5 filter, bit 7 fast mode
-  supported   1 when the module also speaks Modbus RTU ($AAP), default 1
+  supported   1 when the module also speaks Modbus RTU ($AAP), default 1; 3 when it also speaks
+              Modbus ASCII (default 3 for a module in ASCII, whose 0x46/05 reply names all three)
   delay       response delay in ms (~AARD), default 0
   channels    channel count (default 8); ch_types: list of channel type codes (default type);
   ch_enable   enabled-channel bits (default all)
@@ -114,7 +115,7 @@ def modbus(m, pdu):
         return head + b'\x00'
     if sub == 0x05:
         cur = {'DCON': 0, 'RTU': 1, 'ASCII': 3}[m.get('protocol', 'RTU')]
-        return head + bytes([m['address'], baud_code(m), cur, m.get('supported', 1),
+        return head + bytes([m['address'], baud_code(m), cur, m.get('supported', 3 if cur == 3 else 1),
                              FORMATS.index(m.get('format', 'N81'))])
     if sub == 0x06 and len(d) >= 3:
         if not set_comm(m, d[0], d[1], d[2]):
