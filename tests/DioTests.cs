@@ -12,7 +12,8 @@ namespace DCON.Tests
     public class DioTests : IDisposable
     {
         const string Profile = "{\"ports\": {\"1\": [{\"address\": 1, \"id\": \"7055\", \"firmware\": \"A2.0\", \"baud\": 9600,"
-            + " \"format\": \"N81\", \"protocol\": \"DCON\", \"checksum\": false, \"di\": 165, \"do\": 3, \"counters\": [7, 0, 0, 0, 0, 0, 0, 0]}]}}";
+            + " \"format\": \"N81\", \"protocol\": \"DCON\", \"checksum\": false, \"di\": 165, \"do\": 3, \"counters\": [7, 0, 0, 0, 0, 0, 0, 0]},"
+            + " {\"address\": 4, \"id\": \"7050\", \"firmware\": \"B200\", \"baud\": 9600, \"format\": \"N81\", \"protocol\": \"ASCII\", \"checksum\": false}]}}";
 
         Sim sim = new Sim(Profile);
         CIO io = new CIO();
@@ -128,6 +129,56 @@ namespace DCON.Tests
             ((Button)Find(c, "btnClrCnt0")).PerformClick();
             c.UpdateCnt();
             Assert.Equal("0", Find(c, "DICnt_Value0").Text);
+        }
+
+        [Fact]
+        public void AddressSetOnTheConfigurationPartGoesToTheListRow()
+        {
+            Document.LoadModuleINI(io.module.ID, ref io);
+            ConfigCtrl cfg = new ConfigCtrl(io, false, true, false, false, false);
+            byte listed = 0;
+            EventCenter.ChangeAddressHandler onAddress = aa => { listed = aa; io.netAddress = aa; };
+            EventCenter.ConfigEventHandler onConfig = (grade, title, msg) => { };
+            EventCenter.updateAddressEvent += onAddress;
+            EventCenter.doConfigEvent += onConfig;
+            try
+            {
+                ((NumericUpDown)Find(cfg, "txtAddress")).Value = 5;
+                Assert.Equal(-1, cfg.UpdateModuleConfig(0x40));   // the old address no longer answers
+            }
+            finally
+            {
+                EventCenter.updateAddressEvent -= onAddress;
+                EventCenter.doConfigEvent -= onConfig;
+            }
+            Assert.Equal(5, listed);
+            Assert.Equal(3u, ReadDO());                          // the module answers at the new address
+        }
+
+        [Fact]
+        public void ModbusAsciiModuleFoundBySearchShowsItsProtocol()
+        {
+            CIO found = null;
+            EventCenter.IOFoundEventHandler onFound = x => found = x;
+            EventCenter.SearchingProgressHandler onProgress = x => { };
+            SearchComportOption o = new SearchComportOption();
+            o.portNumber = 1; o.startAddress = 4; o.endAddress = 4; o.useTimeout = 200;
+            o.useDCON = false; o.useASCII = true;
+            o.baudrate.Clear(); o.baudrate.Add(6);
+            Var.Init();
+            Utility.sOption = o;
+            EventCenter.FindIOEvent += onFound;
+            EventCenter.SearchingEvent += onProgress;
+            try { Assert.True(Utility.OpenCom(1)); Utility.SearchComport(); }
+            finally
+            {
+                EventCenter.FindIOEvent -= onFound;
+                EventCenter.SearchingEvent -= onProgress;
+            }
+            Assert.Equal(3, found.useProtocol);
+            ConfigCtrl cfg = new ConfigCtrl(found, false, false, false, false, false);
+            Assert.Null(raised);
+            Assert.Equal("Modbus ASCII", Find(cfg, "cboProtocol").Text);
         }
 
         [Fact]
