@@ -9,24 +9,18 @@ namespace DCON.Tests
 {
     // The DIO screen (036) opened as frmMain opens it, its controls, and Config_DIO (022), against
     // a 7055 (8 DI, 8 DO) in the module stand-in.
-    [Collection("serial")]
     public class DioTests : IDisposable
     {
         const string Profile = "{\"ports\": {\"1\": [{\"address\": 1, \"id\": \"7055\", \"firmware\": \"A2.0\", \"baud\": 9600,"
-            + " \"format\": \"N81\", \"protocol\": \"DCON\", \"checksum\": false, \"di\": 165, \"do\": 3, \"counters\": [7, 0, 0, 0, 0, 0, 0, 0]}]}}";
+            + " \"format\": \"N81\", \"protocol\": \"DCON\", \"checksum\": false, \"di\": 165, \"do\": 3, \"counters\": [7, 0, 0, 0, 0, 0, 0, 0]},"
+            + " {\"address\": 4, \"id\": \"7050\", \"firmware\": \"B200\", \"baud\": 9600, \"format\": \"N81\", \"protocol\": \"ASCII\", \"checksum\": false}]}}";
 
-        // Until tests/Sim.cs (the stand-in fixture) is on main, these run only with a stand-in started
-        // outside (DCON_COM_PATH set, the 7055 of Profile on COM1): StartSim/StopSim below then do nothing.
-        const string Pending = "needs the stand-in fixture tests/Sim.cs";
-        static void StartSim(string profile) { }
-        static void StopSim() { }
-
+        Sim sim = new Sim(Profile);
         CIO io = new CIO();
         string raised;
 
         public DioTests()
         {
-            StartSim(Profile);
             IOAPI.uart_Open(1, 9600, 8, 0, 1);
             io.usePort = 1;
             io.netAddress = 1;
@@ -47,7 +41,7 @@ namespace DCON.Tests
             EventCenter.ExceptionEvent -= OnRaise;
             EventCenter.FormActivatedEvent -= OnActivated;
             IOAPI.uart_Close(1);
-            StopSim();
+            sim.Dispose();
         }
 
         void OnRaise(string source, string msg) { raised = source + " " + msg; }
@@ -71,7 +65,7 @@ namespace DCON.Tests
             return v;
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void DioScreenFromTheListShowsLiveStateAndSetsADO()
         {
             Assert.True(Document.LoadModuleINI(io.module.ID, ref io));
@@ -110,7 +104,7 @@ namespace DCON.Tests
             Assert.Equal(0x23u, ReadDO());
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void ConfigDioReadsDIAndWritesDO()
         {
             Document.LoadModuleINI(io.module.ID, ref io);
@@ -125,7 +119,7 @@ namespace DCON.Tests
             Assert.Equal(12, cfg.WriteDO((short)9, (short)1));   // the module has no DO 9: it refuses
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void DICounterIsReadAndCleared()
         {
             Document.LoadModuleINI(io.module.ID, ref io);
@@ -137,7 +131,57 @@ namespace DCON.Tests
             Assert.Equal("0", Find(c, "DICnt_Value0").Text);
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
+        public void AddressSetOnTheConfigurationPartGoesToTheListRow()
+        {
+            Document.LoadModuleINI(io.module.ID, ref io);
+            ConfigCtrl cfg = new ConfigCtrl(io, false, true, false, false, false);
+            byte listed = 0;
+            EventCenter.ChangeAddressHandler onAddress = aa => { listed = aa; io.netAddress = aa; };
+            EventCenter.ConfigEventHandler onConfig = (grade, title, msg) => { };
+            EventCenter.updateAddressEvent += onAddress;
+            EventCenter.doConfigEvent += onConfig;
+            try
+            {
+                ((NumericUpDown)Find(cfg, "txtAddress")).Value = 5;
+                Assert.Equal(-1, cfg.UpdateModuleConfig(0x40));   // the old address no longer answers
+            }
+            finally
+            {
+                EventCenter.updateAddressEvent -= onAddress;
+                EventCenter.doConfigEvent -= onConfig;
+            }
+            Assert.Equal(5, listed);
+            Assert.Equal(3u, ReadDO());                          // the module answers at the new address
+        }
+
+        [Fact]
+        public void ModbusAsciiModuleFoundBySearchShowsItsProtocol()
+        {
+            CIO found = null;
+            EventCenter.IOFoundEventHandler onFound = x => found = x;
+            EventCenter.SearchingProgressHandler onProgress = x => { };
+            SearchComportOption o = new SearchComportOption();
+            o.portNumber = 1; o.startAddress = 4; o.endAddress = 4; o.useTimeout = 200;
+            o.useDCON = false; o.useASCII = true;
+            o.baudrate.Clear(); o.baudrate.Add(6);
+            Var.Init();
+            Utility.sOption = o;
+            EventCenter.FindIOEvent += onFound;
+            EventCenter.SearchingEvent += onProgress;
+            try { Assert.True(Utility.OpenCom(1)); Utility.SearchComport(); }
+            finally
+            {
+                EventCenter.FindIOEvent -= onFound;
+                EventCenter.SearchingEvent -= onProgress;
+            }
+            Assert.Equal(3, found.useProtocol);
+            ConfigCtrl cfg = new ConfigCtrl(found, false, false, false, false, false);
+            Assert.Null(raised);
+            Assert.Equal("Modbus ASCII", Find(cfg, "cboProtocol").Text);
+        }
+
+        [Fact]
         public void ModuleWithoutIniEntryLoadsNoScreen()
         {
             io.module.ID = "7099";
@@ -146,7 +190,7 @@ namespace DCON.Tests
             Assert.NotNull(raised);
         }
 
-        [Fact(Skip = Pending)]
+        [Fact]
         public void NoModuleAtTheAddressTimesOut()
         {
             io.netAddress = 5;
