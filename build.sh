@@ -7,5 +7,5 @@ mkdir -p out
 bash stubs/build.sh
 dotnet build DCON_Utility.slnx -nologo -v:q
 if [ "${1:-}" = "test" ]; then
-    LD_PRELOAD="$PWD/out/libptymodem.so" MONO_IOMAP=all timeout 1800 dotnet test tests/DCON.Tests.csproj --no-build -nologo
+    LD_PRELOAD="$PWD/out/libptymodem.so" MONO_IOMAP=all timeout 900 dotnet test tests/DCON.Tests.csproj --no-build -nologo
 fi
