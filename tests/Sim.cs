@@ -71,6 +71,23 @@ namespace DCON.Tests
             try { if (!proc.HasExited) { proc.Kill(); proc.WaitForExit(2000); } } catch (Exception) { }
             Environment.SetEnvironmentVariable("DCON_COM_PATH", null);
             try { Directory.Delete(Dir, true); } catch (Exception) { }
+            DropScreenHandlers();
+        }
+
+        /// <summary>
+        /// Unhooks from EventCenter the screens and controls a test made and did not close: a screen
+        /// shows EventCenter's errors in a message box, which would stop a later test's unattended run.
+        /// </summary>
+        public static void DropScreenHandlers()
+        {
+            foreach (System.Reflection.FieldInfo f in typeof(EventCenter).GetFields(System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic))
+            {
+                Delegate d = f.GetValue(null) as Delegate;
+                if (d == null) continue;
+                foreach (Delegate h in d.GetInvocationList())
+                    if (h.Target is System.Windows.Forms.Control) d = Delegate.Remove(d, h);
+                f.SetValue(null, d);
+            }
         }
     }
 }
