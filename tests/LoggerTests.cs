@@ -69,5 +69,47 @@ namespace DCON.Tests
                 }
             }
         }
+
+        [Fact]
+        public void SlotPatternPollsTheChosenSlot()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "logger-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "backplane.txt"), "slots 8\nslot 3 87K 87017\n");
+            Environment.SetEnvironmentVariable("DCON_BACKPLANE", Path.Combine(dir, "backplane.txt"));
+            Environment.SetEnvironmentVariable("DCON_SLOT_FILE", Path.Combine(dir, "slot"));
+            short os = Utility.OSPlatform;
+            Utility.OSPlatform = Utility.Platform.WinCE50_Arm;     // backplane COM1, slots from 1
+            using (new Sim(Profile.Replace(@"{""ports""", @"{""backplane_port"": 1, ""ports""").Replace(@"""address"": 1,", @"""address"": 0, ""slot"": 3,")))
+            using (frm_Logger frm = new frm_Logger())
+            {
+                try
+                {
+                    Utility.sOption = new SearchComportOption();
+                    frm.Show();
+                    Field<ComboBox>(frm, "cboComport").SelectedItem = "COM1";
+                    Field<ComboBox>(frm, "cboSlotList").SelectedItem = "Slot3";
+                    Field<ComboBox>(frm, "cboBaudrate").SelectedIndex = 4;     // 9600
+                    Field<TextBox>(frm, "txtSendCmd").Text = "$00M";
+                    Click(frm, "btnAdd_Click");
+
+                    Timer stop = new Timer();
+                    stop.Interval = 600;
+                    stop.Tick += (s, e) => { stop.Stop(); Click(frm, "btnStop_Click"); };
+                    stop.Start();
+                    Click(frm, "btnStart_Click");
+
+                    Assert.Equal("!0087017", Field<ListView>(frm, "LV").Items[0].SubItems[2].Text);
+                }
+                finally
+                {
+                    Utility.OSPlatform = os;
+                    typeof(frm_Logger).GetField("backPlanePort", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, (short)0);
+                    Environment.SetEnvironmentVariable("DCON_BACKPLANE", null);
+                    Environment.SetEnvironmentVariable("DCON_SLOT_FILE", null);
+                    Directory.Delete(dir, true);
+                }
+            }
+        }
     }
 }

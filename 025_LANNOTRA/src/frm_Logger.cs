@@ -323,12 +323,12 @@ namespace LANNOTRA
             ptn.io.useBaudrate = (Int16)(10 - cboBaudrate.SelectedIndex);
             ptn.io.useChecksum = (Int16)cboChecksum.SelectedIndex;
 
-            // Only a pattern on the backplane port gets a slot: the selected slot-list index, with
-            // address 0. Any other port gets slotLocate -1, which runMonitor and the editor treat
-            // as "no slot".
+            // Only a pattern on the backplane port gets a slot: the number of the selected slot
+            // item ("Slot3" gives 3), with address 0. Any other port gets slotLocate -1, which
+            // runMonitor and the editor treat as "no slot".
             if (ptn.io.usePort == backPlanePort)
             {
-                ptn.io.slotLocate = (Int16)cboSlotList.SelectedIndex;
+                ptn.io.slotLocate = Convert.ToInt16(cboSlotList.Text.Substring(4));
                 ptn.io.netAddress = 0;
             }
             else
@@ -1738,7 +1738,7 @@ namespace LANNOTRA
 
                 if (ptn.io.usePort == backPlanePort)
                 {
-                    ptn.io.slotLocate = (Int16)cboSlotList.SelectedIndex;
+                    ptn.io.slotLocate = Convert.ToInt16(cboSlotList.Text.Substring(4));
                     ptn.io.netAddress = 0;
                 }
                 else
