@@ -36,6 +36,8 @@ namespace DCON.Tests
                 IOAPI.GetClient(found).Add(found);      // as the search adds a module it found
                 string dir = FileUtil.GetAppPath() + "log_report/";
                 if (Directory.Exists(dir)) Directory.Delete(dir, true);
+                short os = Utility.OSPlatform;
+                Utility.OSPlatform = Utility.Platform.WinCE40;         // backplane COM0: COM1 is a plain port
                 frm_Logger frm = new frm_Logger();
                 try
                 {
@@ -64,6 +66,7 @@ namespace DCON.Tests
                 finally
                 {
                     frm.Close();
+                    Utility.OSPlatform = os;
                     IOAPI.InterfaceContainer.Clear();
                     if (Directory.Exists(dir)) Directory.Delete(dir, true);
                 }

@@ -324,11 +324,11 @@ namespace LANNOTRA
             ptn.io.useChecksum = (Int16)cboChecksum.SelectedIndex;
 
             // Only a pattern on the backplane port gets a slot: the number of the selected slot
-            // item ("Slot3" gives 3), with address 0. Any other port gets slotLocate -1, which
-            // runMonitor and the editor treat as "no slot".
+            // item (index 2 is Slot2 on WinCE 4.0, Slot3 on WinCE 5.0), with address 0. Any other
+            // port gets slotLocate -1, which runMonitor and the editor treat as "no slot".
             if (ptn.io.usePort == backPlanePort)
             {
-                ptn.io.slotLocate = Convert.ToInt16(cboSlotList.Text.Substring(4));
+                ptn.io.slotLocate = (Int16)(cboSlotList.SelectedIndex + (Utility.OSPlatform == Utility.Platform.WinCE40 ? 0 : 1));
                 ptn.io.netAddress = 0;
             }
             else
@@ -1738,7 +1738,7 @@ namespace LANNOTRA
 
                 if (ptn.io.usePort == backPlanePort)
                 {
-                    ptn.io.slotLocate = Convert.ToInt16(cboSlotList.Text.Substring(4));
+                    ptn.io.slotLocate = (Int16)(cboSlotList.SelectedIndex + (Utility.OSPlatform == Utility.Platform.WinCE40 ? 0 : 1));
                     ptn.io.netAddress = 0;
                 }
                 else
