@@ -9,7 +9,7 @@ namespace LANNOTRA
 	/// </summary>
 	public class frmSlotModule : Form
 	{
-		private CIO gIO;
+		protected CIO gIO;
 		private System.Windows.Forms.Label lbID;
 		private System.Windows.Forms.Label txtID;
 		private System.Windows.Forms.Label lbSlot;
@@ -18,7 +18,7 @@ namespace LANNOTRA
 		private System.Windows.Forms.Label txtDescr;
 		private System.Windows.Forms.Label lbModule;
 		private System.Windows.Forms.Label txtModule;
-		private System.Windows.Forms.Button btnExit;
+		protected System.Windows.Forms.Button btnExit;
 
 		public frmSlotModule(CIO io)
 		{

@@ -7,168 +7,32 @@ namespace LANNOTRA
 	/// The form of an 8172 module in a backplane slot: its ID, slot and description from its module
 	/// INI entry, and what the platform library reports for that slot and its DI and DO state.
 	/// </summary>
-	public class frmFRNet : Form
+	public class frmFRNet : frmSlotModule
 	{
-		private CIO gIO;
-		private System.Windows.Forms.Label lbID;
-		private System.Windows.Forms.Label txtID;
-		private System.Windows.Forms.Label lbSlot;
-		private System.Windows.Forms.Label txtSlot;
-		private System.Windows.Forms.Label lbDescr;
-		private System.Windows.Forms.Label txtDescr;
-		private System.Windows.Forms.Label lbModule;
-		private System.Windows.Forms.Label txtModule;
-		private System.Windows.Forms.Label lbDI;
-		private System.Windows.Forms.Label txtDI;
-		private System.Windows.Forms.Label lbDO;
-		private System.Windows.Forms.Label txtDO;
-		private System.Windows.Forms.Button btnExit;
-
-		public frmFRNet(CIO io)
+		public frmFRNet(CIO io) : base(io)
 		{
-			gIO = io;
-			InitializeComponent();
-
-			this.Text = gIO.module.ID + "====Slot[" + gIO.slotLocate + "]";
-			txtID.Text = gIO.module.ID;
-			txtSlot.Text = gIO.slotLocate.ToString();
-			txtDescr.Text = gIO.module.ioDescr;
-			txtModule.Text = Platform.ChangeToSlot((byte)gIO.slotLocate);
-			txtDI.Text = String.Format("{0:X4}", Platform.i8KDI(gIO.slotLocate, gIO.module.diCh));
-			txtDO.Text = String.Format("{0:X4}", Platform.i8KReadDO(gIO.slotLocate));
+			AddRow("DI", String.Format("{0:X4}", Platform.i8KDI(gIO.slotLocate, gIO.module.diCh)));
+			AddRow("DO", String.Format("{0:X4}", Platform.i8KReadDO(gIO.slotLocate)));
 		}
 
-		private void frmFRNet_Load(object sender, EventArgs e)
+		// A label and its value on a new row above the Exit button, which moves down with the form.
+		private void AddRow(string name, string value)
 		{
-			EventCenter.ActivatedEvent(gIO.module.ID);
-		}
-
-		private void InitializeComponent()
-		{
-			this.lbID = new System.Windows.Forms.Label();
-			this.txtID = new System.Windows.Forms.Label();
-			this.lbSlot = new System.Windows.Forms.Label();
-			this.txtSlot = new System.Windows.Forms.Label();
-			this.lbDescr = new System.Windows.Forms.Label();
-			this.txtDescr = new System.Windows.Forms.Label();
-			this.lbModule = new System.Windows.Forms.Label();
-			this.txtModule = new System.Windows.Forms.Label();
-			this.lbDI = new System.Windows.Forms.Label();
-			this.txtDI = new System.Windows.Forms.Label();
-			this.lbDO = new System.Windows.Forms.Label();
-			this.txtDO = new System.Windows.Forms.Label();
-			this.btnExit = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			//
-			// lbID
-			//
-			this.lbID.Location = new System.Drawing.Point(12, 12);
-			this.lbID.Name = "lbID";
-			this.lbID.Size = new System.Drawing.Size(110, 20);
-			this.lbID.Text = "ID";
-			//
-			// txtID
-			//
-			this.txtID.Location = new System.Drawing.Point(128, 12);
-			this.txtID.Name = "txtID";
-			this.txtID.Size = new System.Drawing.Size(260, 20);
-			//
-			// lbSlot
-			//
-			this.lbSlot.Location = new System.Drawing.Point(12, 40);
-			this.lbSlot.Name = "lbSlot";
-			this.lbSlot.Size = new System.Drawing.Size(110, 20);
-			this.lbSlot.Text = "Slot";
-			//
-			// txtSlot
-			//
-			this.txtSlot.Location = new System.Drawing.Point(128, 40);
-			this.txtSlot.Name = "txtSlot";
-			this.txtSlot.Size = new System.Drawing.Size(260, 20);
-			//
-			// lbDescr
-			//
-			this.lbDescr.Location = new System.Drawing.Point(12, 68);
-			this.lbDescr.Name = "lbDescr";
-			this.lbDescr.Size = new System.Drawing.Size(110, 20);
-			this.lbDescr.Text = "Description";
-			//
-			// txtDescr
-			//
-			this.txtDescr.Location = new System.Drawing.Point(128, 68);
-			this.txtDescr.Name = "txtDescr";
-			this.txtDescr.Size = new System.Drawing.Size(260, 20);
-			//
-			// lbModule
-			//
-			this.lbModule.Location = new System.Drawing.Point(12, 96);
-			this.lbModule.Name = "lbModule";
-			this.lbModule.Size = new System.Drawing.Size(110, 20);
-			this.lbModule.Text = "Module in slot";
-			//
-			// txtModule
-			//
-			this.txtModule.Location = new System.Drawing.Point(128, 96);
-			this.txtModule.Name = "txtModule";
-			this.txtModule.Size = new System.Drawing.Size(260, 20);
-			//
-			// lbDI
-			//
-			this.lbDI.Location = new System.Drawing.Point(12, 124);
-			this.lbDI.Name = "lbDI";
-			this.lbDI.Size = new System.Drawing.Size(110, 20);
-			this.lbDI.Text = "DI";
-			//
-			// txtDI
-			//
-			this.txtDI.Location = new System.Drawing.Point(128, 124);
-			this.txtDI.Name = "txtDI";
-			this.txtDI.Size = new System.Drawing.Size(260, 20);
-			//
-			// lbDO
-			//
-			this.lbDO.Location = new System.Drawing.Point(12, 152);
-			this.lbDO.Name = "lbDO";
-			this.lbDO.Size = new System.Drawing.Size(110, 20);
-			this.lbDO.Text = "DO";
-			//
-			// txtDO
-			//
-			this.txtDO.Location = new System.Drawing.Point(128, 152);
-			this.txtDO.Name = "txtDO";
-			this.txtDO.Size = new System.Drawing.Size(260, 20);
-			//
-			// btnExit
-			//
-			this.btnExit.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.btnExit.Location = new System.Drawing.Point(308, 188);
-			this.btnExit.Name = "btnExit";
-			this.btnExit.Size = new System.Drawing.Size(80, 26);
-			this.btnExit.Text = "Exit";
-			//
-			// frmFRNet
-			//
-			this.AcceptButton = this.btnExit;
-			this.ClientSize = new System.Drawing.Size(400, 226);
-			this.Controls.Add(this.lbID);
-			this.Controls.Add(this.txtID);
-			this.Controls.Add(this.lbSlot);
-			this.Controls.Add(this.txtSlot);
-			this.Controls.Add(this.lbDescr);
-			this.Controls.Add(this.txtDescr);
-			this.Controls.Add(this.lbModule);
-			this.Controls.Add(this.txtModule);
-			this.Controls.Add(this.lbDI);
-			this.Controls.Add(this.txtDI);
-			this.Controls.Add(this.lbDO);
-			this.Controls.Add(this.txtDO);
-			this.Controls.Add(this.btnExit);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
-			this.MaximizeBox = false;
-			this.Name = "frmFRNet";
-			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.Load += new System.EventHandler(this.frmFRNet_Load);
-			this.ResumeLayout(false);
+			int top = btnExit.Top - 8;
+			Label lb = new Label();
+			lb.Location = new System.Drawing.Point(12, top);
+			lb.Name = "lb" + name;
+			lb.Size = new System.Drawing.Size(110, 20);
+			lb.Text = name;
+			Label txt = new Label();
+			txt.Location = new System.Drawing.Point(128, top);
+			txt.Name = "txt" + name;
+			txt.Size = new System.Drawing.Size(260, 20);
+			txt.Text = value;
+			this.Controls.Add(lb);
+			this.Controls.Add(txt);
+			btnExit.Top += 28;
+			this.ClientSize = new System.Drawing.Size(this.ClientSize.Width, this.ClientSize.Height + 28);
 		}
 	}
 }
