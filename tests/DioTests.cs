@@ -90,8 +90,12 @@ namespace DCON.Tests
                     return;
                 }
                 t.Stop();
+                ((ListBox)Find(f, "lstEvent")).Items.Add("DO5==>On");
+                UI.Click(f, "btnSaveEvent_Click");
                 f.Close();
             };
+            string log = FileUtil.GetAppPath() + "log_report/7055.log";
+            if (System.IO.File.Exists(log)) System.IO.File.Delete(log);
             t.Start();
             Assert.True(Utility.LoadIO(IOLibDll(io.module.moduleDLL), io, false), raised);
             t.Dispose();
@@ -102,6 +106,7 @@ namespace DCON.Tests
             Assert.NotEqual(di0, di1);
             Assert.Equal("7", cnt0);
             Assert.Equal(0x23u, ReadDO());
+            Assert.EndsWith("\tDO5==>On", System.IO.File.ReadAllText(log).TrimEnd());   // "Save to path\log_report\"
         }
 
         [Fact]

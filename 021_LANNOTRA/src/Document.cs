@@ -1,7 +1,7 @@
 /*
  * The program's files: the COM search options (SearchOption.ini beside the program), the module
  * INI files in system\ioLib\ that name each module's plug-in, the text logs that TLog writes into
- * Log\, and the auto-config data that the configuration screens read.
+ * log_report\, and the auto-config data that the configuration screens read.
  */
 using System;
 using System.IO;
@@ -141,10 +141,10 @@ namespace LANNOTRA
         #endregion
 
         #region Log
-        /// <summary>Adds a line, with its time, to the log file Log\name.log.</summary>
+        /// <summary>Adds a line, with its time, to the log file log_report\name.log.</summary>
         public static void TLog(string name, string text)
         {
-            string dir = FileUtil.GetAppPath() + @"Log\";
+            string dir = FileUtil.GetAppPath() + @"log_report\";
             if (!FileUtil.DirectoryExists(dir)) FileUtil.MKDir(dir);
             File.AppendAllText(dir + name + ".log", DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss") + "\t" + text + Environment.NewLine);
         }
