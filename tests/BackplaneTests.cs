@@ -15,9 +15,9 @@ namespace DCON.Tests
 {
     public class BackplaneTests
     {
-        // The 87K module answers at address 0 on the backplane port (COM1 on this platform) while slot 4 is selected.
+        // The 87K module answers at address 0 on the backplane port (COM1 on this platform, 115200) while slot 4 is selected.
         const string Modules = @"{""backplane_port"": 1, ""ports"": {""1"": [
-            {""address"": 0, ""id"": ""87017"", ""firmware"": ""A1.00"", ""baud"": 9600, ""format"": ""N81"",
+            {""address"": 0, ""id"": ""87017"", ""firmware"": ""A1.00"", ""baud"": 115200, ""format"": ""N81"",
              ""protocol"": ""DCON"", ""checksum"": false, ""slot"": 4}]}}";
 
         static string Backplane(string profile)
@@ -66,6 +66,7 @@ namespace DCON.Tests
                     "8084 Slot2 [8KIO]8-ch counter/frequency input",
                     "87017 Slot4 [DCON]" + ModuleDescr("87017"),
                     "8172 Slot8 [8KIO]2-port FRnet communication module" }, rows);
+                Assert.Equal("115200 N,8,1", list.Items[2].SubItems[2].Text + " " + list.Items[2].SubItems[4].Text);
                 ProgressBar bar = Field<ProgressBar>(main, "pBar");
                 Assert.Equal(bar.Maximum, bar.Value);
             }

@@ -44,9 +44,10 @@ namespace LANNOTRA
             return names.ToArray();
         }
 
+        /// <summary>Opens a port at the backplane's speed, 115200 N81 (as Auto Config opens it).</summary>
         public static int uart_Open(int port)
         {
-            return uart_Open(port, 9600, 8, 0, 1);
+            return uart_Open(port, 115200, 8, 0, 1);
         }
 
         /// <summary>Opens a port (or sets the format of one already open); 0 when it is open.</summary>

@@ -169,7 +169,10 @@ namespace LANNOTRA
             return DconBody(io, ref cmd, "$" + AA(io) + "M", ref name);
         }
 
-        /// <summary>The name of the module in a backplane slot (address 00, the slot already chosen).</summary>
+        /// <summary>
+        /// The name of the module in a backplane slot (address 00, the slot already chosen), and
+        /// its settings as it reports them ($AA2: baud rate code and checksum; format N81).
+        /// </summary>
         public static short GetModuleName(int slot, ref CIO io)
         {
             CIO slotIO = new CIO();
@@ -179,8 +182,19 @@ namespace LANNOTRA
             slotIO.useTimeout = 100;
             string name = string.Empty;
             short err = GetModuleName(slotIO, ref name);
-            if (err == 0) io.module.ID = name;
-            return err;
+            if (err != 0) return err;
+            io.module.ID = name;
+            CmdDebug cmd = new CmdDebug("GetModuleConfig");
+            byte typeCode = 0, baudrate = 0, ff = 0;
+            if (GetModuleConfig(slotIO, ref cmd, ref typeCode, ref baudrate, ref ff) == 0)
+            {
+                io.useBaudrate = baudrate & 0x3f;
+                io.useChecksum = (short)((ff & 0x40) >> 6);
+            }
+            io.useDataBit = 8;
+            io.useParity = 0;
+            io.useStopBit = 1;
+            return 0;
         }
 
         /// <summary>$AAF (Modbus: function 0x46, sub-function 0x20): the firmware version.</summary>
