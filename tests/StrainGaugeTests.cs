@@ -15,7 +15,9 @@ namespace DCON.Tests
         const string Profile = @"{""ports"": {""1"": [
             {""address"": 7, ""id"": ""87016"", ""firmware"": ""B1.00"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false,
              ""type"": 1, ""ch_types"": [1, 1], ""channels"": 2, ""ai"": [12.5, -3.25],
-             ""strain"": {""bridge"": 1, ""linear"": 0, ""map"": [[-10, 10, 0, 100], [-5, 5, 0, 50]]}}
+             ""strain"": {""bridge"": 1, ""linear"": 0, ""map"": [[-10, 10, 0, 100], [-5, 5, 0, 50]]}},
+            {""address"": 8, ""id"": ""7016"", ""firmware"": ""B1.00"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false,
+             ""type"": 1, ""ai"": [2.5], ""strain"": {""linear"": 0, ""map"": [[0, 10, 0, 100]]}}
         ]}}";
 
         private static CIO Io(short address)
@@ -103,6 +105,30 @@ namespace DCON.Tests
                     Assert.Equal("-002.500", Text(f, "txtSourceLow0"));
                     Assert.Equal("012.000", Text(f, "txtSourceHigh0"));
                     Assert.Equal("500.000", Text(f, "txtTargetHigh0"));
+                    Call(f, "frmStrain_Gauge_Closing", null, new System.ComponentModel.CancelEventArgs());
+                }
+            }
+        }
+
+        [Fact]
+        public void ScreenOfAModuleWithoutBridgesLoadsWithoutError()
+        {
+            using (new Sim(Profile))
+            {
+                CIO io = Io(8);
+                io.module.ID = "7016";
+                Assert.True(Document.LoadModuleINI("7016", ref io));
+                using (frmStrain_Gauge f = Open(io))
+                {
+                    Sim.DropScreenHandlers();   // the screen's error box
+                    string raised = null;
+                    EventCenter.ExceptionHandler onRaise = (source, msg) => raised = msg + ": " + source;
+                    EventCenter.FormActivatedHandler onShown = id => { };
+                    EventCenter.ExceptionEvent += onRaise;
+                    EventCenter.FormActivatedEvent += onShown;
+                    try { Call(f, "frmStrain_Gauge_Load", null, EventArgs.Empty); }
+                    finally { EventCenter.ExceptionEvent -= onRaise; EventCenter.FormActivatedEvent -= onShown; }
+                    Assert.Null(raised);
                     Call(f, "frmStrain_Gauge_Closing", null, new System.ComponentModel.CancelEventArgs());
                 }
             }

@@ -3,7 +3,8 @@
 The channel readings (#AA...) and the other AI commands are answered by h_ai.py.
 
 A module answers here when its profile dict has a "strain" key:
-    "strain": {"bridge": 0,        # bit n set: channel n is a half bridge
+    "strain": {"bridge": 0,        # bit n set: channel n is a half bridge; an 87016 has it, a
+                                   # module without it answers the bridge query as unknown (?AA)
                "linear": 0,        # linear mapping 1 enabled, 0 disabled
                "map": [[a, b, c, d], ...]}   # per channel: source low/high, target low/high
 DCON (reply after !AA):
@@ -19,7 +20,6 @@ REG_BRIDGE, REG_LINEAR, REG_MAP = 480, 481, 482
 
 def _s(m):
     s = m["strain"]
-    s.setdefault("bridge", 0)
     s.setdefault("linear", 0)
     s.setdefault("map", [[0.0, 0.0, 0.0, 0.0], [0.0, 0.0, 0.0, 0.0]])
     return s
@@ -31,6 +31,8 @@ def dcon(m, cmd):
     s = _s(m)
     aa, body = cmd[1:3], cmd[3:]
     ok = "!" + aa
+    if body.startswith("HB") and "bridge" not in s:
+        return None
     if body == "HB":
         return ok + "%02X" % (s["bridge"] & 0xFF)
     if body.startswith("HB") and len(body) == 4:
@@ -59,7 +61,7 @@ def dcon(m, cmd):
 
 
 def _regs(s):
-    r = [s["bridge"] & 0xFFFF, 1 if s["linear"] else 0]
+    r = [s.get("bridge", 0) & 0xFFFF, 1 if s["linear"] else 0]
     for ch in s["map"]:
         r += [int(round(v)) & 0xFFFF for v in ch]
     return r
@@ -82,20 +84,21 @@ def modbus(m, pdu):
     f = pdu[0]
     start = (pdu[1] << 8) | pdu[2]
     end = REG_MAP + 4 * len(s["map"])
+    first = REG_BRIDGE if "bridge" in s else REG_LINEAR
     if f == 0x03:
         count = (pdu[3] << 8) | pdu[4]
-        if start < REG_BRIDGE or start + count > end:
+        if start < first or start + count > end:
             return None
         regs = _regs(s)[start - REG_BRIDGE:start - REG_BRIDGE + count]
         return bytes([0x03, count * 2]) + b"".join(bytes([v >> 8, v & 0xFF]) for v in regs)
     if f == 0x06:
-        if not REG_BRIDGE <= start < end:
+        if not first <= start < end:
             return None
         _store(s, start, (pdu[3] << 8) | pdu[4])
         return bytes(pdu[:5])
     if f == 0x10 and len(pdu) >= 6:
         count = (pdu[3] << 8) | pdu[4]
-        if start < REG_BRIDGE or start + count > end or len(pdu) < 6 + count * 2:
+        if start < first or start + count > end or len(pdu) < 6 + count * 2:
             return None
         for i in range(count):
             _store(s, start + i, (pdu[6 + i * 2] << 8) | pdu[7 + i * 2])
