@@ -204,6 +204,8 @@ namespace DCON.Tests
             UI.Field<TextBox[]>(alarm, "txtLLimit")[2].Text = "-1.25";
             UI.Field<ComboBox[]>(alarm, "cboAlarmMode")[0].SelectedIndex = 2;
             UI.Click(alarm, "btnSetAlarm_Click");
+            UI.Field<TextBox[]>(alarm, "txtHLimit")[2].Text = "abc";
+            UI.Click(alarm, "btnSetAlarm_Click");          // a limit that is no number sends nothing
             UI.Field<TextBox[]>(alarm, "txtHLimit")[2].Text = "";
             alarm.GetAlarmConfig();
             Assert.Equal("5.5", UI.Field<TextBox[]>(alarm, "txtHLimit")[2].Text);

@@ -167,6 +167,13 @@ namespace LANNOTRA
 			CmdDebug db = new CmdDebug("");
 
 			mode = (short)cboAlarmMode[0].SelectedIndex;
+			if (mode < 0)
+				return;
+
+			float chk;
+			for (int j = 0; j < txtHLimit.Length; j++)
+				if (!float.TryParse(txtHLimit[j].Text, out chk) || !float.TryParse(txtLLimit[j].Text, out chk))
+					return;
 
 
 			if (mode == 0) {
