@@ -57,6 +57,11 @@ namespace DCON.Tests
             TemperOffsetCtrl temper = UI.Field<TemperOffsetCtrl>(form, "temper");
             UI.Call(temper, "upEvent", UI.Field<Button[]>(temper, "upTemp")[1], System.EventArgs.Empty);
             Assert.Equal("00.10", UI.Field<TextBox[]>(temper, "txtCHTemp")[1].Text);
+            ChCJCCtrl chCJC = UI.Field<ChCJCCtrl>(form, "chCJC");   // channel CJC offset +0.05, then -0.05
+            UI.Call(chCJC, "upEvent", UI.Field<Button[]>(chCJC, "upCJC")[0], System.EventArgs.Empty);
+            Assert.Equal("0.05", UI.Field<TextBox[]>(chCJC, "txtCHCJC")[0].Text);
+            UI.Call(chCJC, "dwonEvent", UI.Field<Button[]>(chCJC, "downCJC")[0], System.EventArgs.Empty);
+            Assert.Equal("0.00", UI.Field<TextBox[]>(chCJC, "txtCHCJC")[0].Text);
 
             ai.cboChType[0].SelectedIndex = ai.cboChType[0].FindString("[0E]");   // J type
             Monitor(form);

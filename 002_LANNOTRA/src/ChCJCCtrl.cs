@@ -118,16 +118,18 @@ namespace LANNOTRA
             float offset = 0f;
 
             short chIndex = Int16.Parse(((Button)sender).Tag.ToString());
-            offset = Convert.ToSingle(txtCHCJC[chIndex].Text) * 100;
+            if (!float.TryParse(txtCHCJC[chIndex].Text, out offset))
+                return;
+            offset *= 100;
             if (ID.IndexOf("19") >= 0)
                 offset += 5;
             else
                 offset += 10;
 
             if (offset >= 0)
-                ret = SetChCJCOffset(chIndex, offset / 100 + 0.05f);
+                ret = SetChCJCOffset(chIndex, offset / 100 + (ID.IndexOf("19") >= 0 ? 0.005f : 0.05f));
             else
-                ret = SetChCJCOffset(chIndex, offset / 100 - 0.05f);
+                ret = SetChCJCOffset(chIndex, offset / 100 - (ID.IndexOf("19") >= 0 ? 0.005f : 0.05f));
 
             if (ret == 0)
                 ret = GetChCJCOffset(chIndex);
@@ -139,16 +141,18 @@ namespace LANNOTRA
             short ret = 0;
 
             short chIndex = Int16.Parse(((Button)sender).Tag.ToString());
-            offset = Convert.ToSingle(txtCHCJC[chIndex].Text) * 100;
+            if (!float.TryParse(txtCHCJC[chIndex].Text, out offset))
+                return;
+            offset *= 100;
             if (ID.IndexOf("19") >= 0)
                 offset -= 5;
             else
                 offset -= 10;
 
             if (offset >= 0)
-                ret = SetChCJCOffset(chIndex, offset / 100 + 0.05f);
+                ret = SetChCJCOffset(chIndex, offset / 100 + (ID.IndexOf("19") >= 0 ? 0.005f : 0.05f));
             else
-                ret = SetChCJCOffset(chIndex, offset / 100 - 0.05f);
+                ret = SetChCJCOffset(chIndex, offset / 100 - (ID.IndexOf("19") >= 0 ? 0.005f : 0.05f));
 
             if (ret == 0)
                 ret = GetChCJCOffset(chIndex);
