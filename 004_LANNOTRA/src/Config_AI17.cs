@@ -342,7 +342,9 @@ namespace LANNOTRA{
 						if (iErrCode == Var.ERR_NoError) {
 							byte parityStrType = 0;
 							this.useTypeCode = typeCode;
+							this.tmpTypeCode = typeCode;
 							this.useBaudrate = (byte) (tmpBaudrate & 0x3F);
+							this.tmpBaudrate = this.useBaudrate;
 							parityStrType = (byte) ((tmpBaudrate & 0xC0) >> 6);
 							switch(parityStrType) {
 								case 0:
@@ -543,6 +545,7 @@ namespace LANNOTRA{
 			short iErrCode = Var.ERR_NoError;
 			string strMsg;
             short tmpExceptionCode = Var.ERR_NoError;
+			short updateErrCode = Var.ERR_NoError;
 
 			try {
 				if (!OffLineFlag) {
@@ -585,7 +588,7 @@ namespace LANNOTRA{
 								if (tmpExceptionCode != Var.ERR_NoError) {
 									EventCenter.UpdateAddress(0);
 									strMsg = System.DateTime.Now.ToString() + " :: " + cmdRecord.cmdName + "Cmd=" + cmdRecord.cmd + "; Rec=" + cmdRecord.rec;
-									EventCenter.ConfigEvent(5, strMsg, "Error Code=" + iErrCode + " (" + Var.ErrorCodeStr[iErrCode] + ")");
+									EventCenter.ConfigEvent(5, strMsg, "Error Code=" + tmpExceptionCode + " (" + Var.ErrorCodeStr[tmpExceptionCode] + ")");
 									return -1;
 								}
 								this.useNetAddress  = this.tmpNetAddress;
@@ -614,13 +617,15 @@ namespace LANNOTRA{
 						if (this.tmpBaudrate != this.useBaudrate || this.tmpProtocol != this.useProtocol || this.tmpParity != this.useParity) ifConfigChanged = true;
 						if (ifConfigChanged) {
 							cmdRecord = new CmdDebug("SetCommunicationPara");
-							Protocol.SetCommunicationPara(gIO, ref cmdRecord, this.tmpBaudrate, tmpParity, this.tmpProtocol);
+							iErrCode = Protocol.SetCommunicationPara(gIO, ref cmdRecord, this.tmpBaudrate, tmpParity, this.tmpProtocol);
+							if (iErrCode != Var.ERR_NoError) updateErrCode = iErrCode;
 						}
 
 						if (this.tmpNetAddress != this.useNetAddress) {
 							cmdRecord = new CmdDebug("SetModbusAddress");
 							iErrCode = Protocol.SetModbusAddress(gIO, ref cmdRecord, this.tmpNetAddress);
 							if (iErrCode == Var.ERR_NoError) this.useNetAddress = this.tmpNetAddress;
+							else updateErrCode = iErrCode;
 						}
 
 						if (this.tmpFastMode != this.useFastMode || this.tmpInputFilter != this.useInputFilter) {
@@ -631,7 +636,8 @@ namespace LANNOTRA{
 
 						if (this.tmpDataFormat != this.useDataFormat) { //GeneralProtocol
 							cmdRecord = new CmdDebug("SetModbusDataFormat");
-							Protocol.SetModbusDataFormat(gIO, ref cmdRecord, this.tmpDataFormat);
+							iErrCode = Protocol.SetModbusDataFormat(gIO, ref cmdRecord, this.tmpDataFormat);
+							if (iErrCode != Var.ERR_NoError) updateErrCode = iErrCode;
 						}
 
 					}
@@ -653,7 +659,7 @@ namespace LANNOTRA{
 			} catch (Exception err) {
 				EventCenter.Raise(err.Message, "Exception at UpdateModuleConfig");
 			}
-			return Var.ERR_NoError;
+			return updateErrCode;
 		}
 
 		public short SetLEDMode(short mode, short ledFormat) {
@@ -873,7 +879,7 @@ namespace LANNOTRA{
 			float tmpLoLimit    = 0.0f;
 			float tmpHiLimit    = 0.0f;
 			CmdDebug cmdRecord = new CmdDebug("");
-			if (ID == "7002" || ID == "2002") {
+			if ((ID == "7002" || ID == "2002") && !OffLineFlag) {
 				for (short i = 0; i < this.AICh; i++) {
 					cmdRecord = new CmdDebug("Get_Low_AlarmLimit_" + i.ToString());
 					iErrCode = AIProtocol.GetSimpleAI_AlarmLimit(gIO, ref cmdRecord, i, 0, ref tmpLoLimit);
