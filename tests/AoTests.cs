@@ -51,6 +51,29 @@ namespace DCON.Tests
                 Assert.Equal(0, ao.UpdateModuleConfig());
                 ao.GetConfig();
                 Assert.Equal(0x30, ao.TypeCode);
+
+                Config_AO again = new Config_AO(Io(5, "7021", 1), false);   // the type code alone staged
+                again.GetConfig();
+                again.TypeCode = 0x32;
+                Assert.Equal(0, again.UpdateModuleConfig());
+                ao.GetConfig();
+                Assert.Equal(0x32, ao.TypeCode);
+            }
+        }
+
+        [Fact]
+        public void HexOutputOfA0To5VChannelIsReadBack()
+        {
+            using (new Sim(Profile.Replace(@"""ff"": 0, ""ao"": [0.0, 0.0], ""ao_type"": [2, 0]", @"""ff"": 2, ""ao"": [0.0, 0.0], ""ao_type"": [4, 4]").Replace("7022", "7026")))
+            {
+                Config_AO ao = new Config_AO(Io(6, "7026", 2), false);
+                ao.GetConfig();
+                byte t = 0, s = 0;
+                Assert.Equal(0, ao.GetChTypeSlew(0, ref t, ref s));
+                Assert.Equal(0, ao.WriteAO(0, 2.5f));
+                float f = 0; int h = 0;
+                Assert.Equal(0, ao.ReadAO(0, ref f, ref h));
+                Assert.Equal(2.5f, f, 2);
             }
         }
 

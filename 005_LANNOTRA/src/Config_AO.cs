@@ -125,6 +125,11 @@ namespace LANNOTRA
 				this.useParity      = (byte)io.useParity;
 				this.useDataBit     = (byte)io.useDataBit;
 				this.useStopBit     = (byte)io.useStopBit;
+				this.tmpNetAddress  = this.useNetAddress;
+				this.tmpBaudrate    = this.useBaudrate;
+				this.tmpParity      = this.useParity;
+				this.tmpDataBit     = this.useDataBit;
+				this.tmpStopBit     = this.useStopBit;
 
 				gIO							= io;
 				ao_Output					= new float[gIO.module.aoCh];
@@ -194,9 +199,9 @@ namespace LANNOTRA
 								usePowerON[i]		= Convert.ToSingle(offlineConfig.ConfigCmd[i*7+5].Substring(3, 7));
 								ao_Output[i]		= usePowerON[i];
 							}
-							this.wdtTimeout			= Convert.ToInt16(offlineConfig.ConfigCmd[57].Substring(3, 1), 16);
+							this.wdtTimeout			= Convert.ToInt16(offlineConfig.ConfigCmd[57].Substring(4, 2), 16);
 							this.tmpWDTTimeout		= this.wdtTimeout;
-							this.wdtEnable			= Convert.ToInt16(offlineConfig.ConfigCmd[57].Substring(4, 2), 16);
+							this.wdtEnable			= Convert.ToInt16(offlineConfig.ConfigCmd[57].Substring(3, 1), 16);
 							this.tmpWDTEnable		= this.wdtEnable;
 						}
 						else
@@ -220,9 +225,9 @@ namespace LANNOTRA
 								usePowerON[i]		= Convert.ToSingle(offlineConfig.ConfigCmd[i*10+8].Substring(3, 7));
 								ao_Output[i]		= usePowerON[i];
 							}
-							this.wdtTimeout			= Convert.ToInt16(offlineConfig.ConfigCmd[41].Substring(3, 1), 16);
+							this.wdtTimeout			= Convert.ToInt16(offlineConfig.ConfigCmd[41].Substring(4, 2), 16);
 							this.tmpWDTTimeout		= this.wdtTimeout;
-							this.wdtEnable			= Convert.ToInt16(offlineConfig.ConfigCmd[41].Substring(4, 2), 16);
+							this.wdtEnable			= Convert.ToInt16(offlineConfig.ConfigCmd[41].Substring(3, 1), 16);
 							this.tmpWDTEnable		= this.wdtEnable;
 						}
 					}
@@ -619,7 +624,7 @@ namespace LANNOTRA
 			if(chIndex<0) usePowerON[0]	= ao_Output[0];
 			else usePowerON[chIndex]	= ao_Output[chIndex];
 			
-			if(SlotLocate>=0)
+			if(SlotLocate>=0 && chIndex>=0 && writeList.Count>0)
 			{
 				if(gIO.module.ID.IndexOf("28C")>=0)
 				{
@@ -671,7 +676,7 @@ namespace LANNOTRA
 				powerOnFVal = this.usePowerON[chIndex];
 			}
 
-			if(SlotLocate>=0)
+			if(SlotLocate>=0 && writeList.Count>0)
 			{
 				if(gIO.module.ID.IndexOf("28C")>=0)
 				{
@@ -689,7 +694,7 @@ namespace LANNOTRA
 				}
 				else
 				{	
-					if(ao_Output[chIndex] >= 0)
+					if(usePowerON[chIndex] >= 0)
 					{
 						writeList[7+chIndex*10] = string.Format("23+{0:00.000}3EF", usePowerON[chIndex]);		// eg.24  After Value		
 						writeList[8+chIndex*10] = string.Format("23{0}+{1:00.000}3EF", chIndex, usePowerON[chIndex]);	// eg.24  After Value	
@@ -717,24 +722,24 @@ namespace LANNOTRA
 			if(chIndex<0) useSafeValue[0]	= ao_Output[0];
 			else useSafeValue[chIndex]		= ao_Output[chIndex];
 			
-			if(SlotLocate>=0)
+			if(SlotLocate>=0 && chIndex>=0 && writeList.Count>0)
 			{
 				if(gIO.module.ID.IndexOf("28C")>=0)
 				{
-					writeList[2+chIndex*7] = string.Format("7E6S+{0:00.000}21P", useSafeValue[chIndex]);	// eg.24  After Value		
+					writeList[2+chIndex*7] = string.Format("7E6S{0}+{1:00.000}21P", chIndex, useSafeValue[chIndex]);	// eg.24  After Value		
 				}
 				else
 				{	
 					if(ao_Output[chIndex] >= 0)
 					{
 						writeList[2+chIndex*10] = string.Format("23+{0:00.000}3EF", useSafeValue[chIndex]);			// eg.24  After Value		
-						writeList[3+chIndex*10] = string.Format("7E6S+{0:00.000}21P", useSafeValue[chIndex]);		// eg.24  After Value		
+						writeList[3+chIndex*10] = string.Format("7E6S{0}+{1:00.000}21P", chIndex, useSafeValue[chIndex]);		// eg.24  After Value		
 						writeList[4+chIndex*10] = string.Format("23{0}+{1:00.000}3EF", chIndex, useSafeValue[chIndex]);	// eg.24  After Value		
 					}
 					else
 					{
 						writeList[2+chIndex*10] = string.Format("23{0:00.000}3EF", useSafeValue[chIndex]);			// eg.24  After Value		
-						writeList[3+chIndex*10] = string.Format("7E6S{0:00.000}21P", useSafeValue[chIndex]);		// eg.24  After Value		
+						writeList[3+chIndex*10] = string.Format("7E6S{0}{1:00.000}21P", chIndex, useSafeValue[chIndex]);		// eg.24  After Value		
 						writeList[4+chIndex*10] = string.Format("23{0}{1:00.000}3EF", chIndex, useSafeValue[chIndex]);	// eg.24  After Value			
 					}
 				}
@@ -765,24 +770,24 @@ namespace LANNOTRA
 			}
 
 
-			if(SlotLocate>=0)
+			if(SlotLocate>=0 && writeList.Count>0)
 			{
 				if(gIO.module.ID.IndexOf("28C")>=0)
 				{
-					writeList[2+chIndex*7] = string.Format("7E6S+{0:00.000}21P", useSafeValue[chIndex]);
+					writeList[2+chIndex*7] = string.Format("7E6S{0}+{1:00.000}21P", chIndex, useSafeValue[chIndex]);
 				}
 				else
 				{	
-					if(ao_Output[chIndex] >= 0)
+					if(useSafeValue[chIndex] >= 0)
 					{
 						writeList[2+chIndex*10] = string.Format("23+{0:00.000}3EF", useSafeValue[chIndex]);			// eg.24  After Value		
-						writeList[3+chIndex*10] = string.Format("7E6S+{0:00.000}21P", useSafeValue[chIndex]);		// eg.24  After Value		
+						writeList[3+chIndex*10] = string.Format("7E6S{0}+{1:00.000}21P", chIndex, useSafeValue[chIndex]);		// eg.24  After Value		
 						writeList[4+chIndex*10] = string.Format("23{0}+{1:00.000}3EF", chIndex, useSafeValue[chIndex]);	// eg.24  After Value		
 					}
 					else
 					{
 						writeList[2+chIndex*10] = string.Format("23{0:00.000}3EF", useSafeValue[chIndex]);			// eg.24  After Value		
-						writeList[3+chIndex*10] = string.Format("7E6S{0:00.000}21P", useSafeValue[chIndex]);		// eg.24  After Value		
+						writeList[3+chIndex*10] = string.Format("7E6S{0}{1:00.000}21P", chIndex, useSafeValue[chIndex]);		// eg.24  After Value		
 						writeList[4+chIndex*10] = string.Format("23{0}{1:00.000}3EF", chIndex, useSafeValue[chIndex]);	// eg.24  After Value		
 					}
 				
@@ -918,7 +923,7 @@ namespace LANNOTRA
 					this.useChSlewRate[chIndex] = slewRate;
 				}
 
-				if(SlotLocate>=0)
+				if(SlotLocate>=0 && ID.IndexOf("28C")>=0)
 					writeList[1+chIndex*7] = string.Format("249{0:X1}{1:X1}{2:X1}21F", chIndex, typeCode, slewRate);
 			}
 			return status;
@@ -954,7 +959,7 @@ namespace LANNOTRA
 					}
 				}
 
-				if(SlotLocate>=0)
+				if(SlotLocate>=0 && ID.IndexOf("28C")>=0)
 					writeList[1+chIndex*7] = string.Format("249{0:X1}{1:X1}{2:X1}21F", chIndex, typeCode, slewRate);
 			}
 			catch(Exception e)
@@ -1408,7 +1413,10 @@ namespace LANNOTRA
 						aoFloatToHex(rawData, 0, 10, 0, 16383, ref aoHex);
 					break;
 				case Common.AO_0to5:    // 0..5V
-					aoFloatToHex(rawData, 0, 5, 0, 4095, ref aoHex);
+					if((this.ID.IndexOf("28C")>=0)||(this.ID.IndexOf("22")>=0) )   // 7028/WP-8022-CE7
+						aoFloatToHex(rawData, 0, 5, 0, 4095, ref aoHex);
+					else
+						aoFloatToHex(rawData, 0, 5, 0, 16383, ref aoHex);
 					break;
 				case Common.AO_0to20_0:	// 0..20mA
 					if(this.ID.IndexOf("7021")>=0 )
@@ -1469,7 +1477,7 @@ namespace LANNOTRA
 		/// <param name="ResultData"></param>
 		private void aoFloatToHex(float rawData, float refBegin, float refEnd, int targetBegin, int targetEnd, ref int ResultData)
 		{
-			ResultData = (short)(targetEnd - (targetEnd - targetBegin) * ((refEnd - rawData)/(refEnd - refBegin)));
+			ResultData = (int)(targetEnd - (targetEnd - targetBegin) * ((refEnd - rawData)/(refEnd - refBegin)));
 		}
 
 		/// <summary>
@@ -1695,7 +1703,7 @@ namespace LANNOTRA
 
 				configList.Add("MODULE_COMMUNICATION");
 				byte cfg0		= (byte)(this.useDataFormat + (this.useSlewRate<<2) + (this.useChecksum<<6));
-				descrList.Add(string.Format("Address({0:02X}) Baudrate({1}) Checksum({2})"
+				descrList.Add(string.Format("Address({0:X2}) Baudrate({1}) Checksum({2})"
 					, gIO.netAddress
 					, Var.BaudRateSelection[gIO.useBaudrate]
 					, Var.checksumStr[gIO.useChecksum]
@@ -1802,7 +1810,9 @@ namespace LANNOTRA
 						{
 							byte parityCode = 0;
 							this.useTypeCode		= typeCode;
+							this.tmpTypeCode		= typeCode;
 							this.useBaudrate		= (byte)(baudRate & 0x3F);
+							this.tmpBaudrate		= this.useBaudrate;
 							parityCode				= (byte)((baudRate & 0xC0) >> 6);
 							switch(parityCode)
 							{
@@ -1832,8 +1842,11 @@ namespace LANNOTRA
 									break;
 							}
 							this.useChecksum		= (byte)((modeStatus & 0x40)>>6);
+							this.tmpChecksum		= this.useChecksum;
 							this.useDataFormat		= (byte)(modeStatus & 0x03);
+							this.tmpDataFormat		= this.useDataFormat;
 							this.useSlewRate		= (byte)((modeStatus & 0x3C)>>2);
+							this.tmpSlewRate		= this.useSlewRate;
 						}
 					}
 					else
@@ -1878,7 +1891,7 @@ namespace LANNOTRA
 				}
 				else
 				{
-					if(this.gIO.slotLocate >= 0)
+					if(this.gIO.slotLocate >= 0 && this.writeList.Count > 0)
 						this.writeList[0] = string.Format(
 							"25{0:X2}{1:X2}{2:X2}{3:X2}21F"
 							, this.gIO.slotLocate + 0x02
@@ -1974,7 +1987,7 @@ namespace LANNOTRA
 									EventCenter.UpdateAddress((byte)0);
 									EventCenter.ConfigEvent(5
 										, DateTime.Now.ToString() + " :: " + gDebug.cmdName + "Cmd=" + gDebug.cmd + "; Rec=" + gDebug.rec
-										, "Error Code=" + status.ToString() + " (" + Var.ErrorCodeStr[status] + ")");
+										, "Error Code=" + nameStatus.ToString() + " (" + Var.ErrorCodeStr[nameStatus] + ")");
 									return -1;
 								}
 							}
@@ -2033,7 +2046,7 @@ namespace LANNOTRA
 								if(this.tmpDataFormat == 2) type = 0;
 								else type = 1;
 								gDebug = new CmdDebug("SetModbusDataFormat");
-								Protocol.SetModbusDataFormat(gIO, ref gDebug, type);
+								status = Protocol.SetModbusDataFormat(gIO, ref gDebug, type);
 								if(status == 0)
 								{
 									this.useDataFormat = this.tmpDataFormat;
@@ -2051,7 +2064,7 @@ namespace LANNOTRA
 					this.useSlewRate = this.tmpSlewRate;
 				}
 
-				if(this.gIO.slotLocate >= 0)
+				if(this.gIO.slotLocate >= 0 && this.writeList.Count > 0)
 				{
 					this.writeList[0] = string.Format(
 						"25{0:X2}{1:X2}{2:X2}{3:X2}21F"
