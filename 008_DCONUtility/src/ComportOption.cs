@@ -69,7 +69,7 @@ namespace DCON_Utility
                 i += 1;
             }
             // When the stored port isn't listed, the first port is selected.
-            if (cboComport.SelectedIndex == -1)
+            if (cboComport.SelectedIndex == -1 && cboComport.Items.Count > 0)
             {
                 cboComport.SelectedIndex = 0;
             }
@@ -106,7 +106,7 @@ namespace DCON_Utility
         private void btnOK_Click(object sender, EventArgs e)
         {
             CheckBox[] baudRate = { null, null, null, baud3, baud4, baud5, baud6, baud7, baud8, baud9, baud10 };
-            string sPort = (string)(cboComport.Items[cboComport.SelectedIndex]);
+            string sPort = cboComport.SelectedIndex < 0 ? "COM" + LANNOTRA.Utility.sOption.portNumber : (string)(cboComport.Items[cboComport.SelectedIndex]);
             short nPort = -1;
             if (sPort.IndexOf("[Backplane]") >= 0)
             {
