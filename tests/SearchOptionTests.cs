@@ -1,4 +1,7 @@
+using System;
 using System.IO;
+using System.Windows.Forms;
+using DCON_Utility;
 using LANNOTRA;
 using Xunit;
 
@@ -33,6 +36,16 @@ namespace DCON.Tests
             {
                 if (saved == null) File.Delete(file); else File.WriteAllText(file, saved);
             }
+        }
+
+        [Fact]
+        public void AddressThatIsNoNumberIsLeftWhenTheWindowIsActivated()
+        {
+            frmMain main = UI.QuietMain();
+            Utility.sOption.portNumber = 3;
+            UI.Field<TextBox>(main, "txtStart").Text = "abc";
+            UI.Call(main, "frmMain_Activated", main, EventArgs.Empty);
+            main.Dispose();
         }
     }
 }

@@ -87,7 +87,16 @@ namespace DCON_Utility
         private void OnFormActivated(string id)
         {
             this.activated = true;
-            this.ShowSearchOption();
+            try
+            {
+                this.ShowSearchOption();
+            }
+            catch (FormatException)
+            {
+            }
+            catch (OverflowException)
+            {
+            }
             Cursor.Current = this.current;
             statusBar.Text = "";
             Application.DoEvents();
@@ -576,6 +585,8 @@ namespace DCON_Utility
             {
                 Cursor.Current = current;
                 Utility.CloseCom(port);
+                if (io.module.moduleType != 0)
+                    IOAPI.uart_Close(io.usePort);
                 EventCenter.Raise(e1.Message, "Load " + io.module.ID + " UI Failed ");
             }
         }
@@ -618,6 +629,8 @@ namespace DCON_Utility
             {
                 Cursor.Current = current;
                 Utility.CloseCom(port);
+                if (io.module.moduleType != 0)
+                    IOAPI.uart_Close(io.usePort);
                 EventCenter.Raise(e1.Message, "Load " + io.module.ID + " UI Failed ");
             }
         }
@@ -725,7 +738,16 @@ namespace DCON_Utility
         /// </summary>
         private void frmMain_Activated(object sender, EventArgs e)
         {
-            this.ShowSearchOption();
+            try
+            {
+                this.ShowSearchOption();
+            }
+            catch (FormatException)
+            {
+            }
+            catch (OverflowException)
+            {
+            }
             this.activated = true;
         }
 
