@@ -84,6 +84,8 @@ namespace DCON_Utility
 				{
 					components.Dispose();
 				}
+				EventCenter.doConfigEvent-=new EventCenter.ConfigEventHandler(OnConfigEvent);
+				EventCenter.ExceptionEvent-=new EventCenter.ExceptionHandler(OnExceptionMessage);
 			}
 			base.Dispose( disposing );
 		}
@@ -462,8 +464,12 @@ namespace DCON_Utility
 			}
 
 
-			if (select == -1)
+			if (select == -1 && cboComport.Items.Count > 0)
+			{
 				cboComport.SelectedIndex = 0;
+				sPort = (string)cboComport.Items[0];
+				port = Convert.ToInt16(sPort.Substring(3));
+			}
 			else
 				cboComport.SelectedIndex = select;
 
@@ -883,6 +889,7 @@ namespace DCON_Utility
 
 		private void cboSlot_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			if (cboSlot.SelectedIndex < 0) return;
 			Platform.ChangeToSlot((byte)(cboSlot.SelectedIndex+ slotOffset));
 		}
 
