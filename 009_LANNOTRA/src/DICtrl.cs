@@ -116,6 +116,8 @@ namespace LANNOTRA
             if (!OffLineFlag)
             {
                 retVal = DIOProtocol.ReadDI(gIO, ref cd, ref diVal, diStatus);
+                if (retVal != 0)
+                    return retVal;
 
                 if (gIO.module.diCh <= 8)
                     lbDIValue.Text = String.Format("{0:X2}h", diVal);
