@@ -271,16 +271,16 @@ namespace LANNOTRA
                         ckLoAlarmDO[i].Location = new Point(padLeft + i % 8 * (btnDO[0].Width + gap), btnClearLatch[i].Top + 40);
                         this.Controls.Add(ckLoAlarmDO[i]);
 
-                        btnClearLatch[i + 4] = new Button();
-                        btnClearLatch[i + 4].Width = width;
-                        btnClearLatch[i + 4].Height = height + 5;
-                        btnClearLatch[i + 4].Name = "CLath" + i.ToString();
-                        btnClearLatch[i + 4].Text = "Clear Latch";
-                        btnClearLatch[i + 4].Tag = i + 4;
-                        btnClearLatch[i + 4].ForeColor = Color.Black;
-                        btnClearLatch[i + 4].Location = new Point(padLeft + i % 8 * (btnDO[0].Width + gap), ckLoAlarmDO[i].Top + 30);
-                        btnClearLatch[i + 4].Click += new System.EventHandler(ClearCHAlarmLatchHandler);
-                        this.Controls.Add(btnClearLatch[i + 4]);
+                        btnClearLatch[i + DOCh] = new Button();
+                        btnClearLatch[i + DOCh].Width = width;
+                        btnClearLatch[i + DOCh].Height = height + 5;
+                        btnClearLatch[i + DOCh].Name = "CLath" + i.ToString();
+                        btnClearLatch[i + DOCh].Text = "Clear Latch";
+                        btnClearLatch[i + DOCh].Tag = i + DOCh;
+                        btnClearLatch[i + DOCh].ForeColor = Color.Black;
+                        btnClearLatch[i + DOCh].Location = new Point(padLeft + i % 8 * (btnDO[0].Width + gap), ckLoAlarmDO[i].Top + 30);
+                        btnClearLatch[i + DOCh].Click += new System.EventHandler(ClearCHAlarmLatchHandler);
+                        this.Controls.Add(btnClearLatch[i + DOCh]);
                     }
 
                     btnPowerOn.Location = new Point(btnDO[0].Left + 10, btnDO[0].Top + 40);
@@ -364,10 +364,10 @@ namespace LANNOTRA
             {
                 ch = Int16.Parse(((Button)sender).Tag.ToString());
 
-                if (ch < 4)
+                if (ch < DOCh)
                     rtn = ClearAlarmLatch(ch, 1);
                 else
-                    rtn = ClearAlarmLatch((Int16)(ch - 4), 0);
+                    rtn = ClearAlarmLatch((Int16)(ch - DOCh), 0);
             }
         }
 
@@ -579,6 +579,9 @@ namespace LANNOTRA
             Int16 rtn = 0;
 
             rtn = AIProtocol.GetPower_Safe_AI(gIO, ref dbgCmd, ref powWordData, ref safeWordData);
+            if (rtn != 0)
+                return rtn;
+
             powerONValue = powWordData;
             safeValue = safeWordData;
 
