@@ -108,7 +108,7 @@ namespace LANNOTRA {
 			ErrorCodeStr[11] = "ReadComStatusError";
 			ErrorCodeStr[12] = "ResultStrCheckError";
 			ErrorCodeStr[13] = "Wrong Command";
-			ErrorCodeStr[13] = "Wrong Protocol";
+			ErrorCodeStr[14] = "Wrong Protocol";
 			ErrorCodeStr[15] = "TimeOut";
 			ErrorCodeStr[17] = "ModuleIdError";
 			ErrorCodeStr[18] = "AdChannelError";
