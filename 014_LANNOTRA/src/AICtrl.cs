@@ -189,7 +189,7 @@ namespace LANNOTRA
                             this.rdoCh[j].Width = 60;
                             this.rdoCh[j].Height = 20;
                             this.rdoCh[j].Name = "RDO_" + j.ToString();
-                            this.rdoCh[j].Text = string.Format("CH:{0:D2}", 1);
+                            this.rdoCh[j].Text = string.Format("CH:{0:D2}", j);
                             this.rdoCh[j].CheckedChanged += new EventHandler(this.OnCHSelectChanged);
                             this.rdoCh[j].Location = new Point(10, 50 + ((j % num6) * num5));
                             base.Controls.Add(this.rdoCh[j]);
@@ -334,6 +334,7 @@ namespace LANNOTRA
         {
             short num = 0;
             uint num3 = 0;
+            bool wasActived = this.actived;
             byte[] p = new byte[this.gIO.module.aiCh];
             CmdDebug cmd = new CmdDebug("GetChannelStatus");
             try
@@ -342,6 +343,7 @@ namespace LANNOTRA
                 if (num == 0)
                 {
                     LANNOTRA.Protocol.toBinary(num3, this.gIO.module.aiCh, p);
+                    this.actived = false;
                     for (short i = 0; i < this.gIO.module.aiCh; i = (short)(i + 1))
                     {
                         this.channelEnableBit[i] = p[i];
@@ -360,6 +362,7 @@ namespace LANNOTRA
             {
                 EventCenter.Raise(exception.Message, "Exception at GetChannelStatus");
             }
+            this.actived = wasActived;
             return num;
         }
 
