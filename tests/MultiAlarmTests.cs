@@ -31,6 +31,12 @@ namespace DCON.Tests
                     Assert.Equal(1, MultiDOAlarmCtrl.doAlarmMap[0].loAlarmAICh[0]);
                     f.Close();
                 }
+                io.module.aiCh = 3;                   // a channel the module lacks shows no other channel's alarm
+                using (MultiAIAlarmCtrl three = new MultiAIAlarmCtrl(io, false))
+                {
+                    Assert.Equal("0", three.Controls.Find("txtHiLimit2", true)[0].Text);
+                    Assert.Equal(0, ((ComboBox)three.Controls.Find("cboHiAlarm2", true)[0]).SelectedIndex);
+                }
             }
         }
     }

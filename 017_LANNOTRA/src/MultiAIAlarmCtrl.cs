@@ -111,8 +111,11 @@ namespace LANNOTRA
 
             ComboBox[] loAlarmDO = { cboLoAlarmDO0, cboLoAlarmDO1, cboLoAlarmDO2, cboLoAlarmDO3, 
 											  cboLoAlarmDO4, cboLoAlarmDO5, cboLoAlarmDO6, cboLoAlarmDO7 };
+            float parsedLimit;
             for (short i = 0; i < this.AICh; i++)
             {
+                if (!float.TryParse(loLimit[i].Text, out parsedLimit) || !float.TryParse(hiLimit[i].Text, out parsedLimit))
+                    return;
                 this.loAlarmStruct[i].alarmDOCh = (Int16)loAlarmDO[i].SelectedIndex;
                 this.loAlarmStruct[i].alarmLimit = Convert.ToSingle(loLimit[i].Text);
                 this.loAlarmStruct[i].alarmMode = alarmMode[loAlarm[i].SelectedIndex];
@@ -231,6 +234,7 @@ namespace LANNOTRA
 
             for (ch = 0; ch < this.AICh; ch++)
             {
+                tmpLimit = 0; tmpMode = 0; tmpDOCh = -1;
                 cmd = new CmdDebug("AI_Hi_Alarm_Ch_" + ch.ToString());
                 rtnCode = AIProtocol.GetMultiAI_ChAlarmSetting_HiLo(this.gIO, ref cmd, 1, ch, ref tmpLimit, ref tmpMode, ref tmpDOCh);
                 this.hiAlarmStruct[ch].alarmMode = modeName[tmpMode];
@@ -245,6 +249,7 @@ namespace LANNOTRA
 
             for (ch = 0; ch < this.AICh; ch++)
             {
+                tmpLimit = 0; tmpMode = 0; tmpDOCh = -1;
                 cmd = new CmdDebug("AI_Lo_Alarm_Ch_" + ch.ToString());
                 rtnCode = AIProtocol.GetMultiAI_ChAlarmSetting_HiLo(this.gIO, ref cmd, 0, ch, ref tmpLimit, ref tmpMode, ref tmpDOCh);
                 this.loAlarmStruct[ch].alarmMode = modeName[tmpMode];
