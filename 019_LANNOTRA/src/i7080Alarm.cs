@@ -161,6 +161,7 @@ namespace LANNOTRA
                     if (CFAlarmType == 0)
                     {
                         cboAlarmType1.Visible = true;
+                        lbAlarm1.Visible = true;
                         switch (alarmStatus)
                         {
                             case 0:
@@ -201,7 +202,8 @@ namespace LANNOTRA
 
                     debugPt = new CmdDebug("GetAlarmLimitStatus");
                     retV = CFProtocol.GetAlarmHiLimit_CF(gIO, ref debugPt, i, ref alarmLimit);
-                    txtAlarmLimit[i].Text = alarmLimit.ToString();
+                    if (retV == 0)
+                        txtAlarmLimit[i].Text = alarmLimit.ToString();
 
 
                 }
@@ -551,7 +553,8 @@ namespace LANNOTRA
 
             for (Ch = 0; Ch < gIO.module.cfCh; Ch++)
             {
-                alarmLimit = Convert.ToUInt32(txtAlarmLimit[Ch].Text);
+                if (!UInt32.TryParse(txtAlarmLimit[Ch].Text, out alarmLimit))
+                    return;
                 debugPt = new CmdDebug("SetAlarmLimit");
                 retV = CFProtocol.SetAlarmHiLimit_CF(gIO, ref debugPt, Ch, alarmLimit);
             }
