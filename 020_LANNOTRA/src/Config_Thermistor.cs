@@ -148,6 +148,7 @@ namespace LANNOTRA
 				// sees no protocol change until CProtocol is set.
 				tmpProtocol = useProtocol;
 				useNetAddress = (byte)io.netAddress;
+				tmpNetAddress = useNetAddress;
 				useBaudrate = (byte)io.useBaudrate;
 				useParity = (byte)io.useParity;
 				useDataBit = (byte)io.useDataBit;
@@ -611,8 +612,8 @@ namespace LANNOTRA
 		public void getDOMapChannel()
 		{
 			short i = 0, j = 0, lh=0, err = 0;
-			byte[] hidig = new byte[DOCh];
-			byte[] lodig = new byte[DOCh]; 
+			byte[] hidig = new byte[AICh];
+			byte[] lodig = new byte[AICh]; 
 			short dobuf = 0;
 			CmdDebug cmdx = new CmdDebug("GetAIAlarmDOCh_HiLo");
 			if (!OffLineFlag)
@@ -1133,7 +1134,7 @@ namespace LANNOTRA
 				
 				
 				this.configList.Add("MODULE_COMMUNICATION");
-				this.descrList.Add(String.Format("Address({0:02X}) Baudrate({1}) Checksum({2})",this.gIO.netAddress, Var.BaudRateSelection[this.gIO.useBaudrate],Var.checksumStr[this.gIO.useChecksum]));
+				this.descrList.Add(String.Format("Address({0:X2}) Baudrate({1}) Checksum({2})",this.gIO.netAddress, Var.BaudRateSelection[this.gIO.useBaudrate],Var.checksumStr[this.gIO.useChecksum]));
 				
 				this.configList.Add("MODULE_CONFIG");
 				this.descrList.Add(String.Format("DataFormat({0}) )",Var.formatString[this.useDataFormat]));
