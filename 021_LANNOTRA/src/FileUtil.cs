@@ -58,7 +58,7 @@ public static class FileUtil
 		relativePath = new StringBuilder();
 		for (index = lastCommonRoot + 1; index < absoluteDirectories.Length; index++) if (absoluteDirectories[index].Length > 0) relativePath.Append("..\\");
 		for (index = lastCommonRoot + 1; index < relativeDirectories.Length - 1; index++) relativePath.Append(relativeDirectories[index] + "\\");
-		relativePath.Append(relativeDirectories[relativeDirectories.Length - 1]);
+		if (lastCommonRoot < relativeDirectories.Length - 1) relativePath.Append(relativeDirectories[relativeDirectories.Length - 1]);
 		return relativePath.ToString();
 	}
 
@@ -231,9 +231,9 @@ public static class FileUtil
 					foreach (string Temp in File.Split('_'))
 						if (Temp.IndexOf('-') > 0)
 						{
-							if (Temp.IndexOf('.') > 0)
-								list.Add(Convert.ToDateTime(Temp.Substring(0, Temp.IndexOf('.'))));
-							else list.Add(Convert.ToDateTime(Temp));
+							DateTime date;
+							if (DateTime.TryParse(Temp.IndexOf('.') > 0 ? Temp.Substring(0, Temp.IndexOf('.')) : Temp, out date))
+								list.Add(date);
 						}
 				}
 				
