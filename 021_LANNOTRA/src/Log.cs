@@ -72,7 +72,7 @@ public class Log
         }
         catch (IOException e)
         {
-            ALog.Close();
+            if (ALog != null) ALog.Close();
             Console.WriteLine("OpenAppend " + filePathWithName + " Failed " + e.Message);
             return retVal;
         }
@@ -158,7 +158,7 @@ public class Log
         }
         catch (IOException e)
         {
-            OLog.Close();
+            if (OLog != null) OLog.Close();
             Console.WriteLine("OpenOverwrite " + filePathWithName + " Failed " + e.Message);
             return false;
         }
@@ -261,6 +261,7 @@ public class Log
         }
         catch (IOException e)
         {
+            if (RLog != null) RLog.Close();
             Console.WriteLine("OpenReader " + filePathWithName + " Failed " + e.Message);
             return ReadList;
         }
@@ -339,7 +340,7 @@ public class Log
             {
                 Data = RLog.ReadLine().Trim();
                 string[] listData = Data.Split(delmilter);
-                if (listData[searchIndex] == searchString) { break; }
+                if (searchIndex < listData.Length && listData[searchIndex] == searchString) { break; }
                 LineNum++;
             }
             RLog.Close();
@@ -348,7 +349,7 @@ public class Log
         }
         catch (IOException e)
         {
-            RLog.Close();
+            if (RLog != null) RLog.Close();
             Console.WriteLine("OpenReader " + filePathWithName + " Failed " + e.Message);
             return LineNum;
         }
@@ -390,7 +391,7 @@ public class Log
         }
         catch (IOException e)
         {
-            RLog.Close();
+            if (RLog != null) RLog.Close();
             Console.WriteLine("ReadKey " + filePathWithName + " Failed " + e.Message);
             return LineNum;
         }
@@ -411,6 +412,8 @@ public class Log
 
         FileStream fs = new FileStream(filePath, FileMode.Open);
         StreamReader sr = new StreamReader(fs, System.Text.Encoding.Default);
+        try
+        {
 
         strLine = sr.ReadLine(); /* 텍스트의 한라인을 읽어옴 */
         aryLine = strLine.Split(delimiter); /* 컬럼의 설정 */
@@ -433,7 +436,11 @@ public class Log
             strLine = sr.ReadLine();
         }
 
-        sr.Close();
+        }
+        finally
+        {
+            sr.Close();
+        }
 
         return ds;
     }
@@ -476,7 +483,9 @@ public class Log
                     string[] stringSeparators = item.Split(',');
                    if (stringSeparators[0] == key)
                    {
-                       foundData = item.Replace(stringSeparators[1], value);
+                       if (stringSeparators.Length < 2) stringSeparators = new string[] { stringSeparators[0], value };
+                       stringSeparators[1] = value;
+                       foundData = String.Join(",", stringSeparators);
                        rewriteList.Add(foundData);
                        isFound = true;
                    }
@@ -498,8 +507,8 @@ public class Log
             }
             catch (IOException e)
             {
-                RLog.Close();
-                OLog.Close(); // index out of range의 원인이되는 문제를 해결한다.
+                if (RLog != null) RLog.Close();
+                if (OLog != null) OLog.Close(); // index out of range의 원인이되는 문제를 해결한다.
                 Console.WriteLine("WriteKey " + filePathWithName + " Failed " + e.Message);
             }
             
@@ -513,6 +522,7 @@ public class Log
         bool fileExistenceStatus = false;
         int READ_LINENUM = 0;
         string read_data= string.Empty;
+        bool found = false;
         if (RLogOpened) return READ_LINENUM; 
 
         try
@@ -524,16 +534,17 @@ public class Log
             while(!RLog.EndOfStream)
             {
                 read_data = RLog.ReadLine().Trim();
-                if (startLineNum== READ_LINENUM) { break; }
+                if (startLineNum== READ_LINENUM) { found = true; break; }
                 READ_LINENUM++;
             }
             RLog.Close();
+            if (!found) return READ_LINENUM;
             data = read_data;
             return READ_LINENUM+1; // read를 진행한 라인
         }
         catch (IOException e)
         {
-            RLog.Close();
+            if (RLog != null) RLog.Close();
             Console.WriteLine("OpenReader " + filePathWithName + " Failed " + e.Message);
             return READ_LINENUM ;
         }
@@ -561,9 +572,9 @@ public class Log
                 index++;
             }
             RLog.Close();
+            if (sortDirection >= 0) SortData(sortDirection, delmilter, sortIndex, ReadList);
+            if (hasFileHead) ReadList.Insert(0, head);
             FileUtil.DeleteFile(filePathWithName);
-            SortData(sortDirection, delmilter, sortIndex, ReadList);
-            ReadList.Insert(0, head);
 
             OLog = new StreamWriter(filePathWithName, false, Encoding.Default);
             foreach (String s in ReadList) OLog.WriteLine(s);
@@ -573,7 +584,7 @@ public class Log
         }
         catch (IOException e)
         {
-            RLog.Close();
+            if (RLog != null) RLog.Close();
             Console.WriteLine("OpenReader " + filePathWithName + " Failed " + e.Message);
             return ReadList;
         }
