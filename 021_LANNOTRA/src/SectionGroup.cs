@@ -20,7 +20,7 @@ public class Property : System.Collections.CollectionBase
 	}
 	public short RemoveAt(short index)
 	{
-		if (index > List.Count) return -1;
+		if (index < 0 || index >= List.Count) return -1;
 		List.RemoveAt(index);
 		return (short)List.Count;
 	}
