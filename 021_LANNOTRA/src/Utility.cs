@@ -827,7 +827,7 @@ namespace LANNOTRA
                 if (ch < '0' || ch > '9')
                     valid = false;
             if (!valid || str.Length == 0) return "1";
-            if (Convert.ToInt32(str) > 255) return "255";
+            if (str.TrimStart('0').Length > 3 || Convert.ToInt32(str) > 255) return "255";
             else
                 return ((byte)(Convert.ToInt32(str) & 0xff)).ToString();
         }
