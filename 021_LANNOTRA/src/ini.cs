@@ -52,13 +52,15 @@ public class INI : CollectionBase// 강사님 코드의 ArrayList를 대체합�
 		strVal = string.Empty;
 		StreamReader sr = new StreamReader(iniFile, System.Text.Encoding.Default);
 
+		try
+		{
 		while(!sr.EndOfStream) // c#에서는 sr.Read() != -1 형태로 많이 쓴다
 		{
 			strLine = sr.ReadLine().Trim();
 			strLine = Regex.Replace(strLine, @"^[ \t]+|[ \t]+$", "");
 			// comment 처리
 			// 최소한 x= 은 들어가야 하니까
-			if (strLine.Length > 3 && strLine.Substring(0, 1) != "/" && strLine.Substring(0, 1) != ";" && strLine.Substring(0, 1) != "*")
+			if (strLine.Length >= 3 && strLine.Substring(0, 1) != "/" && strLine.Substring(0, 1) != ";" && strLine.Substring(0, 1) != "*")
 			{
 				if (Regex.IsMatch(strLine, @"\[[^\]]*\]") && strLine.IndexOf("=") < 0) // [systeminfo]
 				{
@@ -69,7 +71,7 @@ public class INI : CollectionBase// 강사님 코드의 ArrayList를 대체합�
 				}
 				else if (strLine.IndexOf("=") >= 0)
 				{
-					string[] token = strLine.Split(delimiter);
+					string[] token = strLine.Split(delimiter, 2);
 					strKey = Regex.Replace(token[0], @"^[ \t]+|[ \t]+$", "");
 					strVal = Regex.Replace(token[1], @"^[ \t]+|[ \t]+$", "");
 					if (strVal == "")
@@ -81,6 +83,7 @@ public class INI : CollectionBase// 강사님 코드의 ArrayList를 대체합�
 							else break;
 						}
 					}
+					if (Count == 0) continue;
 					Pair pi = new Pair(); // 중첩 클래스를 등록할때는 매번 메모리를 잡아 줘야 한다.
 					pi.key = strKey;
 					pi.val = strVal;
@@ -90,7 +93,11 @@ public class INI : CollectionBase// 강사님 코드의 ArrayList를 대체합�
 				}
 			}
 		}
-		sr.Close();
+		}
+		finally
+		{
+			sr.Close();
+		}
 		return bRet;
 	}
 	#endregion
@@ -194,7 +201,7 @@ public class INI : CollectionBase// 강사님 코드의 ArrayList를 대체합�
 		bool isFound = false;
 		for (short i = 0; i < Count; i++)
 		{
-			if (this[i].Section() == secStr) { RemoveAt(i); isFound = true; }
+			if (this[i].Section() == secStr) { RemoveAt(i); isFound = true; i--; }
 		}
 		return isFound;
 	}
@@ -207,7 +214,7 @@ public class INI : CollectionBase// 강사님 코드의 ArrayList를 대체합�
 	}
 	public short RemoveAt(short index)
 	{
-		if (index > List.Count) return -1;
+		if (index < 0 || index >= List.Count) return -1;
 		List.RemoveAt(index);
 		return (short)List.Count;
 	}
