@@ -85,7 +85,9 @@ namespace LANNOTRA
                 useProtocol = (byte)io.useProtocol;
                 tmpProtocol = useProtocol;
                 useNetAddress = (byte)io.netAddress;
+                tmpNetAddress = useNetAddress;
                 useBaudrate = (byte)io.useBaudrate;
+                tmpBaudrate = useBaudrate;
                 useParity = (byte)io.useParity;
                 useDataBit = (byte)io.useDataBit;
                 useStopBit = (byte)io.useStopBit;
@@ -107,9 +109,9 @@ namespace LANNOTRA
                         powerONValue = Convert.ToUInt32(offlineConfig.ConfigCmd[8].Substring(2, stride), 16);
                         doValue = powerONValue;
                         safeValue = Convert.ToUInt32(offlineConfig.ConfigCmd[4].Substring(2, stride), 16);
-                        wdtTimeout = Convert.ToInt16(offlineConfig.ConfigCmd[11].Substring(3, 1), 16);
+                        wdtTimeout = Convert.ToInt16(offlineConfig.ConfigCmd[11].Substring(4, 2), 16);
                         tmpWDTTimeout = wdtTimeout;
-                        wdtEnable = Convert.ToInt16(offlineConfig.ConfigCmd[11].Substring(4, 2), 16);
+                        wdtEnable = Convert.ToInt16(offlineConfig.ConfigCmd[11].Substring(3, 1), 16);
                         tmpWDTEnable = wdtEnable;
                     }
                 }
@@ -136,7 +138,7 @@ namespace LANNOTRA
                     writeList.Add("7E121F"); // 5 Control Register 2
 
                     string SetSafeCmd1 = (string)writeList[2];
-                    string SetSafeCmd1_2 = (string)writeList[3];
+                    string SetSafeCmd1_2 = (string)writeList[4];
                     if (gIO.module.doCh == 4)
                     {
                         SetSafeCmd1 = string.Format("40{0:X1}003EF", safeValue);
@@ -496,6 +498,7 @@ namespace LANNOTRA
                             byte GetParity = 0;
                             useTypeCode = GetTypeCode;
                             useBaudrate = (byte)(GetBaudrate & 0x3F);
+                            tmpBaudrate = useBaudrate;
                             GetParity = (byte)((GetBaudrate & 0xC0) >> 6);
                             switch (GetParity)
                             {
@@ -527,6 +530,7 @@ namespace LANNOTRA
                                     break;
                             }
                             useChecksum = (byte)((GetChecksum & 0x40) >> 6);
+                            tmpChecksum = useChecksum;
                         }
                     }
                     else
@@ -540,7 +544,7 @@ namespace LANNOTRA
                     if (gIO.slotLocate >= 0)
                     {
                         writeList[0] = string.Format("25{0:X2}{1:X2}{2:X2}{3:X2}21F",
-                            gIO.slotLocate + 2, tmpTypeCode, useBaudrate, GetChecksum); // Module Config
+                            gIO.slotLocate + 2, tmpTypeCode, useBaudrate, (byte)(useChecksum << 6)); // Module Config
                     }
                 }
             }
@@ -732,7 +736,7 @@ namespace LANNOTRA
                                     EventCenter.UpdateAddress(0x00);
                                     EventCenter.ConfigEvent(5,
                                         DateTime.Now + " :: " + cmdDebug.cmdName + "Cmd=" + cmdDebug.cmd 
-                                        + "; Rec=" + cmdDebug.rec, "Error Code=" + ret + " (" + Var.ErrorCodeStr[ret] + ")");
+                                        + "; Rec=" + cmdDebug.rec, "Error Code=" + ret2 + " (" + Var.ErrorCodeStr[ret2] + ")");
                                     return -1;
                                 }
                                 useNetAddress = tmpNetAddress;
