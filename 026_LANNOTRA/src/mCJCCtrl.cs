@@ -167,7 +167,14 @@ namespace LANNOTRA
             float cjcOffset = 0;
             // The shown offset is scaled by 100 and stepped by 5 in those units, e.g. "01.25"
             // gives 125, then 130 is sent.
-            cjcOffset = Convert.ToSingle(mtxtCJC.Text)*100;
+            try
+            {
+                cjcOffset = Convert.ToSingle(mtxtCJC.Text)*100;
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
             cjcOffset += (float)5.0;
             rtnCode = SetModuleCJC(cjcOffset);
@@ -178,7 +185,14 @@ namespace LANNOTRA
         {
             short rtnCode = 0;
             float cjcOffset = 0;
-            cjcOffset = Convert.ToSingle(mtxtCJC.Text)*100;
+            try
+            {
+                cjcOffset = Convert.ToSingle(mtxtCJC.Text)*100;
+            }
+            catch (FormatException)
+            {
+                return;
+            }
 
             cjcOffset -= (float)5.0;
             rtnCode = SetModuleCJC(cjcOffset);
