@@ -124,6 +124,8 @@ namespace LANNOTRA
             Int16 status = 0;
             CmdDebug cmdPrompt = new CmdDebug("GetPower_Safe_AI");
             status = AIProtocol.GetPower_Safe_AI(gIO, ref cmdPrompt, ref po, ref sa);
+            if (status != 0)
+                return status;
             powerONValue = po;
             safeValue = sa;
             Protocol.toBinary(po, gIO.module.doCh, powerOnBit);
@@ -268,8 +270,10 @@ namespace LANNOTRA
                                 bool ifExist = false;
                                 for (int j = 0; j < rootNode.Nodes[Ch].Nodes.Count; j++)
                                 {
-                                    if (rootNode.Nodes[Ch].Nodes[j].Text == ("AI_" + i.ToString() + "_High_Alarm(" + modeStr + ")"))
+                                    if (rootNode.Nodes[Ch].Nodes[j].Text.StartsWith("AI_" + i.ToString() + "_High_Alarm("))
                                     {
+                                        if (rootNode.Nodes[Ch].Nodes[j].Text != ("AI_" + i.ToString() + "_High_Alarm(" + modeStr + ")"))
+                                            rootNode.Nodes[Ch].Nodes[j].Text = "AI_" + i.ToString() + "_High_Alarm(" + modeStr + ")";
                                         ifExist = true;
                                         break;
                                     }
@@ -313,8 +317,10 @@ namespace LANNOTRA
                                 bool ifExist = false;
                                 for (int j = 0; j < rootNode.Nodes[Ch].Nodes.Count; j++)
                                 {
-                                    if (rootNode.Nodes[Ch].Nodes[j].Text == ("AI_" + i.ToString() + "_Low_Alarm(" + modeStr + ")"))
+                                    if (rootNode.Nodes[Ch].Nodes[j].Text.StartsWith("AI_" + i.ToString() + "_Low_Alarm("))
                                     {
+                                        if (rootNode.Nodes[Ch].Nodes[j].Text != ("AI_" + i.ToString() + "_Low_Alarm(" + modeStr + ")"))
+                                            rootNode.Nodes[Ch].Nodes[j].Text = "AI_" + i.ToString() + "_Low_Alarm(" + modeStr + ")";
                                         ifExist = true;
                                         break;
                                     }
@@ -396,7 +402,7 @@ namespace LANNOTRA
                         {
                             for (int j = 0; j < rootNode.Nodes[doCh].Nodes.Count; j++)
                             {
-                                if (rootNode.Nodes[doCh].Nodes[j].Text.IndexOf("AI_" + aiCh.ToString()) >= 0)
+                                if (rootNode.Nodes[doCh].Nodes[j].Text.IndexOf("AI_" + aiCh.ToString() + "_Low_Alarm") >= 0)
                                 {
                                     if (rootNode.Nodes[doCh].Nodes[j].ImageIndex != 1)
                                     {
@@ -410,7 +416,7 @@ namespace LANNOTRA
                         {
                             for (int j = 0; j < rootNode.Nodes[doCh].Nodes.Count; j++)
                             {
-                                if (rootNode.Nodes[doCh].Nodes[j].Text.IndexOf("AI_" + aiCh.ToString()) >= 0)
+                                if (rootNode.Nodes[doCh].Nodes[j].Text.IndexOf("AI_" + aiCh.ToString() + "_Low_Alarm") >= 0)
                                 {
                                     if (rootNode.Nodes[doCh].Nodes[j].ImageIndex != 0)
                                     {
@@ -427,7 +433,8 @@ namespace LANNOTRA
         private void ReadPowerON()
         {
             ushort po = 0, sa = 0;
-            GetPowerOnSafeConfig(ref po, ref sa);
+            if (GetPowerOnSafeConfig(ref po, ref sa) != 0)
+                return;
 
             for (int i = 0; i < DOCh; i++)
             {
@@ -460,7 +467,8 @@ namespace LANNOTRA
         private void ReadSafeValue()
         {
             ushort po = 0, sa = 0;
-            GetPowerOnSafeConfig(ref po, ref sa);
+            if (GetPowerOnSafeConfig(ref po, ref sa) != 0)
+                return;
 
             for (int i = 0; i < DOCh; i++)
             {
@@ -523,6 +531,9 @@ namespace LANNOTRA
 
         private void btnSetPowerOn_Click(object sender, EventArgs e)
         {
+            ushort po = 0, sa = 0;
+            if (GetPowerOnSafeConfig(ref po, ref sa) != 0)
+                return;
             for (int i = 0; i < DOCh; i++)
             {
                 if (rootNode.Nodes[i].Text.IndexOf("Normal DO ON") >= 0)
@@ -541,6 +552,9 @@ namespace LANNOTRA
 
         private void btnSetSafeValue_Click(object sender, EventArgs e)
         {
+            ushort po = 0, sa = 0;
+            if (GetPowerOnSafeConfig(ref po, ref sa) != 0)
+                return;
             for (int i = 0; i < DOCh; i++)
             {
                 if (rootNode.Nodes[i].Text.IndexOf("Normal DO ON") >= 0)
