@@ -172,7 +172,9 @@ namespace LANNOTRA
             if (((Button)sender).Name.Substring(0, 2) == "TP")
             {
                 tempshowCH = System.Convert.ToInt16(((Button)sender).Name.Substring(2));
-                tempChOffset = System.Convert.ToSingle(txtCHTemp[tempshowCH].Text) * 10;
+                if (!float.TryParse(txtCHTemp[tempshowCH].Text, out tempChOffset))
+                    return;
+                tempChOffset *= 10;
                 tempChOffset += 1;
                 if (tempChOffset < 0)
                     err = this.SetChTempOffset(tempshowCH, tempChOffset);
@@ -196,7 +198,9 @@ namespace LANNOTRA
             if (((Button)sender).Name.Substring(0, 2) == "TN")
             {
                 tempshowCH = System.Convert.ToInt16(((Button)sender).Name.Substring(2));
-                tempChOffset = System.Convert.ToSingle(txtCHTemp[tempshowCH].Text) * 10;
+                if (!float.TryParse(txtCHTemp[tempshowCH].Text, out tempChOffset))
+                    return;
+                tempChOffset *= 10;
                 tempChOffset -= 1;
                 if (tempChOffset < 0)
                     err = this.SetChTempOffset(tempshowCH, tempChOffset);
