@@ -2992,6 +2992,7 @@ namespace LANNOTRA
                 case 86://ABPhase[56]
                     {
                         txtPreset[chIndex].Enabled = true;
+                        GetChPresetMax(chIndex);
                         txtMax[chIndex].Enabled = false;
                         txtMax[chIndex].Text = "none";
                         btnPresetMax[chIndex].Enabled = true;
@@ -2999,6 +3000,7 @@ namespace LANNOTRA
                         ckLPF[chIndex].Enabled = true;
                         txtLPF[chIndex].Enabled = true;
                         btnLPF[chIndex].Enabled = true;
+                        GetFilterTime(chIndex);
 
                         ckCh[chIndex].Enabled = true;
                         ckStopOnOV[chIndex].Enabled = false;
@@ -3041,8 +3043,11 @@ namespace LANNOTRA
             stu = 0;
             cmdDebug = new CmdDebug("SetChPreset_" + chIndex.ToString());
             stu = CFProtocol.SetPresetCounterValue_CF(gIO, ref cmdDebug, chIndex, Convert.ToUInt32(txtPreset[chIndex].Text));
-            cmdDebug = new CmdDebug("SetChMax_" + chIndex.ToString());
-            stu = CFProtocol.SetMaxCounter_CF(gIO, ref cmdDebug, chIndex, Convert.ToUInt32(txtMax[chIndex].Text));
+            if (txtMax[chIndex].Enabled)
+            {
+                cmdDebug = new CmdDebug("SetChMax_" + chIndex.ToString());
+                stu = CFProtocol.SetMaxCounter_CF(gIO, ref cmdDebug, chIndex, Convert.ToUInt32(txtMax[chIndex].Text));
+            }
             if (stu == 0)
                 GetChPresetMax(chIndex);
         }
@@ -3321,10 +3326,13 @@ namespace LANNOTRA
             stu = 0;
             cmdDebug = new CmdDebug("SetChFilterTime_" + chIndex.ToString());
             int sendValue=0;
-            if (Convert.ToInt32(txtLPF[chIndex].Text) > 65535)
+            long inValue = Convert.ToInt64(txtLPF[chIndex].Text);
+            if (inValue > 65535)
                 sendValue = 65535;
+            else if (inValue < 0)
+                sendValue = 0;
             else
-                sendValue = Convert.ToInt32(txtLPF[chIndex].Text);
+                sendValue = (int)inValue;
             stu = CFProtocol.SetLowPassFilter_CF(gIO, ref cmdDebug,chIndex, sendValue);
             if (stu == 0)
             {
@@ -3348,10 +3356,13 @@ namespace LANNOTRA
             short stu = 0;
             CmdDebug cmdDebug = new CmdDebug("SetFreqTimeout");
             short sendValue = 0;
-            if (Convert.ToInt16(txtFreqTimeout.Text) > 255)
+            long inValue = Convert.ToInt64(txtFreqTimeout.Text);
+            if (inValue > 255)
                 sendValue = 255;
+            else if (inValue < 0)
+                sendValue = 0;
             else
-                sendValue = Convert.ToInt16(txtFreqTimeout.Text);
+                sendValue = (short)inValue;
             stu = CFProtocol.SetFreqTimeout_CF(gIO, ref cmdDebug, sendValue);
             if (stu == 0)
             {
