@@ -641,10 +641,20 @@ namespace LANNOTRA
                     wantConfigSlotID[slot] = "Empty";
                     OffLineIO.RemoveOfflineIO(slot);
                     slotCmdList[slot] = OffLineIO.AutoConfigCmd[slot];
-                    // Choosing "Empty" replaces the offline CIO with a fresh one. That drops the
-                    // address and serial settings copied in the constructor, so those fields are
-                    // left at whatever CIO defaults to.
+                    // Choosing "Empty" replaces the offline CIO with a fresh one. The slot index,
+                    // address and serial settings are copied again as in the constructor.
                     offIO[slot] = new CIO();
+                    offIO[slot].slotLocate = slot;
+                    offIO[slot].isOffline = true;
+                    offIO[slot].module.moduleType = -1;
+                    offIO[slot].netAddress = (short)(gIO.netAddress + slot + 1);
+                    offIO[slot].useBaudrate = gIO.useBaudrate;
+                    offIO[slot].useParity = gIO.useParity;
+                    offIO[slot].useDataBit = gIO.useDataBit;
+                    offIO[slot].useStopBit = gIO.useStopBit;
+                    offIO[slot].useProtocol = gIO.useProtocol;
+                    offIO[slot].useChecksum = gIO.useChecksum;
+                    offIO[slot].module.Firmware = "0";
                 }
                 else
                 {
@@ -721,8 +731,9 @@ namespace LANNOTRA
             short r = 0;
             short s = 0;
             short rtn = 0;
-            short timeOut;
+            short timeOut = gIO.useTimeout;
             DialogResult aa = DialogResult.Yes;
+            bool wasRunning = runFlag;
 
             try
             {
@@ -739,6 +750,7 @@ namespace LANNOTRA
                     for (short k = 0; k < slotCount; k++)
                     {
                         aa = DialogResult.Yes;
+                        bDoCMDStep = false;
 
                         pbConfig.Value = 0;
                         tmpStr1 = "";
@@ -746,7 +758,7 @@ namespace LANNOTRA
 
                         // Writes use 5 retries and the longer per-baud timeout. Both are put back
                         // to 1 retry and the saved timeout at the end of each slot's pass. If an
-                        // exception escapes partway, the catch below skips that restore.
+                        // exception escapes partway, the catch below restores them.
                         gIO.retry = 5;
                         timeOut = gIO.useTimeout;
                         gIO.useTimeout = extraTimeout[gIO.useBaudrate];
@@ -790,10 +802,9 @@ namespace LANNOTRA
                                     if (r != 0)
                                     {
                                         tmpStr1 += "Write module ID to CPU failed at slot " + k.ToString() + "\n";
-                                        // bDoCMDStep is never cleared inside the slot loop. After
-                                        // one ID or firmware write failure, command lists are
-                                        // skipped for that slot and for every later slot in the
-                                        // same run.
+                                        // bDoCMDStep is cleared at the start of each slot. After
+                                        // an ID or firmware write failure, the command list is
+                                        // skipped for this slot only.
                                         bDoCMDStep = true;
                                     }
 
@@ -835,9 +846,9 @@ namespace LANNOTRA
                                         s = RU87Protocol.SetHotSwapSlotCmdCnt(gIO, ref cmdDebug, k, (ushort)(slotCmdList[k].Count));
                                     }
                                     // When the count write fails, the start/stop flags are pulsed
-                                    // and the method returns. That return skips the runFlag/timer
-                                    // restore at the end of the method, so monitoring and LED
-                                    // flashing stay stopped afterward.
+                                    // and the slot loop ends. The retry and timeout are put back
+                                    // here, and the runFlag/timer restore at the end of the method
+                                    // still runs.
                                     if (s != 0)
                                     {
                                         tmpStr1 += "Write command count failed at slot " + k.ToString() + "\n";
@@ -847,7 +858,9 @@ namespace LANNOTRA
 
                                         cmdDebug = new CmdDebug("SetHotSwapSlotCmdStopFlag_" + k.ToString());
                                         r = RU87Protocol.SetHotSwapSlotCmdFlag(gIO, ref cmdDebug, k, 0);
-                                        return;
+                                        gIO.retry = 1;
+                                        gIO.useTimeout = timeOut;
+                                        break;
                                     }
 
                                     cmdDebug = new CmdDebug("SetHotSwapSlotCmdStartFlag_" + k.ToString());
@@ -909,13 +922,17 @@ namespace LANNOTRA
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                gIO.retry = 1;
+                gIO.useTimeout = timeOut;
+                EventCenter.Raise(ex.Message, "Exception at WriteConfig");
             }
 
             runFlag = true;
-            RunMonitor();
             timer1.Enabled = true;
+            if (!wasRunning)
+                RunMonitor();
         }
 
         /// <summary>
@@ -1941,11 +1958,11 @@ namespace LANNOTRA
                                                     // gives 246 - 256 = -10, then -10/10 = -1. Integer
                                                     // division drops tenths before formatting, so 0x05
                                                     // shows "00.00".
-                                                    logData.Add("CH" + (j - 4).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", (Convert.ToInt16(cmdStr.Substring(7, 2), 16) - 0x0100) / 10));
+                                                    logData.Add("CH" + (j - 20).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", (Convert.ToInt16(cmdStr.Substring(7, 2), 16) - 0x0100) / 10));
                                                 }
                                                 else
                                                 {
-                                                    logData.Add("CH" + (j - 4).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", Convert.ToInt16(cmdStr.Substring(7, 2), 16) / 10));
+                                                    logData.Add("CH" + (j - 20).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", Convert.ToInt16(cmdStr.Substring(7, 2), 16) / 10));
                                                 }
                                             }
                                             break;
@@ -2008,7 +2025,7 @@ namespace LANNOTRA
                                         case 22:
                                         case 23:
                                             {
-                                                logData.Add("CH" + (j - 12).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
+                                                logData.Add("CH" + (j - 14).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
                                             }
                                             break;
                                         case 24:
@@ -2024,11 +2041,11 @@ namespace LANNOTRA
                                             {
                                                 if (Convert.ToInt16(cmdStr.Substring(7, 2), 16) >= 0x80)
                                                 {
-                                                    logData.Add("CH" + (j - 4).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", (Convert.ToInt16(cmdStr.Substring(7, 2), 16) - 0x0100) / 10));
+                                                    logData.Add("CH" + (j - 24).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", (Convert.ToInt16(cmdStr.Substring(7, 2), 16) - 0x0100) / 10));
                                                 }
                                                 else
                                                 {
-                                                    logData.Add("CH" + (j - 4).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", Convert.ToInt16(cmdStr.Substring(7, 2), 16) / 10));
+                                                    logData.Add("CH" + (j - 24).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", Convert.ToInt16(cmdStr.Substring(7, 2), 16) / 10));
                                                 }
                                             }
                                             break;
@@ -2060,7 +2077,7 @@ namespace LANNOTRA
                                         case 7:
                                         case 8:
                                             {
-                                                logData.Add("CH" + (j - 12).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
+                                                logData.Add("CH" + (j - 2).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
                                             }
                                             break;
                                         case 9:
@@ -2071,7 +2088,7 @@ namespace LANNOTRA
                                         case 14:
                                         case 15:
                                             {
-                                                logData.Add("CH" + (j - 4).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", Convert.ToInt16(cmdStr.Substring(7, 2), 16) / 10));
+                                                logData.Add("CH" + (j - 9).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", Convert.ToInt16(cmdStr.Substring(7, 2), 16) / 10));
                                             }
                                             break;
                                     }
@@ -2096,7 +2113,7 @@ namespace LANNOTRA
                                         case 2:
                                         case 3:
                                             {
-                                                logData.Add("CH" + (j - 12).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
+                                                logData.Add("CH" + (j - 2).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
                                             }
                                             break;
                                         case 4:
@@ -2217,7 +2234,7 @@ namespace LANNOTRA
                                         case 8:
                                         case 9:
                                             {
-                                                logData.Add("CH" + (j - 12).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
+                                                logData.Add("CH" + (j - 2).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
                                             }
                                             break;
                                         case 10:
@@ -2231,11 +2248,11 @@ namespace LANNOTRA
                                             {
                                                 if (Convert.ToInt16(cmdStr.Substring(7, 2), 16) >= 0x80)
                                                 {
-                                                    logData.Add("CH" + (j - 4).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", (Convert.ToInt16(cmdStr.Substring(7, 2), 16) - 0x0100) / 10));
+                                                    logData.Add("CH" + (j - 10).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", (Convert.ToInt16(cmdStr.Substring(7, 2), 16) - 0x0100) / 10));
                                                 }
                                                 else
                                                 {
-                                                    logData.Add("CH" + (j - 4).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", Convert.ToInt16(cmdStr.Substring(7, 2), 16) / 10));
+                                                    logData.Add("CH" + (j - 10).ToString() + "_TEMPERATURE_OFFSET=" + string.Format("{0:00.00}", Convert.ToInt16(cmdStr.Substring(7, 2), 16) / 10));
                                                 }
                                             }
                                             break;
@@ -2258,35 +2275,35 @@ namespace LANNOTRA
                                             {
                                                 if (cmdStr.Length == 9)
                                                 {
-                                                    if (j < (18 + 7))
+                                                    if (j < (18 + 8))
                                                     {
                                                         logData.Add("CH" + (j - 18).ToString() + "_LOW_ALARM=ALARM MODE [ DISABLE ]");
                                                     }
                                                     else
                                                     {
-                                                        logData.Add("CH" + (j - 18).ToString() + "_HIGH_ALARM=ALARM MODE [ DISABLE ]");
+                                                        logData.Add("CH" + (j - 26).ToString() + "_HIGH_ALARM=ALARM MODE [ DISABLE ]");
                                                     }
                                                 }
                                                 else if (cmdStr.Substring(13, 1) == "M")
                                                 {
-                                                    if (j < (18 + 7))
+                                                    if (j < (18 + 8))
                                                     {
                                                         logData.Add("CH" + (j - 18).ToString() + "_LOW_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ MOMENTARY ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
                                                     }
                                                     else
                                                     {
-                                                        logData.Add("CH" + (j - 18).ToString() + "_HIGH_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ MOMENTARY ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
+                                                        logData.Add("CH" + (j - 26).ToString() + "_HIGH_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ MOMENTARY ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
                                                     }
                                                 }
                                                 else if (cmdStr.Substring(13, 1) == "L")
                                                 {
-                                                    if (j < (18 + 7))
+                                                    if (j < (18 + 8))
                                                     {
                                                         logData.Add("CH" + (j - 18).ToString() + "_LOW_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ LATCH ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
                                                     }
                                                     else
                                                     {
-                                                        logData.Add("CH" + (j - 18).ToString() + "_HIGH_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ LATCH ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
+                                                        logData.Add("CH" + (j - 26).ToString() + "_HIGH_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ LATCH ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
                                                     }
                                                 }
                                             }
@@ -2372,7 +2389,7 @@ namespace LANNOTRA
                                         case 20:
                                         case 21:
                                             {
-                                                logData.Add("CH" + (j - 12).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
+                                                logData.Add("CH" + (j - 16).ToString() + "_INPUT_RANGE=[&" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
                                             }
                                             break;
                                         case 22:
@@ -2390,35 +2407,35 @@ namespace LANNOTRA
                                             {
                                                 if (cmdStr.Length == 9)
                                                 {
-                                                    if (j < (22 + 5))
+                                                    if (j < (22 + 6))
                                                     {
                                                         logData.Add("CH" + (j - 22).ToString() + "_LOW_ALARM=ALARM MODE [ DISABLE ]");
                                                     }
                                                     else
                                                     {
-                                                        logData.Add("CH" + (j - 22).ToString() + "_HIGH_ALARM=ALARM MODE [ DISABLE ]");
+                                                        logData.Add("CH" + (j - 28).ToString() + "_HIGH_ALARM=ALARM MODE [ DISABLE ]");
                                                     }
                                                 }
                                                 else if (cmdStr.Substring(13, 1) == "M")
                                                 {
-                                                    if (j < (22 + 5))
+                                                    if (j < (22 + 6))
                                                     {
                                                         logData.Add("CH" + (j - 22).ToString() + "_LOW_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ MOMENTARY ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
                                                     }
                                                     else
                                                     {
-                                                        logData.Add("CH" + (j - 22).ToString() + "_HIGH_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ MOMENTARY ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
+                                                        logData.Add("CH" + (j - 28).ToString() + "_HIGH_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ MOMENTARY ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
                                                     }
                                                 }
                                                 else if (cmdStr.Substring(13, 1) == "L")
                                                 {
-                                                    if (j < (22 + 5))
+                                                    if (j < (22 + 6))
                                                     {
                                                         logData.Add("CH" + (j - 22).ToString() + "_LOW_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ LATCH ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
                                                     }
                                                     else
                                                     {
-                                                        logData.Add("CH" + (j - 22).ToString() + "_HIGH_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ LATCH ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
+                                                        logData.Add("CH" + (j - 28).ToString() + "_HIGH_ALARM=LIMIT VALUE [ " + cmdStr.Substring(4, 7) + " ]ALARM MODE [ LATCH ]ALARM OUTPUT DOCH [ " + cmdStr.Substring(15, 1) + "  ]");
                                                     }
                                                 }
 
@@ -2662,7 +2679,7 @@ namespace LANNOTRA
                                         case 11:
                                         case 12:
                                             {
-                                                logData.Add("CH" + (j - 27).ToString() + "_COUNT_STATUS=" + Var.checksumStr[Convert.ToInt16(cmdStr.Substring(4, 1))]);
+                                                logData.Add("CH" + (j - 11).ToString() + "_COUNT_STATUS=" + Var.checksumStr[Convert.ToInt16(cmdStr.Substring(4, 1))]);
                                             }
                                             break;
                                         case 15:
@@ -2730,9 +2747,9 @@ namespace LANNOTRA
                                                 {
                                                     if (cmdStr.Substring(2, 1) == "D")
                                                         logData.Add("ALARM_STATUS=DISABLE_ALARM");
-                                                    else if (cmdStr.Substring(2, 1) == "EAM")
+                                                    else if (cmdStr.Substring(2, 3) == "EAM")
                                                         logData.Add("ALARM_STATUS=MOMENTARY_ALARM");
-                                                    else if (cmdStr.Substring(2, 1) == "EAL")
+                                                    else if (cmdStr.Substring(2, 3) == "EAL")
                                                         logData.Add("ALARM_STATUS=LATCH_ALARM");
                                                 }
                                             }
@@ -2881,7 +2898,7 @@ namespace LANNOTRA
                                         case 7:
                                         case 8:
                                             {
-                                                logData.Add("CH" + (j - 3).ToString() + "INPUT_MODE[" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
+                                                logData.Add("CH" + (j - 1).ToString() + "INPUT_MODE[" + cmdStr.Substring(6, 2) + "h] " + Var.gsRangeCode[(short)Convert.ToInt16(cmdStr.Substring(6, 2), 16)]);
                                             }
                                             break;
                                         case 9:
