@@ -112,6 +112,7 @@ namespace LANNOTRA
                 configFile = strArray[strArray.Length - 1];
                 this.ShowComment(true);
             }
+            dialog.Dispose();
         }
 
         private void btnOK_Click(object sender, EventArgs e)
@@ -229,6 +230,7 @@ namespace LANNOTRA
                     catch (Exception)
                     {
                         IOAPI.uart_Close(dstPort);
+                        IOAPI.uart_Open(dstPort, 0x1c200, 8, 0, 1);
                         continue;
                     }
                 }
