@@ -607,7 +607,8 @@ namespace LANNOTRA
                 cboGateTime.SelectedIndex = (gIO.FF & 0x04) >> 2;
 
                 // Module
-                cboTypeCode.SelectedIndex = gIO.TT - 0x50;
+                if (gIO.TT - 0x50 >= 0 && gIO.TT - 0x50 < cboTypeCode.Items.Count)
+                    cboTypeCode.SelectedIndex = gIO.TT - 0x50;
 
                 // Update TT for revise items
                 i7080.UpdateTT((byte)gIO.TT);
