@@ -184,6 +184,8 @@ namespace DCON.Tests
             ConfigCtrl cfg = new ConfigCtrl(found, false, false, false, false, false);
             Assert.Null(raised);
             Assert.Equal("Modbus ASCII", Find(cfg, "cboProtocol").Text);
+            using (Form screen = (Form)Activator.CreateInstance(System.Reflection.Assembly.LoadFrom(IOLibDll("DIO")).GetType("LANNOTRA.UI_DIO"), found, false))
+                Assert.True(UI.Field<bool>(UI.Field<ConfigCtrl>(screen, "ioConfig"), "SupportParity"));   // this 7050's firmware takes a parity setting
         }
 
         [Fact]

@@ -109,15 +109,15 @@ namespace LANNOTRA
 						supportDelay=false;
 						
 					if(ID.Substring(0,4)=="7041" && Firmware >= 0x113)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7045" && Firmware >= 0x110)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7050" && Firmware >= 0x170)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7051" && Firmware >= 0x110)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7052" && Firmware >= 0x170)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7055" && Firmware >= 0x134)
 						supportParity=true; 
 					else if(ID.Substring(0,4)=="7060" && Firmware >= 0x170)
@@ -170,21 +170,21 @@ namespace LANNOTRA
 						supportDelay=false;
 
 					if(ID.Substring(0,4)=="7041" && Firmware >= 0xB109)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7042" && Firmware >= 0xB106)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7043" && Firmware >= 0xB106)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7044" && Firmware >= 0xB109)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7045" && Firmware >= 0xB106)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7050" && Firmware >= 0xB109)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7051" && Firmware >= 0xB109)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7052" && Firmware >= 0xB105)
-						supportDelay=true; 
+						supportParity=true; 
 					else if(ID.Substring(0,4)=="7053" && Firmware >= 0xB109)
 						supportParity=true; 
 					else if(ID.Substring(0,4)=="7055" && Firmware >= 0xB109)
@@ -455,7 +455,7 @@ namespace LANNOTRA
 				if(hasDO)
 					dotrl.UpdateDO();
 				System.Threading.Thread.Sleep(2);
-				if(hasWDT)
+				if(hasWDT&&wdt!=null)
 					wdt.UpdateWDT();
 				System.Threading.Thread.Sleep(2);
 				System.Windows.Forms.Application.DoEvents();
