@@ -18,7 +18,7 @@ namespace LANNOTRA
 
     /// <summary>
     /// The form stays inside RunMonitor from its first activation until runFlag is cleared by Exit,
-    /// a grade 2 configuration event or a failed module update.
+    /// closing the window, a grade 2 configuration event or a failed module update.
     /// </summary>
     public class frmEncoder : System.Windows.Forms.Form
     {
@@ -429,6 +429,15 @@ namespace LANNOTRA
             activated = false;
             Close();
         }
+
+        private void frmEncoder_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            if (!e.Cancel)
+            {
+                runFlag = false;
+                activated = false;
+            }
+        }
         #endregion
 
         #region Monitor Thread
@@ -669,7 +678,14 @@ namespace LANNOTRA
             cmdDebug = new CmdDebug("SetChPreset_" + Index.ToString());
             // The box text must parse as an unsigned 32-bit number from 0 to 4294967295; empty,
             // negative or non-numeric text makes Convert.ToUInt32 throw before anything is sent.
-            ret = CFProtocol.SetPresetCounterValue_CF(gIO, ref cmdDebug, Index, System.Convert.ToUInt32(txtPreset[Index].Text));
+            try
+            {
+                ret = CFProtocol.SetPresetCounterValue_CF(gIO, ref cmdDebug, Index, System.Convert.ToUInt32(txtPreset[Index].Text));
+            }
+            catch (System.Exception ex)
+            {
+                EventCenter.Raise(ex.Message, "Exception at SetChPreset");
+            }
         }
         #endregion
 
@@ -686,6 +702,11 @@ namespace LANNOTRA
         #region Windows Form Designer generated code
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                LANNOTRA.EventCenter.doConfigEvent -= new LANNOTRA.EventCenter.ConfigEventHandler(OnConfigEvent);
+                LANNOTRA.EventCenter.ExceptionEvent -= new LANNOTRA.EventCenter.ExceptionHandler(OnExceptionMessage);
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
@@ -697,7 +718,7 @@ namespace LANNOTRA
         /// Creates and lays out the controls. The channel Tags "0" to "2" link each control to its
         /// channel index. XOR and battery backup handle Click, which fires only on user toggles,
         /// while the mode combos handle SelectedIndexChanged, which also fires when code sets the
-        /// index. The Load and Activated handlers are wired here as well.
+        /// index. The Load, Activated and FormClosing handlers are wired here as well.
         /// </summary>
         private void InitializeComponent()
         {
@@ -1524,6 +1545,7 @@ namespace LANNOTRA
             this.Text = "UI_Encoder";
             this.Load += new System.EventHandler(this.frmEncoder_Load);
             this.Activated += new System.EventHandler(this.frmEncoder_Activated);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmEncoder_FormClosing);
             this.tabEncoder.ResumeLayout(false);
             this.tbConfiguration.ResumeLayout(false);
             this.tbEncoder.ResumeLayout(false);
