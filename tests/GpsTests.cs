@@ -11,7 +11,9 @@ namespace DCON.Tests
         const string Profile = @"{""ports"": {""1"": [
             {""address"": 5, ""id"": ""87211"", ""firmware"": ""B1.00"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false,
              ""gps"": {""utc"": ""083015.000"", ""latitude"": ""2503.6319"", ""ns"": ""N"", ""longitude"": ""12136.0099"", ""ew"": ""E"", ""fix"": 1, ""satellites"": 7}},
-            {""address"": 6, ""id"": ""87211"", ""firmware"": ""B1.00"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false}
+            {""address"": 6, ""id"": ""87211"", ""firmware"": ""B1.00"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false},
+            {""address"": 7, ""id"": ""87211"", ""firmware"": ""B1.00"", ""baud"": 9600, ""format"": ""N81"", ""protocol"": ""DCON"", ""checksum"": false,
+             ""gps"": {""utc"": ""083015.000"", ""latitude"": ""2503.6319"", ""ns"": ""N"", ""longitude"": ""12136.0099"", ""ew"": ""E"", ""fix"": 1, ""satellites"": 14}}
         ]}}";
 
         private static CIO Io(short address)
@@ -52,6 +54,11 @@ namespace DCON.Tests
                     Assert.Equal("12136.0099", Text(f, "txtLongitude"));
                     Assert.Equal("1", Text(f, "txtPosition"));
                     Assert.Equal("7", Text(f, "txtSettlite"));
+                }
+                using (frmGPS f = new frmGPS(Io(7), false))   // more satellites than the bar's 12
+                {
+                    Assert.Equal(0, ReadGPS(f));
+                    Assert.Equal("14", Text(f, "txtSettlite"));
                 }
             }
         }

@@ -264,7 +264,7 @@ namespace LANNOTRA
                     txtPosition.Text = positionFix;
                     txtSettlite.Text = settlite.ToString();
 
-                    prgSettlite.Value = settlite;
+                    prgSettlite.Value = Math.Max(prgSettlite.Minimum, Math.Min((int)settlite, prgSettlite.Maximum));
                 }
             }
 
