@@ -424,9 +424,11 @@ namespace LANNOTRA
                     case 0:
                     case 1:
                         ioConfig.SetFFBit(0, value);
+                        ioConfig.SetFFBit(1, (Byte)0);
     
                         break;
                     case 2:
+                        ioConfig.SetFFBit(0, (Byte)0);
                         ioConfig.SetFFBit(1, (Byte)1);
                         break;
                 }
@@ -483,6 +485,8 @@ namespace LANNOTRA
                         typecode = gIO.TT;
                     if (ch == 0)
                     {
+                        if (!IsSingle(txtSourceLow0, txtSourceHigh0, txtTargetLow0, txtTargetHigh0))
+                            return;
                         if(Convert.ToSingle(txtSourceLow0.Text) > Convert.ToSingle(txtSourceHigh0.Text))
                         {
                            String tmp = txtSourceLow0.Text;
@@ -502,6 +506,8 @@ namespace LANNOTRA
                     }
                     else
                     {
+                        if (!IsSingle(txtSourceLow1, txtSourceHigh1, txtTargetLow1, txtTargetHigh1))
+                            return;
                         if (Convert.ToSingle(txtSourceLow1.Text) > Convert.ToSingle(txtSourceHigh1.Text))
                         {
                             String tmp = txtSourceLow1.Text;
@@ -522,6 +528,14 @@ namespace LANNOTRA
                     
                 }
             }
+        }
+        private bool IsSingle(params TextBox[] boxes)
+        {
+            float tmp;
+            foreach (TextBox box in boxes)
+                if (!float.TryParse(box.Text, out tmp))
+                    return false;
+            return true;
         }
         private void UpdateLinearMap()
         {
@@ -596,7 +610,7 @@ namespace LANNOTRA
                 }
                 else
                 {
-                    switch (useChTypeCode[ch])
+                    switch (value)
                     {
                         case 0:
                             rangeL[ch, value] = -15000.0f;
@@ -663,6 +677,8 @@ namespace LANNOTRA
             Int16 ret = 0;
             CmdDebug cd = new CmdDebug("SetExcitationAOAsPowerOn");
             Int16 retChannel = 0;
+            if (!IsSingle(txtVO))
+                return;
             float VO = Convert.ToSingle(txtVO.Text);
             ret = AOProtocol.SetPowerOn_AO(gIO, ref cd, -1, 0, retChannel, VO);
         }
@@ -681,6 +697,8 @@ namespace LANNOTRA
 
         private void btnWriteAO_Click(object sender, System.EventArgs e)
         {
+            if (!IsSingle(txtVO))
+                return;
             float writeValue = Convert.ToSingle(txtVO.Text);
             Int16 ret = 0;
             CmdDebug cd = new CmdDebug("Write Excitation AO");
@@ -712,6 +730,8 @@ namespace LANNOTRA
             Int16 ret = 0;
             if (multiTypeCode == false)
             {
+                if (cboTypeCode.SelectedIndex < 0)
+                    return;
                 string x = (string)cboTypeCode.Items[cboTypeCode.SelectedIndex];
                 ttValue = Convert.ToByte(x.Substring(1, 2), 16);
                 useChannelTypeCode[0] = ttValue;
