@@ -448,7 +448,10 @@ namespace LANNOTRA
                 // Input Filter: 50 Hz or 60 Hz
                 cboInputFilter.Items.Add("60Hz");
                 cboInputFilter.Items.Add("50Hz");
-                if (hasFilter) cboInputFilter.Visible = true;
+                cboInputFilter.Visible = hasFilter;
+                lbFilter.Visible = hasFilter;
+                txtDSub.Visible = hasDSub;
+                lbDSub.Visible = hasDSub;
 
                 #region WDT Tab
                 if (sID.IndexOf("7011") < 0)
