@@ -229,6 +229,13 @@ namespace DCON.Tests
             WDTCtrl again = new WDTCtrl(io, false);
             Assert.Equal("2.5", UI.Field<TextBox>(again, "txtWDTTime").Text);
             Assert.True(UI.Field<CheckBox>(again, "ckWDTEnable").Checked);
+            UI.Field<TextBox>(wdt, "txtWDTTime").Text = "30";         // over 25.5 s: nothing is sent
+            UI.Click(wdt, "btnSetWDT_Click");
+            Assert.Equal("2.5", UI.Field<TextBox>(new WDTCtrl(io, false), "txtWDTTime").Text);
+            UI.Field<TextBox>(wdt, "txtWDTTime").Text = "0";
+            UI.Field<CheckBox>(wdt, "ckWDTEnable").Checked = false;
+            UI.Click(wdt, "btnSetWDT_Click");
+            Assert.False(UI.Field<CheckBox>(new WDTCtrl(io, false), "ckWDTEnable").Checked);
             Close(form);
         }
 

@@ -150,7 +150,10 @@ namespace LANNOTRA
             CmdDebug tempError = new CmdDebug("ResetWDT");
             ret = DIOProtocol.ResetWDT(gIO, ref tempError);
 
-            wdtTimeout = (short)(Convert.ToSingle(txtWDTTime.Text) * 10);
+            float wdtSec;
+            if (!float.TryParse(txtWDTTime.Text, out wdtSec) || wdtSec < 0 || wdtSec > 25.5f)
+                return;
+            wdtTimeout = (short)(wdtSec * 10);
             if (ckWDTEnable.Checked)
                 wdtEnable = 1;
             else
