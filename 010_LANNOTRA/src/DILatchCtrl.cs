@@ -176,8 +176,9 @@ namespace LANNOTRA
             {
                 retCode = DIOProtocol.ReadDILatch(gIO, ref dbgCmdHiLatch, 1, ref status, diLatch);
 
-                for (int i = 0; i < gIO.module.diCh; i++)
-                    SetCorlor(lbHiLatch[i], diLatch[i]);
+                if (retCode == 0)
+                    for (int i = 0; i < gIO.module.diCh; i++)
+                        SetCorlor(lbHiLatch[i], diLatch[i]);
             }
 
             return retCode;
@@ -195,8 +196,9 @@ namespace LANNOTRA
             {
                 retCode = DIOProtocol.ReadDILatch(gIO, ref dbgCmdLoLatch, 0, ref lostTimes, diLatch);
 
-                for (int i = 0; i < gIO.module.diCh; i++)
-                    SetCorlor(lbLoLatch[i], diLatch[i]);
+                if (retCode == 0)
+                    for (int i = 0; i < gIO.module.diCh; i++)
+                        SetCorlor(lbLoLatch[i], diLatch[i]);
             }
 
             return retCode;
