@@ -227,8 +227,8 @@ namespace LANNOTRA
 
             // Sets the defaults: first COM port, DCON, N,8,1, 115200, checksum off, Full Match,
             // Overwrite, 200 ms timeout and span, 1 hour interval and the default file name.
-            // Selecting index 0 on cboComport assumes at least one serial port exists.
-            cboComport.SelectedIndex = 0;
+            if (cboComport.Items.Count > 0)
+                cboComport.SelectedIndex = 0;
             cboProtocol.SelectedIndex = 0;
             cboFormat.SelectedIndex = 0;
             cboBaudrate.SelectedIndex = 0;
@@ -1149,6 +1149,8 @@ namespace LANNOTRA
         private void frm_Logger_Closing(object sender, CancelEventArgs e)
         {
             runFlag = false;
+            EventCenter.doConfigEvent -= new EventCenter.ConfigEventHandler(OnConfigEvent);
+            EventCenter.ExceptionEvent -= new EventCenter.ExceptionHandler(OnExceptionMessage);
             foreach (LogPattern p in loggerList)
             {
                 IOAPI.uart_Close(p.io.usePort);
