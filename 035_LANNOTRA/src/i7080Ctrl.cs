@@ -149,10 +149,14 @@ namespace LANNOTRA
             if (OffLineFlag)
                 return;
 
+            UInt32 preset, max;
+            if (!UInt32.TryParse(txtPreset[ch].Text, out preset) || !UInt32.TryParse(txtMax[ch].Text, out max))
+                return;
+
             debugPt = new CmdDebug("SetPreset_" + ch.ToString());
-            retV = CFProtocol.SetPresetCounterValue_CF(gIO, ref debugPt, ch, Convert.ToUInt32(txtPreset[ch].Text));
+            retV = CFProtocol.SetPresetCounterValue_CF(gIO, ref debugPt, ch, preset);
             debugPt = new CmdDebug("SetMaxCounter_" + ch.ToString());
-            retV = CFProtocol.SetMaxCounter_CF(gIO, ref debugPt, ch, Convert.ToUInt32(txtMax[ch].Text));
+            retV = CFProtocol.SetMaxCounter_CF(gIO, ref debugPt, ch, max);
 
             GetPresetMax(ch);
         }
