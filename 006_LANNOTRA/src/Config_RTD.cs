@@ -73,6 +73,7 @@ namespace LANNOTRA
                 useProtocol = (byte)io.useProtocol;
                 tmpProtocol = useProtocol;
                 useNetAddress = (byte)io.netAddress;
+                tmpNetAddress = useNetAddress;
                 useBaudrate = (byte)io.useBaudrate;
                 useParity = (byte)io.useParity;
                 useDataBit = (byte)io.useDataBit;
@@ -595,7 +596,7 @@ namespace LANNOTRA
                                 else
                                 {
                                     EventCenter.UpdateAddress(0x00);
-                                    EventCenter.ConfigEvent(5, DateTime.Now + " :: " + mCommandDebug.cmdName + "Cmd=" + mCommandDebug.cmd + "; Rec=" + mCommandDebug.rec, "Error Code=" + retValue + " (" + Var.ErrorCodeStr[retValue] + ")");
+                                    EventCenter.ConfigEvent(5, DateTime.Now + " :: " + mCommandDebug.cmdName + "Cmd=" + mCommandDebug.cmd + "; Rec=" + mCommandDebug.rec, "Error Code=" + retWriteflash + " (" + Var.ErrorCodeStr[retWriteflash] + ")");
                                     return -1;
                                 }
                                 useNetAddress = tmpNetAddress;
