@@ -894,6 +894,8 @@ namespace LANNOTRA
 
 			if(!multiTypeCode)
 			{
+				if(cboTypeCode.SelectedIndex < 0)
+					return;
 				string str = (string)(cboTypeCode.Items[cboTypeCode.SelectedIndex]);
 				tt = Convert.ToByte(str.Substring(1, 2), 16);
 				useChannelTypeCode[0] = tt;
