@@ -545,22 +545,7 @@ namespace LANNOTRA
                 // 0x11 and slot 7 address 0x18. This matches the addresses shown in lbSlotAdd.
                 offIO = new CIO[slotCount];
                 for (short i = 0; i < slotCount; i++)
-                {
-                    offIO[i] = new CIO();
-                    offIO[i].slotLocate = i;
-                    offIO[i].isOffline = true;
-                    // moduleType -1 and Firmware "0" mark the slot as having no module type loaded
-                    // yet. LoadModuleINI fills them in later, once an ID is chosen.
-                    offIO[i].module.moduleType = -1;
-                    offIO[i].netAddress = (short)(gIO.netAddress + i + 1);
-                    offIO[i].useBaudrate = gIO.useBaudrate;
-                    offIO[i].useParity = gIO.useParity;
-                    offIO[i].useDataBit = gIO.useDataBit;
-                    offIO[i].useStopBit = gIO.useStopBit;
-                    offIO[i].useProtocol = gIO.useProtocol;
-                    offIO[i].useChecksum = gIO.useChecksum;
-                    offIO[i].module.Firmware = "0";
-                }
+                    offIO[i] = NewSlotIO(i);
                 // Order matters here. InitUI creates the per-slot controls that everything after
                 // construction indexes by slot. LoadVer only needs lstAbout, which
                 // InitializeComponent has already built.
@@ -624,6 +609,28 @@ namespace LANNOTRA
 		}
 
         /// <summary>
+        /// A slot's offline CIO, with the unit's serial settings copied.
+        /// </summary>
+        private CIO NewSlotIO(short slot)
+        {
+            CIO io = new CIO();
+            io.slotLocate = slot;
+            io.isOffline = true;
+            // moduleType -1 and Firmware "0" mark the slot as having no module type loaded
+            // yet. LoadModuleINI fills them in later, once an ID is chosen.
+            io.module.moduleType = -1;
+            io.netAddress = (short)(gIO.netAddress + slot + 1);
+            io.useBaudrate = gIO.useBaudrate;
+            io.useParity = gIO.useParity;
+            io.useDataBit = gIO.useDataBit;
+            io.useStopBit = gIO.useStopBit;
+            io.useProtocol = gIO.useProtocol;
+            io.useChecksum = gIO.useChecksum;
+            io.module.Firmware = "0";
+            return io;
+        }
+
+        /// <summary>
         /// The method handles combo box selection changed.
         /// </summary>
         private void OnSelectIOChanged(object sender, EventArgs e)
@@ -641,20 +648,8 @@ namespace LANNOTRA
                     wantConfigSlotID[slot] = "Empty";
                     OffLineIO.RemoveOfflineIO(slot);
                     slotCmdList[slot] = OffLineIO.AutoConfigCmd[slot];
-                    // Choosing "Empty" replaces the offline CIO with a fresh one. The slot index,
-                    // address and serial settings are copied again as in the constructor.
-                    offIO[slot] = new CIO();
-                    offIO[slot].slotLocate = slot;
-                    offIO[slot].isOffline = true;
-                    offIO[slot].module.moduleType = -1;
-                    offIO[slot].netAddress = (short)(gIO.netAddress + slot + 1);
-                    offIO[slot].useBaudrate = gIO.useBaudrate;
-                    offIO[slot].useParity = gIO.useParity;
-                    offIO[slot].useDataBit = gIO.useDataBit;
-                    offIO[slot].useStopBit = gIO.useStopBit;
-                    offIO[slot].useProtocol = gIO.useProtocol;
-                    offIO[slot].useChecksum = gIO.useChecksum;
-                    offIO[slot].module.Firmware = "0";
+                    // Choosing "Empty" replaces the offline CIO with a fresh one, as the constructor made it.
+                    offIO[slot] = NewSlotIO(slot);
                 }
                 else
                 {
