@@ -86,17 +86,7 @@ namespace DCON_Utility
         /// </summary>
         private void OnFormActivated(string id)
         {
-            this.activated = true;
-            try
-            {
-                this.ShowSearchOption();
-            }
-            catch (FormatException)
-            {
-            }
-            catch (OverflowException)
-            {
-            }
+            this.frmMain_Activated(this, EventArgs.Empty);
             Cursor.Current = this.current;
             statusBar.Text = "";
             Application.DoEvents();
