@@ -74,6 +74,54 @@ namespace DCON.Tests
         }
 
         [Fact]
+        public void PatternThatIsNotDconIsListedButNotPolled()
+        {
+            using (new Sim(Profile))
+            {
+                Utility.sOption = new SearchComportOption();
+                IOAPI.InterfaceContainer.Clear();
+                string dir = FileUtil.GetAppPath() + "log_report/";
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+                short os = Utility.OSPlatform;
+                Utility.OSPlatform = Utility.Platform.WinCE40;
+                frm_Logger frm = new frm_Logger();
+                try
+                {
+                    frm.Show();
+                    Field<ComboBox>(frm, "cboComport").SelectedItem = "COM1";
+                    Field<ComboBox>(frm, "cboBaudrate").SelectedIndex = 4;     // 9600
+                    Field<TextBox>(frm, "txtSendCmd").Text = "$01M";
+                    Field<ComboBox>(frm, "cboProtocol").SelectedIndex = 1;            // Modbus RTU
+                    Field<CheckBox>(frm, "ckFileName").Checked = false;        // its own file, never opened
+                    Field<TextBox>(frm, "txtFileName").Text = "rtu";
+                    Click(frm, "btnAdd_Click");
+                    Field<ComboBox>(frm, "cboProtocol").SelectedIndex = 0;
+                    Field<CheckBox>(frm, "ckFileName").Checked = true;
+                    Click(frm, "btnAdd_Click");
+                    Field<ListBox>(frm, "lstCmd").SelectedIndex = 0;
+                    Assert.Equal("Modbus RTU", Field<ComboBox>(frm, "cboProtocol").Text);
+                    Field<CheckBox>(frm, "ckLogToFile").Checked = true;
+
+                    Timer stop = new Timer();
+                    stop.Interval = 600;
+                    stop.Tick += (s, e) => { stop.Stop(); Click(frm, "btnStop_Click"); };
+                    stop.Start();
+                    Click(frm, "btnStart_Click");
+
+                    ListView lv = Field<ListView>(frm, "LV");
+                    Assert.Equal("!0187017", lv.Items.Cast<ListViewItem>().Single().SubItems[2].Text);
+                    Assert.Contains(",COM1,$01M,!0187017,", File.ReadAllText(Directory.GetFiles(dir, "Logger_*.csv").Single()));
+                }
+                finally
+                {
+                    frm.Close();
+                    Utility.OSPlatform = os;
+                    if (Directory.Exists(dir)) Directory.Delete(dir, true);
+                }
+            }
+        }
+
+        [Fact]
         public void SlotPatternPollsTheChosenSlot()
         {
             string dir = Path.Combine(Path.GetTempPath(), "logger-" + Guid.NewGuid().ToString("N"));

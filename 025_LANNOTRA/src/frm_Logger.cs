@@ -946,35 +946,36 @@ namespace LANNOTRA
                                 {
                                     ListViewItem Lvitem = new ListViewItem();
                                     Lvitem.Text = pattern[0];
+                                    Lvitem.Name = i.ToString();
                                     LV.Items.Add(Lvitem);
                                     ListViewItem.ListViewSubItem storeItem = new ListViewItem.ListViewSubItem();
                                     storeItem.Text = pattern[1];
-                                    // Subitems are added to row i by index, which assumes the row
-                                    // just added is at position i.
-                                    LV.Items[i].SubItems.Add(storeItem);
+                                    // The row is named by the pattern index i, since patterns
+                                    // that are not DCON get no row.
+                                    LV.Items[i.ToString()].SubItems.Add(storeItem);
                                     storeItem = new ListViewItem.ListViewSubItem();
                                     storeItem.Text = pattern[2];
-                                    LV.Items[i].SubItems.Add(storeItem);
+                                    LV.Items[i.ToString()].SubItems.Add(storeItem);
                                     storeItem = new ListViewItem.ListViewSubItem();
                                     storeItem.Text = pattern[3];
-                                    LV.Items[i].SubItems.Add(storeItem);
+                                    LV.Items[i.ToString()].SubItems.Add(storeItem);
                                     storeItem = new ListViewItem.ListViewSubItem();
                                     storeItem.Text = pattern[4];
-                                    LV.Items[i].SubItems.Add(storeItem);
+                                    LV.Items[i.ToString()].SubItems.Add(storeItem);
                                     storeItem = new ListViewItem.ListViewSubItem();
                                     storeItem.Text = pattern[5];
-                                    LV.Items[i].SubItems.Add(storeItem);
+                                    LV.Items[i.ToString()].SubItems.Add(storeItem);
                                     storeItem = new ListViewItem.ListViewSubItem();
                                     storeItem.Text = useLogPtn.sendLoopCnt.ToString();
-                                    LV.Items[i].SubItems.Add(storeItem);
+                                    LV.Items[i.ToString()].SubItems.Add(storeItem);
                                     reportString += useLogPtn.sendLoopCnt.ToString() + ",";
                                     storeItem = new ListViewItem.ListViewSubItem();
                                     storeItem.Text = useLogPtn.errorCnt.ToString();
-                                    LV.Items[i].SubItems.Add(storeItem);
+                                    LV.Items[i.ToString()].SubItems.Add(storeItem);
                                     reportString += useLogPtn.errorCnt.ToString() + ",";
                                     storeItem = new ListViewItem.ListViewSubItem();
                                     storeItem.Text = useLogPtn.timeoutCnt.ToString();
-                                    LV.Items[i].SubItems.Add(storeItem);
+                                    LV.Items[i.ToString()].SubItems.Add(storeItem);
                                     reportString += useLogPtn.timeoutCnt.ToString() + ",";
 
 
@@ -1008,14 +1009,14 @@ namespace LANNOTRA
                                     // (2), span (4), result (5) and the three counters (6 to 8).
                                     // COM, command and expected text stay as set on the first
                                     // send.
-                                    LV.Items[i].SubItems[2].Text = pattern[2];
-                                    LV.Items[i].SubItems[4].Text = pattern[4];
-                                    LV.Items[i].SubItems[5].Text = pattern[5];
-                                    LV.Items[i].SubItems[6].Text = useLogPtn.sendLoopCnt.ToString();
+                                    LV.Items[i.ToString()].SubItems[2].Text = pattern[2];
+                                    LV.Items[i.ToString()].SubItems[4].Text = pattern[4];
+                                    LV.Items[i.ToString()].SubItems[5].Text = pattern[5];
+                                    LV.Items[i.ToString()].SubItems[6].Text = useLogPtn.sendLoopCnt.ToString();
                                     reportString += useLogPtn.sendLoopCnt.ToString() + ",";
-                                    LV.Items[i].SubItems[7].Text = useLogPtn.errorCnt.ToString();
+                                    LV.Items[i.ToString()].SubItems[7].Text = useLogPtn.errorCnt.ToString();
                                     reportString += useLogPtn.errorCnt.ToString() + ",";
-                                    LV.Items[i].SubItems[8].Text = useLogPtn.timeoutCnt.ToString();
+                                    LV.Items[i.ToString()].SubItems[8].Text = useLogPtn.timeoutCnt.ToString();
                                     reportString += useLogPtn.timeoutCnt.ToString() + ",";
                                 }
 
@@ -1108,15 +1109,15 @@ namespace LANNOTRA
 
             }
 
-            // After the loop, the code waits one second, then closes each custom-name file and
-            // finally the shared default file.
+            // After the loop, the code waits one second, then closes each custom-name file that
+            // a send opened and finally the shared default file.
             if (ckLogToFile.Checked)
             {
                 System.Threading.Thread.Sleep(1000);
                 for (int i = 0; i < loggerList.Count; i++)
                 {
                     useLogPtn = loggerList[i];
-                    if (!useLogPtn.ifDefaultName)
+                    if (!useLogPtn.ifDefaultName && useLogPtn.sendLoopCnt > 0)
                         useLogPtn.useLog.CloseAppend();
                 }
                 defaultLg.CloseAppend();
@@ -1300,12 +1301,10 @@ namespace LANNOTRA
 
 
         /// <summary>
-        /// Starts a new, empty pattern list, then rebuilds it from the chosen config file, one
-        /// pattern per data row.
+        /// Rebuilds the pattern list from the chosen config file, one pattern per data row.
         /// </summary>
         private void btnLoad_Click(object sender, EventArgs e)
         {
-            loggerList = new List<LogPattern>();
             OpenFileDialog opDlg = new OpenFileDialog();
             opDlg.InitialDirectory = FileUtil.GetAppPath() + "cmd_config\\";
 
@@ -1324,11 +1323,12 @@ namespace LANNOTRA
 
 
                 // Row 0 is the header. At least one data row (Count > 1) must be present before
-                // lstCmd is cleared and rebuilt.
+                // the pattern list and lstCmd are cleared and rebuilt.
                 List<string> strList = rLog.ReadAll(-1, ',', 0, true);
                 int key = 0;
                 if (strList.Count > 1)
                 {
+                    loggerList = new List<LogPattern>();
                     lstCmd.Items.Clear();
 
                     foreach (string readStr in strList)
@@ -2328,6 +2328,8 @@ namespace LANNOTRA
             // cboProtocol
             //
             cboProtocol.Items.Add("DCON");
+            cboProtocol.Items.Add("Modbus RTU");
+            cboProtocol.Items.Add("Modbus ASCII");
             cboProtocol.Location = new Point(254, 30);
             cboProtocol.Name = "cboProtocol";
             cboProtocol.Size = new Size(109, 23);
