@@ -91,6 +91,40 @@ namespace DCON.Tests
         }
 
         [Fact]
+        public void OfflineSlotCommandsAddressTheirOwnChannel()
+        {
+            string[,] cases = {
+                { "87019Z", "CH9_TEMPERATURE_OFFSET", "40A2C9T0021F" },
+                { "87028C", "CH3_AO_SAFE_VALUE_EEP", "7E6S3+00.00021P" },
+                { "87028U", "CH3_AO_SAFE_VALUE_EEP", "7E6S3+00.00021P" },
+                { "87026P", "CH1_AO_POWER_ON_VALUE_EEP", "7E6P1+00.00021P" } };
+            CIO io = new CIO();
+            io.slotLocate = 0;
+            int index = 0;
+            for (int i = 0; i < cases.GetLength(0); i++)
+            {
+                io.module.ID = cases[i, 0];
+                OffLineIO.RemoveOfflineIO(0);
+                Assert.True(OffLineIO.GetOffLineIO(io));
+                Assert.Equal(cases[i, 2], OffLineIO.GetCmd(0, cases[i, 1], ref index));
+            }
+            // a name the slot lacks is refused, not written over its last command
+            string raised = "";
+            EventCenter.ExceptionHandler onRaise = delegate (string source, string msg) { raised += source; };
+            EventCenter.ExceptionEvent += onRaise;
+            try
+            {
+                Assert.Equal("?01", OffLineIO.SetCmd(1, 0, ref index, "7E", "CH9_AO_FOR_POWER", "6P1+01.000"));
+            }
+            finally
+            {
+                EventCenter.ExceptionEvent -= onRaise;
+            }
+            Assert.Equal(-1, index);
+            Assert.Equal("Command not find error", raised);
+        }
+
+        [Fact]
         public void RemoteUnitIdNamesTheRU87PlugIn()
         {
             CIO io = new CIO();

@@ -63,6 +63,7 @@ namespace LANNOTRA
                     return AutoConfigCmd[slot][index];
             }
 
+            index = -1;
             return string.Empty;
         }
 
@@ -875,8 +876,8 @@ namespace LANNOTRA
                     ConfigCmd.Add("40A2C5T0021F");
                     ConfigCmd.Add("40A2C6T0021F");
                     ConfigCmd.Add("40A2C7T0021F");
-                    ConfigCmd.Add("40A2C7T0021F");
-                    ConfigCmd.Add("40A2C7T0021F");
+                    ConfigCmd.Add("40A2C8T0021F");
+                    ConfigCmd.Add("40A2C9T0021F");
                     break;
                 case "87018Z":
                     rlt = true;
@@ -1547,7 +1548,7 @@ namespace LANNOTRA
                     ConfigCmd.Add("232+00.0003EF");
                     ConfigCmd.Add("244221F");
                     ConfigCmd.Add("24930021F");
-                    ConfigCmd.Add("7E6S2+00.00021P");
+                    ConfigCmd.Add("7E6S3+00.00021P");
                     ConfigCmd.Add("7E7321R");
                     ConfigCmd.Add("23+00.0003EF");
                     ConfigCmd.Add("7E6P3+00.00021P");
@@ -1668,7 +1669,7 @@ namespace LANNOTRA
                     ConfigCmd.Add("232+00.0003EF");
                     ConfigCmd.Add("244221F");
                     ConfigCmd.Add("24933021F");
-                    ConfigCmd.Add("7E6S2+00.00021P");
+                    ConfigCmd.Add("7E6S3+00.00021P");
                     ConfigCmd.Add("7E7321R");
                     ConfigCmd.Add("23+00.0003EF");
                     ConfigCmd.Add("7E6P3+00.00021P");
@@ -1759,7 +1760,7 @@ namespace LANNOTRA
                     ConfigCmd.Add("7E6S1+00.00021P");
                     ConfigCmd.Add("7E4121R");
                     ConfigCmd.Add("23+00.0003EF");
-                    ConfigCmd.Add("7E6P2+00.00021P");
+                    ConfigCmd.Add("7E6P1+00.00021P");
                     ConfigCmd.Add("231+00.0003EF");
                     ConfigCmd.Add("244121F");
                     ConfigCmd.Add("2453F21F");
