@@ -29,5 +29,21 @@ namespace DCON.Tests
                 Assert.Equal(0f, f);
             }
         }
+
+        [Fact]
+        public void OfflineSlotModuleKeepsChannelOffsetAndChecksumInItsCommands()
+        {
+            CIO io = new CIO();
+            io.slotLocate = 1; io.useBaudrate = 10;
+            io.module.ID = "87015"; io.module.aiCh = 7;
+            Config_RTD rtd = new Config_RTD(io, true);
+            Assert.Equal(0, rtd.SetChTempOffset(3, 1.5f));
+            rtd.Checksum = true;
+            rtd.UpdateModuleConfig();
+            rtd.GetConfig();
+            System.Collections.ArrayList commands = UI.Field<System.Collections.ArrayList>(rtd, "writeList");
+            Assert.Equal("40A2C3T0F21F", commands[12]);
+            Assert.Equal("2503000A4021F", commands[0]);
+        }
     }
 }

@@ -271,7 +271,7 @@ namespace LANNOTRA
                 useChTempOffset[chIndex] = tempOffset;
 
             if ((gIO.slotLocate >= 0) && (OffLineFlag))
-                writeList[9 + chIndex] = string.Format("40A2C0T{0:X2}21F", (short)(tempOffset*10));
+                writeList[9 + chIndex] = string.Format("40A2C{0:X1}T{1:X2}21F", chIndex, (short)(tempOffset*10));
 
             return retValue;
         }
@@ -292,7 +292,7 @@ namespace LANNOTRA
                     tempOffset = useChTempOffset[chIndex];
 
                 if ((gIO.slotLocate >= 0) && (OffLineFlag))
-                    writeList[9 + chIndex] = string.Format("40A2C0T{0:X2}21F", (short)(tempOffset * 10));
+                    writeList[9 + chIndex] = string.Format("40A2C{0:X1}T{1:X2}21F", chIndex, (short)(tempOffset * 10));
 
             }
             catch (System.Exception ex)
@@ -525,6 +525,7 @@ namespace LANNOTRA
                 else
                 {//offline configuration
                     //2561500A0021F
+                    chData = (byte)(tmpDataFormat + (tmpChecksum << 6) + (tmpInputFilter << 7));
                     if ((gIO.slotLocate >= 0) && (OffLineFlag))
                         writeList[0] = string.Format("25{0:X2}{1:X2}0A{2:X2}21F", gIO.slotLocate + 2, useTypeCode, chData);
                 }
