@@ -62,6 +62,18 @@ namespace DCON.Tests
         }
 
         [Fact]
+        public void OfflineSlotModuleKeepsANewBaudRateInItsCommand()
+        {
+            CIO io = new CIO();
+            io.slotLocate = 2; io.useBaudrate = 10;
+            io.module.ID = "87028C"; io.module.aoCh = 8;
+            Config_AO ao = new Config_AO(io, true);
+            ao.BaudRate = 8;
+            Assert.Equal(0, ao.UpdateModuleConfig());
+            Assert.Equal("25043F080021F", UI.Field<System.Collections.ArrayList>(ao, "writeList")[0]);
+        }
+
+        [Fact]
         public void HexOutputOfA0To5VChannelIsReadBack()
         {
             using (new Sim(Profile.Replace(@"""ff"": 0, ""ao"": [0.0, 0.0], ""ao_type"": [2, 0]", @"""ff"": 2, ""ao"": [0.0, 0.0], ""ao_type"": [4, 4]").Replace("7022", "7026")))

@@ -2058,6 +2058,8 @@ namespace LANNOTRA
 				else
 				{
 					bCfg0	= (byte)(this.tmpDataFormat + (this.tmpSlewRate<<2) + (this.tmpChecksum<<6));
+					this.useBaudrate = this.tmpBaudrate;
+					this.useChecksum = this.tmpChecksum;
 					this.useNetAddress = this.tmpNetAddress;
 					this.useTypeCode = this.tmpTypeCode;
 					this.useDataFormat = this.tmpDataFormat;
