@@ -249,6 +249,7 @@ namespace DCON.Tests
             UI.Field<NumericUpDown>(config, "txtAddress").Value = 14;
             UI.Field<ComboBox>(config, "cboBaudrate").SelectedIndex = 3;   // 19200
             UI.Field<ComboBox>(config, "cboChecksum").SelectedIndex = 1;
+            UI.Field<TextBox>(config, "txtDelayTime").Text = "";          // no delay: the rest still goes out
             config.UpdateModuleConfig((byte)io.TT);
 
             Assert.Equal((short)ErrorCode.TimeOut, Protocol.GetModuleName(io, ref name));

@@ -348,7 +348,9 @@ namespace LANNOTRA
                 ProChangeFlag = true;
             }
 
-            SetDelayTime(System.Convert.ToInt16(txtDelayTime.Text));
+            short delayTime;
+            if (short.TryParse(txtDelayTime.Text, out delayTime))
+                SetDelayTime(delayTime);
 
             switch (cboParity.SelectedIndex)
             {
