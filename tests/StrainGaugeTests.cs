@@ -90,6 +90,8 @@ namespace DCON.Tests
                     SetText(f, "txtSourceHigh0", "12");
                     SetText(f, "txtTargetLow0", "0");
                     SetText(f, "txtTargetHigh0", "500");
+                    ai.cboChType[1].SelectedIndex = 3;       // channel 1 becomes +/-500 mV
+                    SetText(f, "txtSourceHigh1", "400");
                     Call(f, "btnConfigLinear_Click", null, EventArgs.Empty);
                     Call(f, "frmStrain_Gauge_Closing", null, new System.ComponentModel.CancelEventArgs());
                 }
@@ -105,6 +107,7 @@ namespace DCON.Tests
                     Assert.Equal("-002.500", Text(f, "txtSourceLow0"));
                     Assert.Equal("012.000", Text(f, "txtSourceHigh0"));
                     Assert.Equal("500.000", Text(f, "txtTargetHigh0"));
+                    Assert.Equal("400.000", Text(f, "txtSourceHigh1"));
                     Call(f, "frmStrain_Gauge_Closing", null, new System.ComponentModel.CancelEventArgs());
                 }
             }

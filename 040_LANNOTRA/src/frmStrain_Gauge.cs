@@ -476,11 +476,12 @@ namespace LANNOTRA
             
             if (ckLinearMap.Checked == true)
             {
+                UpdateLinearMap();
                 for (short ch = 0; ch < AICh; ch++)
                 {
 
                     if (ID.IndexOf("87016") >= 0)
-                        typecode = useChTypeCode[ch];
+                        typecode = ai.channelTypeCode[ch];
                     else
                         typecode = gIO.TT;
                     if (ch == 0)
@@ -543,7 +544,7 @@ namespace LANNOTRA
             for (short ch = 0; ch < AICh; ch++)
             {
                 if (ID.IndexOf("87016") >= 0)
-                    value = useChTypeCode[ch];
+                    value = ai.channelTypeCode[ch];
                 else
                     value = useTT;
                 if (gIO.useProtocol < 1)
