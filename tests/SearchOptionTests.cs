@@ -39,6 +39,25 @@ namespace DCON.Tests
         }
 
         [Fact]
+        public void LanguageFileKeepsTheTextsThatFollowAnEmptyOne()
+        {
+            string file = Document.LanguageFile("TEST", "English");
+            if (File.Exists(file)) File.Delete(file);
+            try
+            {
+                Document.SaveUILanguage("TEST", "English", new System.Collections.ArrayList { "txtName", "lbName" },
+                    new System.Collections.ArrayList { "", "Name" }, true);
+                System.Collections.Hashtable texts = Document.LoadUILanguage("TEST", "English");
+                Assert.Equal("", texts["txtName"]);
+                Assert.Equal("Name", texts["lbName"]);
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        [Fact]
         public void AddressThatIsNoNumberIsLeftWhenTheWindowIsActivated()
         {
             frmMain main = UI.QuietMain();

@@ -50,13 +50,15 @@ public class INI : CollectionBase// 강사님 코드의 ArrayList를 대체합�
 		if (!m_bExist) return false;
 		if (iniFile.Length == 0) return false;
 		strVal = string.Empty;
+		string nextLine = null; // a key or section line that ended an empty value's continuation
 		StreamReader sr = new StreamReader(iniFile, System.Text.Encoding.Default);
 
 		try
 		{
-		while(!sr.EndOfStream) // c#에서는 sr.Read() != -1 형태로 많이 쓴다
+		while(nextLine != null || !sr.EndOfStream) // c#에서는 sr.Read() != -1 형태로 많이 쓴다
 		{
-			strLine = sr.ReadLine().Trim();
+			strLine = (nextLine ?? sr.ReadLine()).Trim();
+			nextLine = null;
 			strLine = Regex.Replace(strLine, @"^[ \t]+|[ \t]+$", "");
 			// comment 처리
 			// 최소한 x= 은 들어가야 하니까
@@ -79,6 +81,7 @@ public class INI : CollectionBase// 강사님 코드의 ArrayList를 대체합�
 						while (!sr.EndOfStream)
 						{
 							string addtive = sr.ReadLine().Trim();
+							if (addtive.IndexOf("=") >= 0 || Regex.IsMatch(addtive, @"\[[^\]]*\]")) { nextLine = addtive; break; }
 							if (addtive.Length > 0) strVal += addtive;
 							else break;
 						}
