@@ -91,7 +91,7 @@ namespace DCON.Tests
                     Field<ComboBox>(frm, "cboComport").SelectedItem = "COM1";
                     Field<ComboBox>(frm, "cboBaudrate").SelectedIndex = 4;     // 9600
                     Field<TextBox>(frm, "txtSendCmd").Text = "$01M";
-                    Field<ComboBox>(frm, "cboProtocol").SelectedIndex = 1;            // Modbus RTU
+                    Field<ComboBox>(frm, "cboProtocol").SelectedIndex = 1;      // Modbus RTU
                     Field<CheckBox>(frm, "ckFileName").Checked = false;        // its own file, never opened
                     Field<TextBox>(frm, "txtFileName").Text = "rtu";
                     Click(frm, "btnAdd_Click");
